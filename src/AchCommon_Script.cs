@@ -24,7 +24,7 @@ public class AchCommon_Script : MonoBehaviour
 		// branches fill the same 34 indices. For any other build type every entry stays null.
 		achIDList = new string[34];
 		
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 			
 			achIDList[0] = "CgkIs56RvJsVEAIQAQ";
@@ -88,7 +88,7 @@ public class AchCommon_Script : MonoBehaviour
 		// these entries are set.
 		leaderboardIDList = new string[3];
 
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 			leaderboardIDList[0] = "CgkIs56RvJsVEAIQBg";
 			leaderboardIDList[1] = "CgkIs56RvJsVEAIQBw";
@@ -121,7 +121,7 @@ public class AchCommon_Script : MonoBehaviour
 		if (Application.isEditor)
 			return;
 
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 
 			if (GooglePlayServicesBinding.instance.isConnected() && GooglePlayServicesBinding.instance.isSignedIn())
@@ -156,7 +156,7 @@ public class AchCommon_Script : MonoBehaviour
 		if (Application.isEditor)
 			return;
 
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 			
 			if (GooglePlayServicesBinding.instance.isConnected() && GooglePlayServicesBinding.instance.isSignedIn())
@@ -209,7 +209,7 @@ public class AchCommon_Script : MonoBehaviour
 		if (Application.isEditor)
 			return;
 
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 			
 			if (GooglePlayServicesBinding.instance.isConnected() && GooglePlayServicesBinding.instance.isSignedIn())
@@ -235,7 +235,7 @@ public class AchCommon_Script : MonoBehaviour
 			return;
 
 		// A score reported while not signed in or not ready is not sent.
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 
 			if (GooglePlayServicesBinding.instance.isConnected() && GooglePlayServicesBinding.instance.isSignedIn())

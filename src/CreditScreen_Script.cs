@@ -45,7 +45,7 @@ public class CreditScreen_Script : MonoBehaviour {
 		Credits_Scroll ();
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			print ("Back");
-			menuSelectScript_H.changeScreen (Screens.mainScreen);
+			menuSelectScript_H.changeScreen (Screens.MainScreen);
 		}
 	}
 
@@ -100,7 +100,7 @@ public class CreditScreen_Script : MonoBehaviour {
 	void doButtonAction (int index) {
 		if (index == 0) {
 			print ("Back");
-			menuSelectScript_H.changeScreen (Screens.mainScreen);
+			menuSelectScript_H.changeScreen (Screens.MainScreen);
 		}
 	}
 

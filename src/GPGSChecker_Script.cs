@@ -12,7 +12,7 @@ public class GPGSChecker_Script : MonoBehaviour {
 		gameControllerScriptRef = GameObject.Find ("GameController").GetComponent<GameControler_Script> ();
 
 		// Only GPGS builds keep this checker. Destroy takes effect at the end of the frame.
-		if (GameControler_Script.currentAndroidBuildType != AndroidBuildType.GPGS) {
+		if (GameControler_Script.currentAndroidBuildType != androidBuildType.GooglePlayStore) {
 			Destroy (gameObject);
 		}
 

@@ -118,7 +118,7 @@ public class GameControler_Script : MonoBehaviour
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		focusStatusDelay = 0f;
 		
-		if(currentAndroidBuildType == androidBuildType.Play_Store && !Application.isEditor)
+		if(currentAndroidBuildType == androidBuildType.GooglePlayStore && !Application.isEditor)
 			AndroidManager_Script.jo.Call("initBatch");
 
 		if(currentAndroidBuildType == androidBuildType.Amazon){
@@ -193,7 +193,7 @@ public class GameControler_Script : MonoBehaviour
 		SetSomeVariablesAgain();
 		
 		SaveData();
-		if(currentAndroidBuildType == androidBuildType.Play_Store){
+		if(currentAndroidBuildType == androidBuildType.GooglePlayStore){
 			
 			GameObject.Find("AndroidManager").GetComponent<GooglePlayServicesBinding>().StartInit();
 			if(firsttimeGameOpened || signedInGPGS) //from v1.1 onwards signed in is saved
@@ -1278,7 +1278,7 @@ public class GameControler_Script : MonoBehaviour
 	public IEnumerator CheckForNewVersion()
 	{
 		string url = "http://www.ixsavik.com/LT_Data/LT_Version.html";
-		if(currentAndroidBuildType == androidBuildType.Play_Store){
+		if(currentAndroidBuildType == androidBuildType.GooglePlayStore){
 			url = "http://www.ixsavik.com/LT_Data/LT_Version_Android_GooglePlay.html";
 		}
 		else if(currentAndroidBuildType == androidBuildType.Amazon){
@@ -1506,7 +1506,7 @@ public class GameControler_Script : MonoBehaviour
 	
 	public static void SetGraphics()
 	{
-		if(currentAndroidBuildType != androidBuildType.Play_Store)
+		if(currentAndroidBuildType != androidBuildType.GooglePlayStore)
 		{
 			if(qualitySetting == (int)Quality.Low)
 			{

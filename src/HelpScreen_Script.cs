@@ -53,7 +53,7 @@ public class HelpScreen_Script : MonoBehaviour
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			print("Back");
-			menuSelectScript_H.changeScreen (Screens.mainScreen);
+			menuSelectScript_H.changeScreen (Screens.MainScreen);
 		}
 
 	}
@@ -133,7 +133,7 @@ public class HelpScreen_Script : MonoBehaviour
 		if (index == 0) // Clicked Back Button
 		{
 			print("Back");
-			menuSelectScript_H.changeScreen (Screens.mainScreen);
+			menuSelectScript_H.changeScreen (Screens.MainScreen);
 		}
 		else if (index == 1) // Clicked left button
 		{

@@ -124,14 +124,15 @@ public class IAP_Script : MonoBehaviour
 		ProductIDsSuccess(productList);
 	}
 
+	// Kept across callbacks, as the Android side sends one item per callback
+	string[] productPrices = new string[6];
+
 	/// <summary>
 	/// Successfully got product ids for android 
 	/// </summary>
 	void ProductIDsSuccess(StoreKitProductClass[] productList)
 	{
 		print ("ProductIDsSuccess START");
-
-		string[] productPrices = new string[6];
 
 		int index = 0;
 
@@ -322,7 +323,7 @@ public class IAP_Script : MonoBehaviour
 	/// </summary>
 	void BindService()
 	{
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 			Debug.Log("About to call BindService");
 			if (!Application.isEditor)
@@ -342,7 +343,7 @@ public class IAP_Script : MonoBehaviour
 	/// </summary>
 	void Init()
 	{
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 			Debug.Log("In-App Init Success");
 		}
@@ -358,7 +359,7 @@ public class IAP_Script : MonoBehaviour
 	/// </summary>
 	void GetAvailableItemsForPurchase()
 	{
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 			Debug.Log ("Calling queryingForItemsAvailableForPurchase from IAP_Script");
 			AndroidManager_Script.jo.Call("queryingForItemsAvailableForPurchase", new object[] { productIDList });
@@ -378,7 +379,7 @@ public class IAP_Script : MonoBehaviour
 	{
 		print ("currentAndroidBuildType " + GameControler_Script.currentAndroidBuildType.ToString ());
 
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 			AndroidManager_Script.jo.Call("purchaseItem", "GoogleIAP_" + itemId, itemId);
 		}
@@ -396,7 +397,7 @@ public class IAP_Script : MonoBehaviour
 	{
 		string tokenVaribleForAndroid = "ResorePurchaseToken";
 
-		if (GameControler_Script.currentAndroidBuildType == androidBuildType.Google)
+		if (GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore)
 		{
 			Debug.Log("Calling GetPurchasedItems");
 			AndroidManager_Script.jo.Call("queryingForPurchasedItems", tokenVaribleForAndroid);

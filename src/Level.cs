@@ -19,14 +19,14 @@ public class Level
 	/// </summary>
 	public Level()
 	{
-		unlockedFlag = true;
+		unlockedFlag = false;
 		clearedFlag = false;
 		levelStartedFlag = false;
 		starsCollected = 0;
 		imageCollected = false;
 		minMovesBadgeCollected = false;
 		minMovesNumber = 10;
-		hintUnlocked = true;
+		hintUnlocked = false;
 	}
 
 	/// <summary>

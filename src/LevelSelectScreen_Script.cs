@@ -311,7 +311,7 @@ public class LevelSelectScreen_Script : MonoBehaviour
 		{
 			if(buttonClicked(activeButton.buttonT))
 			{				
-				activeButton.growScale() ; 
+				activeButton.growScale(0) ; 
 			}
 			else
 			{
@@ -985,12 +985,12 @@ public class LevelSelectScreen_Script : MonoBehaviour
 		if(tempButtonIndex < 100)
 		{
 			highlightedButton = new ActiveButton(buttonTlist[tempButtonIndex] , buttonTlist[tempButtonIndex].parent.localScale , 1 , tempButtonIndex ) ; 
-			highlightedButton.growScaleHighlight() ; 
+			highlightedButton.growScaleHighlight(0) ; 
 		}
 		else if(tempButtonIndex >= 100)
 		{
 			highlightedButton = new ActiveButton(levelButtonTlist[tempButtonIndex-100] , levelButtonTlist[tempButtonIndex-100].parent.localScale , 2 , tempButtonIndex-100 ) ; 
-			highlightedButton.growScaleHighlight() ; 
+			highlightedButton.growScaleHighlight(0) ; 
 		}
 		
 	}

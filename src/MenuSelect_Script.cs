@@ -83,7 +83,7 @@ public class MenuSelect_Script : MonoBehaviour
         }
 
 
-        if(GameControler_Script.currentAndroidBuildType == GameControler_Script.AndroidBuildType.GooglePlay){
+        if(GameControler_Script.currentAndroidBuildType == androidBuildType.GooglePlayStore){
             if(!showAd && !Application.isEditor){
                 AndroidManager_Script.jo.Call("startBatchListeninig");
             }

@@ -216,7 +216,7 @@ public class NotEnoughStarsGroup_Script : MonoBehaviour {
 			shopTransform.localPosition = new Vector3(0, 0, -120);
 			disableAllButtonClicks = true;
 			// Asks the shop to buy straight away for the zone shown.
-			shopTransform.GetComponent<Shop_Script>().automaticPurchase = zoneNumberToShow;
+			shopTransform.GetComponent<Shop_Script>().automaticPurchase = zoneNumberToShow == 5 ? 6 : zoneNumberToShow;
 			
 			shopOpened = true;
 		}
@@ -293,10 +293,10 @@ public class NotEnoughStarsGroup_Script : MonoBehaviour {
 			int starsLeft = 3;
 			if (InGame_Script.loadedFromMenu)
 			{
-				// Each zone needs 20 stars per zone number. For example, zone 2 with 31 stars
-				// collected gives 40 - 31 = 9. The result can be zero or negative if more stars
-				// were collected. When not loaded from the menu it stays at 3.
-				starsLeft = InGame_Script.currentZoneNumber*20 - GameControler_Script.GetTotalStarsCollected();
+				// The next room opens at 30 stars per room before it. For example, zone 2 with 31
+				// stars collected gives 60 - 31 = 29. The result can be zero or negative if more
+				// stars were collected. When not loaded from the menu it stays at 3.
+				starsLeft = InGame_Script.currentZoneNumber*30 - GameControler_Script.GetTotalStarsCollected();
 			}
 			
 			// "@@" in the localized string is replaced with the count.

@@ -117,7 +117,7 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 			// -2, negated to 2, plus 1 gives zone 3. This lets the screen reopen on the same card.
 			zoneToStart = (int)(-(wantedTransformPosition/scrollIncrementValue))+1; 
 			zoneToDisplay = zoneToStart;
-			menuSelectScript_H.changeScreen(Screens.mainScreen);
+			menuSelectScript_H.changeScreen(Screens.MainScreen);
 		}
 
 
@@ -250,7 +250,7 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 			print ("Back");
 			zoneToStart = (int)(-(wantedTransformPosition/scrollIncrementValue))+1; 
 			zoneToDisplay = zoneToStart;
-			menuSelectScript_H.changeScreen(Screens.mainScreen);
+			menuSelectScript_H.changeScreen(Screens.MainScreen);
 		}
 		else if(index == 1)
 		{
@@ -375,7 +375,7 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 		{
 			print ("Shop from Bedroom");
 			AnalyticsManager.logEvent("Shop from Bedroom");
-			shopScreen.GetComponent<Shop_Script>().automaticPurchase = 5;
+			shopScreen.GetComponent<Shop_Script>().automaticPurchase = 6;
 
 		}
 	}
