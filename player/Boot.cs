@@ -27,6 +27,7 @@ public static class Boot
 		GameControler_Script game = controller.AddComponent<GameControler_Script>();
 		game.loadingScreenFader = Host.Prefab("LoadingScreenFader");
 		game.loadingScreenFader.AddComponent<LoadingScreenFader_Script>();
+		game.whiteAlphaFlash = Host.Prefab("WhiteAlphaFlash");
 		controller.AddComponent<Ach_Script>();
 		Localization_Script localization = controller.AddComponent<Localization_Script>();
 		localization.romanFont = Font("romanFont");

@@ -28,7 +28,11 @@ public static class Scenes
 
 	static object Copy(object value)
 	{
-		return value is Array array ? array.Clone() : value;
+		if (value is Array array)
+			return array.Clone();
+		if (value != null && value.GetType().Namespace == "System.Collections.Generic")
+			return Activator.CreateInstance(value.GetType(), value);
+		return value;
 	}
 
 	// A new install: no save, a new device, then the boot scene up to the menu's request.

@@ -29,7 +29,8 @@ namespace UnityEngine
 			Time.time += dt;
 			Time.frameCount++;
 			foreach (Behaviour b in Live())
-				if (!b.started)
+				// An object deactivated by an earlier Start this frame waits until it is active again
+				if (!b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)
 				{
 					b.started = true;
 					object r = Call(b, "Start", null);
@@ -71,6 +72,7 @@ namespace UnityEngine
 			Application.loadedLevel = 0;
 			Application.loadedLevelName = levelNames.Length > 0 ? levelNames[0] : "";
 			Application.openedURLs.Clear();
+			Application.quitRequested = false;
 		}
 
 		static void LoadLevel()
@@ -208,6 +210,14 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 					foreach (FieldInfo f in Fields(c.GetType()))
 						if (f.GetValue(c) is Object v && map.TryGetValue(v, out Object mapped)) f.SetValue(c, mapped);
+						else if (f.GetValue(c) is Object[] list)
+						{
+							// A list of objects is the copy's own, pointing into the copy as a prefab's does
+							list = (Object[])list.Clone();
+							for (int i = 0; i < list.Length; i++)
+								if (list[i] != null && map.TryGetValue(list[i], out Object item)) list[i] = item;
+							f.SetValue(c, list);
+						}
 			if (position.HasValue) copy.transform.position = position.Value;
 			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
 			copy.wasActive = false;

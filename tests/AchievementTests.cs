@@ -1,0 +1,91 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class AchievementTests
+{
+	[Fact]
+	public void AchievementForReadingTheCreditsIsSentWithItsIdAndKeptAfterARestart()
+	{
+		Scenes.NewInstall();
+		GameObject screen = Scenes.Make("MenuGroup/CreditScreen", typeof(CreditScreen_Script));
+		Scenes.Make("MenuGroup/CreditScreen/CreditText/Visual_Group");
+		Scenes.Make("MenuGroup/CreditScreen/CreditBack/Visual_Group");
+		CreditScreen_Script credits = screen.GetComponent<CreditScreen_Script>();
+		credits.buttonTlist = new[] { Scenes.Make("MenuGroup/CreditScreen/CreditBack/BackButton").transform };
+		credits.cam = Scenes.Make("Main Camera", typeof(Camera)).GetComponent<Camera>();
+
+		Scenes.Frames(100);
+		Assert.False(Ach_Script.achUnlocked[18]);
+		// The text scrolls on by itself while the player reads.
+		Assert.True(Scenes.Until(() => Ach_Script.achUnlocked[18], 1500));
+		Assert.Equal(new[] { "CgkIs56RvJsVEAIQAg" }, GooglePlayServicesBinding.instance.unlockedAchievements);
+
+		Scenes.Restart();
+
+		Assert.True(Ach_Script.achUnlocked[18]);
+	}
+
+	[Fact]
+	public void LevelEndUnlocksAZonesBlockOnceAllItsLevelsAreClearedThenOnceAllHoldThreeStars()
+	{
+		Scenes.NewInstall();
+		Level[] hard = GameControler_Script.levelsZoneHard1;
+		for (int i = 0; i < hard.Length - 1; i++)
+		{
+			hard[i].clearedFlag = true;
+			hard[i].starsCollected = 3;
+		}
+
+		// The level was won with a zoom out and a character switch, as InGame_Script and Camera_Script count them.
+		Ach_Script.numZoomOuts = 1;
+		Ach_Script.numCharacterSwitches = 1;
+
+		// InGame_Script calls it when a level entered from the menu is won.
+		Ach_Script.instance.CheckForAchievementsAtLevelEnd();
+		Assert.Empty(Unlocked());
+
+		hard[hard.Length - 1].clearedFlag = true;
+		hard[hard.Length - 1].starsCollected = 2;
+		Ach_Script.instance.CheckForAchievementsAtLevelEnd();
+		Assert.Equal(new[] { 8 }, Unlocked());
+		Assert.Equal(new[] { "CgkIs56RvJsVEAIQDg" }, GooglePlayServicesBinding.instance.unlockedAchievements);
+
+		hard[hard.Length - 1].starsCollected = 3;
+		Ach_Script.instance.CheckForAchievementsAtLevelEnd();
+		Assert.Equal(new[] { 8, 9 }, Unlocked());
+
+		// A level won without zooming out, then one won without switching.
+		Ach_Script.numZoomOuts = 0;
+		Ach_Script.instance.CheckForAchievementsAtLevelEnd();
+		Assert.Equal(new[] { 8, 9, 24 }, Unlocked());
+		Ach_Script.numCharacterSwitches = 0;
+		Ach_Script.instance.CheckForAchievementsAtLevelEnd();
+		Assert.Equal(new[] { 8, 9, 24, 27 }, Unlocked());
+	}
+
+	[Fact]
+	public void ScoresAndAchievementsReachTheServiceByTheirIdsOnlyWhileSignedIn()
+	{
+		Scenes.NewInstall();
+		GooglePlayServicesBinding service = GooglePlayServicesBinding.instance;
+
+		// JigsawImage_Script reports the pictures collected.
+		AchCommon_Script.ReportScore(LeaderboardNames.imagescollected, 3);
+		Assert.Equal(3, service.bestScores["CgkIs56RvJsVEAIQCA"]);
+
+		// As MainScreen_Script's sign-out button does.
+		service.signOut();
+		AchCommon_Script.ReportScore(LeaderboardNames.imagescollected, 5);
+		Ach_Script.instance.UnlockAchievement(17); // Crate_Script's
+		Assert.Equal(3, service.bestScores["CgkIs56RvJsVEAIQCA"]);
+		Assert.Single(service.bestScores);
+		Assert.Empty(service.unlockedAchievements);
+		Assert.True(Ach_Script.achUnlocked[17]);
+	}
+
+	static int[] Unlocked()
+	{
+		return Enumerable.Range(0, Ach_Script.achUnlocked.Length).Where(i => Ach_Script.achUnlocked[i]).ToArray();
+	}
+}
