@@ -200,7 +200,6 @@ public class JigsawTests
 	static GameObject OpenJigsaw()
 	{
 		Scenes.Make("Main Camera", typeof(Camera)).transform.position = new Vector3(0f, 0f, -30f);
-		GameControler_Script.instance.whiteAlphaFlash = Host.Prefab("WhiteAlphaFlash");
 		// The menu's own start builds the other screens; only its screen change is used here.
 		MenuSelect_Script menu = Scenes.Make("MenuGroup").AddComponent<MenuSelect_Script>();
 		menu.enabled = false;

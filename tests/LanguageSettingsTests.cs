@@ -70,7 +70,6 @@ public class LanguageSettingsTests
 	static MenuSelect_Script Menu()
 	{
 		Scenes.Make("Main Camera", typeof(Camera)).transform.position = new Vector3(0f, 0f, -20f);
-		GameControler_Script.instance.whiteAlphaFlash = Host.Prefab("WhiteAlphaFlash");
 		Scenes.Make("LoadingScreen/text", typeof(UILabel));
 		MenuSelect_Script menu = Scenes.Make("MenuGroup", typeof(MenuSelect_Script)).GetComponent<MenuSelect_Script>();
 		menu.highlighter = Host.Prefab("Highlighter");

@@ -64,7 +64,7 @@ public class LevelTests
 		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 30, 60));
 		Scenes.Press(KeyCode.Z);
 		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 10, 60));
-		WalkInto(GameObject.Find("Boy").transform, stand.gameObject);
+		WalkInto(GameObject.Find("Boy").transform, stand.gameObject);	// the stand sends a balloon into the objects
 		Rigidbody balloon = GameObject.Find("Objects_Group/Balloon_Group(Clone)").GetComponent<Rigidbody>();
 		Vector3 rising = new Vector3(0.5f, 3, 0);
 		balloon.velocity = rising;	// what its forces give it: the stand-in runs no dynamics
@@ -76,6 +76,7 @@ public class LevelTests
 		Assert.False(balloon.isKinematic);
 		Assert.Equal(rising, balloon.velocity);
 
+		// Zoomed out the zoom holds it, and a pause leaves that hold to the zoom in
 		Scenes.Press(KeyCode.Z);
 		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 30, 60));
 		Assert.Equal(Vector3.zero, balloon.velocity);

@@ -1,4 +1,5 @@
 using System;
+using ChartboostSDK;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,11 @@ public class MenuTests
 		Assert.NotNull(GameObject.Find("ShopScreen(Clone)"));
 		Assert.True(MenuSelect_Script.disableAllClicks);
 		Close("ShopScreen(Clone)");
+
+		// More apps are cached as the menu starts and shown once; shown, they are no longer cached
+		Scenes.Tap(GameObject.Find("MoreAppsButton"));
+		Scenes.Tap(GameObject.Find("MoreAppsButton"));
+		Assert.Equal(new[] { "mainMenu" }, Chartboost.shownMoreApps);
 
 		// Settings, help and credits sit in the docs, which open around their button
 		OpenDocs();
@@ -142,6 +148,39 @@ public class MenuTests
 		Assert.Null(GameObject.Find("ExitGame(Clone)"));
 	}
 
+	[Fact]
+	public void BatchOfferRedeemedOnTheDeviceUnlocksItsRoomsAndShowsItsTitleAndTextOnTheNextMenuLoad()
+	{
+		Scenes.NewInstall();
+		AndroidDevice.instance.GiveBatchOffer("UNLOCK_ROOM_2^UNLOCK_ROOM_MYSTERY", "A gift", "Two rooms are open");
+		Menu();
+		Close("LanguageSelect(Clone)");
+		Scenes.Frames(2);
+		Assert.Null(GameObject.Find("BatchOffer(Clone)"));
+		Assert.False(GameControler_Script.zone2Unlock);
+
+		// The menu loads again, as after a level; the language popup is shown again so that no
+		// label of the whole menu is translated (firsttimeGameOpened set as on a new install)
+		Application.LoadLevel(1);
+		Host.Frame();
+		GameControler_Script.firsttimeGameOpened = true;
+		Menu();
+		Assert.Null(GameObject.Find("BatchOffer(Clone)"));
+		Close("LanguageSelect(Clone)");
+		Scenes.Frames(1);
+
+		GameObject offer = GameObject.Find("BatchOffer(Clone)");
+		Assert.Equal("A gift", offer.transform.Find("Title").GetComponent<UILabel>().text);
+		Assert.Equal("Two rooms are open", offer.transform.Find("Text").GetComponent<UILabel>().text);
+		Assert.True(GameControler_Script.zone2Unlock && GameControler_Script.levelsZone2[0].unlockedFlag);
+		Assert.True(GameControler_Script.hardZone1Unlock && GameControler_Script.levelsZoneHard1[0].unlockedFlag);
+		Assert.False(GameControler_Script.zone3Unlock || GameControler_Script.globalUnlock);
+		Assert.True(MenuSelect_Script.disableAllClicks);
+		Scenes.Tap(GameObject.Find("OkButton"));
+		Assert.Null(GameObject.Find("BatchOffer(Clone)"));
+		Assert.False(MenuSelect_Script.disableAllClicks);
+	}
+
 	static void OpenDocs()
 	{
 		Scenes.Tap(GameObject.Find("DocsButton"));
@@ -166,7 +205,6 @@ public class MenuTests
 	static void Menu()
 	{
 		// The boot scene's controller holds the flash that a screen change shows
-		GameControler_Script.instance.whiteAlphaFlash = Host.Prefab("WhiteAlphaFlash");
 		Camera cam = Scenes.Make("Main Camera", typeof(Camera)).GetComponent<Camera>();
 		cam.transform.position = new Vector3(0f, 0f, -20f);
 		MenuSelect_Script menu = Scenes.Make("MenuGroup", typeof(MenuSelect_Script)).GetComponent<MenuSelect_Script>();
@@ -175,6 +213,10 @@ public class MenuTests
 		menu.languageSelectPrefab = Host.Prefab("LanguageSelect");
 		menu.settingsScreen = Host.Prefab("SettingsScreen");
 		menu.shopPrefab = Host.Prefab("ShopScreen");
+		menu.batchOfferPrefab = Host.Prefab("BatchOffer");
+		Part(menu.batchOfferPrefab, "Title", typeof(UILabel));
+		Part(menu.batchOfferPrefab, "Text", typeof(UILabel));
+		menu.batchOfferPrefab.AddComponent<BatchOfferGroup_Script>().buttonTlist = new[] { Button(menu.batchOfferPrefab, "Ok/OkButton", 0f, -3f) };
 		menu.menuList = new[] { MainScreen(menu, cam), ZoneScreen(menu, cam), LevelScreen(menu, cam), Scenes.Make("MenuGroup/JigsawScreen"), HelpScreen(menu, cam), CreditScreen(menu, cam) };
 		// The menu moves up 200 a screen, so each screen faces the camera when shown
 		for (int i = 0; i < 5; i++)
@@ -189,7 +231,8 @@ public class MenuTests
 		main.cam = cam;
 		main.menuSelectScript_H = menu;
 		main.buttonTlist = new[] { Button(s, "MainStart/StartButton", 0f, 0f), Button(s, "MainCredits/CreditsButton", 0f, 0f), Button(s, "MainMute/MuteButton", 0f, 0f),
-			Button(s, "MainHelp/HelpButton", 0f, 0f), Button(s, "MainShop/ShopButton", 10f, 6f), Button(s, "MainGC/GCButton", 0f, 0f), Button(s, "MainDocs/DocsButton", -10f, -6f) };
+			Button(s, "MainHelp/HelpButton", 0f, 0f), Button(s, "MainShop/ShopButton", 10f, 6f), Button(s, "MainGC/GCButton", 0f, 0f), Button(s, "MainDocs/DocsButton", -10f, -6f),
+			Button(s, "MainMoreApps/MoreAppsButton", 10f, -6f) };
 		foreach (string part in new[] { "MainMute/Visual_Group/Visual/VisualOff", "MainMute/Visual_Group/Visual/VisualOn", "MainMute/Visual_Group/Visual/Options", "MainGC/Visual_Group/Visual",
 			"MainHelp/Visual_Group/shadow", "MainMute/Visual_Group/shadow", "MainCredits/Visual_Group/shadow", "docs_bg_hor_group/bg", "docs_bg_vert_group/bg" })
 			Part(s, part, typeof(MeshRenderer));

@@ -131,7 +131,6 @@ static class Layouts
 	// The menu scene on the given screen, on a first start (the language popup is up and then closed).
 	public static GameObject Menu(Screens screen)
 	{
-		GameControler_Script.instance.whiteAlphaFlash = Host.Prefab("WhiteAlphaFlash");
 		Scenes.Make("Main Camera", typeof(Camera)).transform.position = new Vector3(0f, 0f, -50f);
 		MenuSelect_Script.screenToLoad = screen;
 		GameObject menu = Scenes.Make("MenuGroup");

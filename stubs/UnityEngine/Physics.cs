@@ -51,7 +51,16 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, force;
-		public bool isKinematic, useGravity = true;
+		public bool useGravity = true;
+		bool kinematic;
+
+		// A kinematic body is held still: it keeps no velocity of its own.
+		public bool isKinematic
+		{
+			get { return kinematic; }
+			set { kinematic = value; if (value) velocity = angularVelocity = Vector3.zero; }
+		}
+
 		public float mass = 1f;
 		public bool sleeping;
 		public void AddForce(Vector3 f) { force = force + f; }
