@@ -33,9 +33,9 @@ public class AdsTests
 	{
 		Scenes.NewInstall();
 		GameObject hud = Layouts.Level();
-		GameObject buyHints = Layouts.Under(hud, "BuyHints");
+		GameObject buyHints = Scenes.Under(hud, "BuyHints");
 		BuyHintsPopup popup = buyHints.AddComponent<BuyHintsPopup>();
-		popup.buttonTlist = new[] { Layouts.Button(buyHints, "Cancel/CancelHintsButton", 0f, 8f), Layouts.Button(buyHints, "HintAd/AdButton", 0f, 0f), Layouts.Button(buyHints, "HintIAP/IAPButton", 0f, 0f) };
+		popup.buttonTlist = new[] { Scenes.Button(buyHints, "Cancel/CancelHintsButton", 0f, 8f), Scenes.Button(buyHints, "HintAd/AdButton", 0f, 0f), Scenes.Button(buyHints, "HintIAP/IAPButton", 0f, 0f) };
 		Scenes.Frames(1);
 
 		// 2: the buy-hints popup, brought by InGame_Script.DisplayBuyHintsPopup

@@ -7,32 +7,13 @@ public class LanguageSettingsTests
 {
 	static readonly string[] settingsButtons = { "Back", "Music", "Sound", "QualityLow", "QualityMedium", "QualityHigh", "Language" };
 
-	// An object at this path under a prefab, made with the missing objects on the way.
-	static GameObject Child(GameObject root, string path, params Type[] components)
-	{
-		Transform at = root.transform;
-		foreach (string name in path.Split('/'))
-		{
-			Transform next = at.Find(name);
-			if (next == null)
-			{
-				next = new GameObject(name).transform;
-				next.parent = at;
-				next.localPosition = Vector3.zero;
-			}
-			at = next;
-		}
-		foreach (Type t in components)
-			at.gameObject.AddComponent(t);
-		return at.gameObject;
-	}
 
 	// A popup's button: the button under its group, beside the group's Visual_Group, placed in a row in front of the camera.
 	static Transform Button(GameObject popup, string group, Vector3 position)
 	{
-		Child(popup, group).transform.localPosition = position;
-		Child(popup, group + "/Visual_Group");
-		return Child(popup, group + "/" + group + "Button").transform;
+		Scenes.Under(popup, group).transform.localPosition = position;
+		Scenes.Under(popup, group + "/Visual_Group");
+		return Scenes.Under(popup, group + "/" + group + "Button").transform;
 	}
 
 	static GameObject LanguagePopup()
@@ -54,11 +35,11 @@ public class LanguageSettingsTests
 		{
 			buttons[i] = Button(popup, settingsButtons[i], new Vector3(2f * i - 6f, 0f, 0f));
 			if (i > 0)
-				Child(popup, settingsButtons[i] + "/Visual_Group/" + (i == 6 ? "icon" : "Tick"), typeof(Renderer));
+				Scenes.Under(popup, settingsButtons[i] + "/Visual_Group/" + (i == 6 ? "icon" : "Tick"), typeof(Renderer));
 		}
-		Child(popup, "Title", typeof(UILabel));
+		Scenes.Under(popup, "Title", typeof(UILabel));
 		foreach (string text in new[] { "LanguageText", "MusicText", "SoundText", "QualityText", "QualityLowText", "QualityMedText", "QualityHighText" })
-			Child(popup, "Texts/" + text, typeof(UILabel));
+			Scenes.Under(popup, "Texts/" + text, typeof(UILabel));
 		SettingsScreen_Script settings = popup.AddComponent<SettingsScreen_Script>();
 		settings.buttonTlist = buttons;
 		settings.flagTextures = Array.ConvertAll(Enum.GetNames(typeof(language)), name => new Texture2D(64, 64) { name = name });
@@ -73,7 +54,7 @@ public class LanguageSettingsTests
 		Scenes.Make("LoadingScreen/text", typeof(UILabel));
 		MenuSelect_Script menu = Scenes.Make("MenuGroup", typeof(MenuSelect_Script)).GetComponent<MenuSelect_Script>();
 		menu.highlighter = Host.Prefab("Highlighter");
-		Child(menu.highlighter, "visual", typeof(Renderer));
+		Scenes.Under(menu.highlighter, "visual", typeof(Renderer));
 		menu.languageSelectPrefab = LanguagePopup();
 		menu.settingsScreen = SettingsPopup();
 		menu.menuList = Array.ConvertAll(new[] { "MainScreen", "ZoneSelectScreen", "LevelSelectScreen", "JigsawScreen", "HelpScreen", "CreditScreen" }, s => Scenes.Make("MenuGroup/" + s));

@@ -152,25 +152,7 @@ public class LevelTests
 		game.successFlare = Host.Prefab("SuccessFlare");
 		game.successFlare.AddComponent<LensFlare>();
 		Scenes.Make(Stage + "HUD_Camera", typeof(Camera));
-		GameObject sounds = Scenes.Make(Stage + "Sound_Manager");
-		AudioSource[] sources = new AudioSource[Enum.GetValues(typeof(soundsList)).Length];
-		for (int i = 0; i < sources.Length; i++)
-			sources[i] = sounds.AddComponent<AudioSource>();
-		sounds.AddComponent<Sound_Manager_Script>().soundAudioSources = sources;
-		foreach (string path in new[] { "RightSide_HUD_Group/CharSwitch_Group/CharSwitch_Visual_Group/Boy_Char", "RightSide_HUD_Group/CharSwitch_Group/CharSwitch_Visual_Group/Girl_Char",
-			"LeftSide_HUD_Group/HUD_Stars_Group/HUD_Star_1", "LeftSide_HUD_Group/HUD_Stars_Group/HUD_Star_2", "LeftSide_HUD_Group/HUD_Stars_Group/HUD_Star_3", "Hint_Group/Hint_Visual_Group/replay" })
-			Scenes.Make(Group + path, typeof(Renderer));
-		foreach (string path in new[] { "LeftSide_HUD_Group/LeftRight_Group/Left_Group/Left_Visual_Group", "LeftSide_HUD_Group/LeftRight_Group/Left_Group/Left_Button",
-			"LeftSide_HUD_Group/LeftRight_Group/Right_Group/Right_Visual_Group", "LeftSide_HUD_Group/LeftRight_Group/Right_Group/Right_Button", "LeftSide_HUD_Group/Zoom_Group/Zoom_Visual_Group",
-			"LeftSide_HUD_Group/Zoom_Group/Zoom_Button", "RightSide_HUD_Group/Jump_Group/Jump_Visual_Group", "RightSide_HUD_Group/Jump_Group/Jump_Button", "RightSide_HUD_Group/CharSwitch_Group/CharSwitch_Button",
-			"RightSide_HUD_Group/Refresh_Group/Refresh_Visual_Group", "RightSide_HUD_Group/Refresh_Group/Refresh_Button", "Pause_Group/Pause_Button", "Hint_Group/Hint_Button", "Hint_Group/HintArrow_Group/HintArrow" })
-			Scenes.Make(Group + path);
-		foreach (string path in new[] { "HUD_Group/Hint_Group/Hint_Visual_Group/number", "PauseScreen/Title", "PauseScreen/LevelNumber/Visual", "PauseScreen/SkipLevel/Visual/text", "PauseScreen/Resume/Visual/text",
-			"PauseScreen/Retry/Visual/text", "SuccessScreen/Retry/Visual/text", "SuccessScreen/Next/Visual/text", "Success_Title_Group/Title",
-			"SuccessScreen/GoingToNextZoneGroup/Text_Group/Visual", "SuccessScreen/NotEnoughStarsGroup/Text_Group/Visual", "SuccessScreen/NotEnoughStarsGroup/LevelSelect/Visual_Group/Text",
-			"SuccessScreen/NotEnoughStarsGroup/Shop/Visual_Group/Text", "SuccessScreen/ZoneUnlockedGroup/Text_Group/Visual", "SuccessScreen/ZoneUnlockedGroup/Play/Visual_Group/text",
-			"LoadingScreen/text", "ImageCollection_Group/scaleGroup/text", "WatchHintConfirmation/Text", "BuyHints/HintAd/Visual_Group/text" })
-			Scenes.Make(Hud + path, typeof(UILabel));
+		Scenes.LevelHud();
 		// No help slides: it unpauses the game once the controller has started
 		Scenes.Make(Hud + "Help_Group", typeof(Help_Script));
 

@@ -209,14 +209,14 @@ public class MenuTests
 		cam.transform.position = new Vector3(0f, 0f, -20f);
 		MenuSelect_Script menu = Scenes.Make("MenuGroup", typeof(MenuSelect_Script)).GetComponent<MenuSelect_Script>();
 		menu.highlighter = Host.Prefab("Highlighter");
-		Part(menu.highlighter, "visual", typeof(MeshRenderer));
+		Scenes.Under(menu.highlighter, "visual", typeof(MeshRenderer));
 		menu.languageSelectPrefab = Host.Prefab("LanguageSelect");
 		menu.settingsScreen = Host.Prefab("SettingsScreen");
 		menu.shopPrefab = Host.Prefab("ShopScreen");
 		menu.batchOfferPrefab = Host.Prefab("BatchOffer");
-		Part(menu.batchOfferPrefab, "Title", typeof(UILabel));
-		Part(menu.batchOfferPrefab, "Text", typeof(UILabel));
-		menu.batchOfferPrefab.AddComponent<BatchOfferGroup_Script>().buttonTlist = new[] { Button(menu.batchOfferPrefab, "Ok/OkButton", 0f, -3f) };
+		Scenes.Under(menu.batchOfferPrefab, "Title", typeof(UILabel));
+		Scenes.Under(menu.batchOfferPrefab, "Text", typeof(UILabel));
+		menu.batchOfferPrefab.AddComponent<BatchOfferGroup_Script>().buttonTlist = new[] { Scenes.Button(menu.batchOfferPrefab, "Ok/OkButton", 0f, -3f) };
 		menu.menuList = new[] { MainScreen(menu, cam), ZoneScreen(menu, cam), LevelScreen(menu, cam), Scenes.Make("MenuGroup/JigsawScreen"), HelpScreen(menu, cam), CreditScreen(menu, cam) };
 		// The menu moves up 200 a screen, so each screen faces the camera when shown
 		for (int i = 0; i < 5; i++)
@@ -230,17 +230,17 @@ public class MenuTests
 		GameObject s = main.gameObject;
 		main.cam = cam;
 		main.menuSelectScript_H = menu;
-		main.buttonTlist = new[] { Button(s, "MainStart/StartButton", 0f, 0f), Button(s, "MainCredits/CreditsButton", 0f, 0f), Button(s, "MainMute/MuteButton", 0f, 0f),
-			Button(s, "MainHelp/HelpButton", 0f, 0f), Button(s, "MainShop/ShopButton", 10f, 6f), Button(s, "MainGC/GCButton", 0f, 0f), Button(s, "MainDocs/DocsButton", -10f, -6f),
-			Button(s, "MainMoreApps/MoreAppsButton", 10f, -6f) };
+		main.buttonTlist = new[] { Scenes.Button(s, "MainStart/StartButton", 0f, 0f), Scenes.Button(s, "MainCredits/CreditsButton", 0f, 0f), Scenes.Button(s, "MainMute/MuteButton", 0f, 0f),
+			Scenes.Button(s, "MainHelp/HelpButton", 0f, 0f), Scenes.Button(s, "MainShop/ShopButton", 10f, 6f), Scenes.Button(s, "MainGC/GCButton", 0f, 0f), Scenes.Button(s, "MainDocs/DocsButton", -10f, -6f),
+			Scenes.Button(s, "MainMoreApps/MoreAppsButton", 10f, -6f) };
 		foreach (string part in new[] { "MainMute/Visual_Group/Visual/VisualOff", "MainMute/Visual_Group/Visual/VisualOn", "MainMute/Visual_Group/Visual/Options", "MainGC/Visual_Group/Visual",
 			"MainHelp/Visual_Group/shadow", "MainMute/Visual_Group/shadow", "MainCredits/Visual_Group/shadow", "docs_bg_hor_group/bg", "docs_bg_vert_group/bg" })
-			Part(s, part, typeof(MeshRenderer));
+			Scenes.Under(s, part, typeof(MeshRenderer));
 		foreach (string group in new[] { "MainExit", "MainMoreApps", "MainGPGS", "MainRemoveAds", "MainGCLB" })
-			Part(s, group);
+			Scenes.Under(s, group);
 		main.exitGamePrefab = Host.Prefab("ExitGame");
-		Part(main.exitGamePrefab, "Text", typeof(UILabel));
-		main.exitGamePrefab.AddComponent<ExitGame_Script>().buttonTlist = new[] { Button(main.exitGamePrefab, "No/NoButton", -3f, -3f), Button(main.exitGamePrefab, "Yes/YesButton", 3f, -3f) };
+		Scenes.Under(main.exitGamePrefab, "Text", typeof(UILabel));
+		main.exitGamePrefab.AddComponent<ExitGame_Script>().buttonTlist = new[] { Scenes.Button(main.exitGamePrefab, "No/NoButton", -3f, -3f), Scenes.Button(main.exitGamePrefab, "Yes/YesButton", 3f, -3f) };
 		return s;
 	}
 
@@ -251,21 +251,21 @@ public class MenuTests
 		zones.cam = cam;
 		zones.menuSelectScript_H = menu;
 		zones.buttonTlist = zones.buyButtonsTList = zones.previewButtonsTList = new Transform[0];
-		zones.zoneButtonsTList = new[] { Button(s, "ZoneSelectZonesGroup/Visual_Group/Zone1/Zone1Button", 0f, 0f) };
-		Part(s, "ZoneSelectBack");
-		Part(s, "ZoneSelectShop");
-		Part(s, "ZoneSelectSelectorGroup/Selector_Group");
+		zones.zoneButtonsTList = new[] { Scenes.Button(s, "ZoneSelectZonesGroup/Visual_Group/Zone1/Zone1Button", 0f, 0f) };
+		Scenes.Under(s, "ZoneSelectBack");
+		Scenes.Under(s, "ZoneSelectShop");
+		Scenes.Under(s, "ZoneSelectSelectorGroup/Selector_Group");
 		for (int i = 1; i <= 6; i++)
-			Part(s, "ZoneSelectSelectorGroup/Dots_Group/dot" + i);
+			Scenes.Under(s, "ZoneSelectSelectorGroup/Dots_Group/dot" + i);
 		foreach (string zone in new[] { "Zone1", "Zone2", "Zone3", "ZoneHard", "ZoneBedroom" })
 		{
-			GameObject card = Part(s, "ZoneSelectZonesGroup/Visual_Group/" + zone);
-			Part(card, "Stars_Group/starsCollected", typeof(UILabel));
+			GameObject card = Scenes.Under(s, "ZoneSelectZonesGroup/Visual_Group/" + zone);
+			Scenes.Under(card, "Stars_Group/starsCollected", typeof(UILabel));
 			if (zone == "Zone1")
 				continue;
-			Part(card, "Visual_Group/title", typeof(UILabel));
-			Part(card, "Visual_Group/Visual", typeof(MeshRenderer));
-			Part(card, "Visual_Group/CollectEnoughStars");
+			Scenes.Under(card, "Visual_Group/title", typeof(UILabel));
+			Scenes.Under(card, "Visual_Group/Visual", typeof(MeshRenderer));
+			Scenes.Under(card, "Visual_Group/CollectEnoughStars");
 		}
 		return s;
 	}
@@ -277,18 +277,18 @@ public class MenuTests
 		levels.cam = cam;
 		levels.menuSelectScript_H = menu;
 		levels.buttonTlist = new Transform[0];
-		levels.levelSelectBG = Part(s, "LevelSelectBG", typeof(MeshRenderer)).transform;
+		levels.levelSelectBG = Scenes.Under(s, "LevelSelectBG", typeof(MeshRenderer)).transform;
 		levels.zoneMatList = new[] { new Material(), new Material(), new Material(), new Material(), new Material() };
-		Part(s, "LevelSelectBack");
-		Part(s, "LevelSelectShop");
-		Part(s, "LevelSelectStarsCollectedGroup/text", typeof(TextMesh), typeof(MeshRenderer));
-		levels.levelsgroup = Part(s, "LevelSelectLevelsGroup").transform;
+		Scenes.Under(s, "LevelSelectBack");
+		Scenes.Under(s, "LevelSelectShop");
+		Scenes.Under(s, "LevelSelectStarsCollectedGroup/text", typeof(TextMesh), typeof(MeshRenderer));
+		levels.levelsgroup = Scenes.Under(s, "LevelSelectLevelsGroup").transform;
 		for (int i = 0; i < GameControler_Script.numberOfLevelsZone1; i++)
 		{
-			GameObject level = Button(levels.levelsgroup.gameObject, "Level" + (i + 1) + "/LevelButton", -7.5f + 3f * (i % 6), i < 6 ? 2f : -2f).parent.gameObject;
+			GameObject level = Scenes.Button(levels.levelsgroup.gameObject, "Level" + (i + 1) + "/LevelButton", -7.5f + 3f * (i % 6), i < 6 ? 2f : -2f).parent.gameObject;
 			foreach (string part in new[] { "BG", "Stars_Empty/star1", "Stars_Empty/star2", "Stars_Empty/star3", "Stars/star1", "Stars/star2", "Stars/star3",
 				"Image_Group/imageempty", "Image_Group/imagefull", "SkipLevel", "Lock" })
-				Part(level, "Visual_Group/Visual/" + part, typeof(MeshRenderer));
+				Scenes.Under(level, "Visual_Group/Visual/" + part, typeof(MeshRenderer));
 		}
 		return s;
 	}
@@ -299,8 +299,8 @@ public class MenuTests
 		GameObject s = help.gameObject;
 		help.cam = cam;
 		help.menuSelectScript_H = menu;
-		help.buttonTlist = new[] { Button(s, "HelpBack/HelpBackButton", -10f, 8f), Button(s, "HelpLeft/HelpLeftButton", -12f, 0f), Button(s, "HelpRight/HelpRightButton", 12f, 0f) };
-		Part(s, "Help_Group");
+		help.buttonTlist = new[] { Scenes.Button(s, "HelpBack/HelpBackButton", -10f, 8f), Scenes.Button(s, "HelpLeft/HelpLeftButton", -12f, 0f), Scenes.Button(s, "HelpRight/HelpRightButton", 12f, 0f) };
+		Scenes.Under(s, "Help_Group");
 		return s;
 	}
 
@@ -310,37 +310,9 @@ public class MenuTests
 		GameObject s = credits.gameObject;
 		credits.cam = cam;
 		credits.menuSelectScript_H = menu;
-		credits.buttonTlist = new[] { Button(s, "CreditBack/CreditBackButton", -10f, 8f) };
-		Part(s, "CreditText/Visual_Group");
+		credits.buttonTlist = new[] { Scenes.Button(s, "CreditBack/CreditBackButton", -10f, 8f) };
+		Scenes.Under(s, "CreditText/Visual_Group");
 		return s;
 	}
 
-	// A button: its collider at path, its group placed at x, y, and the Visual_Group beside the collider.
-	static Transform Button(GameObject root, string path, float x, float y)
-	{
-		Transform button = Part(root, path, typeof(BoxCollider)).transform;
-		button.parent.localPosition = new Vector3(x, y, 0f);
-		Part(button.parent.gameObject, "Visual_Group");
-		return button;
-	}
-
-	// The object at this path under root (a scene object or a prefab), made with the missing objects on the way.
-	static GameObject Part(GameObject root, string path, params Type[] components)
-	{
-		Transform at = root.transform;
-		foreach (string name in path.Split('/'))
-		{
-			Transform next = at.Find(name);
-			if (next == null)
-			{
-				next = new GameObject(name).transform;
-				next.parent = at;
-				next.localPosition = Vector3.zero;
-			}
-			at = next;
-		}
-		foreach (Type t in components)
-			at.gameObject.AddComponent(t);
-		return at.gameObject;
-	}
 }

@@ -91,6 +91,60 @@ public static class Scenes
 		return at.gameObject;
 	}
 
+	// The object at this path under root (a scene object or a prefab), made with the missing objects on the way,
+	// each at its parent's place; components are added to the last.
+	public static GameObject Under(GameObject root, string path, params Type[] components)
+	{
+		Transform at = root.transform;
+		foreach (string name in path.Split('/'))
+		{
+			Transform next = at.Find(name);
+			if (next == null)
+			{
+				next = new GameObject(name).transform;
+				next.parent = at;
+				next.localPosition = Vector3.zero;
+			}
+			at = next;
+		}
+		foreach (Type t in components)
+			at.gameObject.AddComponent(t);
+		return at.gameObject;
+	}
+
+	// A button: its collider at path, its group placed at x, y and the Visual_Group beside the collider.
+	public static Transform Button(GameObject root, string path, float x, float y)
+	{
+		Transform button = Under(root, path, typeof(BoxCollider)).transform;
+		button.parent.localPosition = new Vector3(x, y, button.parent.localPosition.z);
+		Under(button.parent.gameObject, "Visual_Group");
+		return button;
+	}
+
+	// A level's sound manager and the HUD objects that its controller, input and language set-up look up.
+	public static void LevelHud()
+	{
+		GameObject sounds = Make("Level_Stage_Group/Sound_Manager");
+		AudioSource[] sources = new AudioSource[Enum.GetValues(typeof(soundsList)).Length];
+		for (int i = 0; i < sources.Length; i++)
+			sources[i] = sounds.AddComponent<AudioSource>();
+		sounds.AddComponent<Sound_Manager_Script>().soundAudioSources = sources;
+		foreach (string path in new[] { "RightSide_HUD_Group/CharSwitch_Group/CharSwitch_Visual_Group/Boy_Char", "RightSide_HUD_Group/CharSwitch_Group/CharSwitch_Visual_Group/Girl_Char",
+			"LeftSide_HUD_Group/HUD_Stars_Group/HUD_Star_1", "LeftSide_HUD_Group/HUD_Stars_Group/HUD_Star_2", "LeftSide_HUD_Group/HUD_Stars_Group/HUD_Star_3", "Hint_Group/Hint_Visual_Group/replay" })
+			Make("HUD_Main_Group/HUD_Group/" + path, typeof(Renderer));
+		foreach (string path in new[] { "LeftSide_HUD_Group/HUD_Image_Group", "LeftSide_HUD_Group/LeftRight_Group/Left_Group/Left_Visual_Group", "LeftSide_HUD_Group/LeftRight_Group/Left_Group/Left_Button",
+			"LeftSide_HUD_Group/LeftRight_Group/Right_Group/Right_Visual_Group", "LeftSide_HUD_Group/LeftRight_Group/Right_Group/Right_Button", "LeftSide_HUD_Group/Zoom_Group/Zoom_Visual_Group",
+			"LeftSide_HUD_Group/Zoom_Group/Zoom_Button", "RightSide_HUD_Group/Jump_Group/Jump_Visual_Group", "RightSide_HUD_Group/Jump_Group/Jump_Button", "RightSide_HUD_Group/CharSwitch_Group/CharSwitch_Button",
+			"RightSide_HUD_Group/Refresh_Group/Refresh_Visual_Group", "RightSide_HUD_Group/Refresh_Group/Refresh_Button", "Pause_Group/Pause_Button", "Hint_Group/Hint_Button", "Hint_Group/HintArrow_Group/HintArrow" })
+			Make("HUD_Main_Group/HUD_Group/" + path);
+		foreach (string path in new[] { "HUD_Group/Hint_Group/Hint_Visual_Group/number", "PauseScreen/Title", "PauseScreen/LevelNumber/Visual", "PauseScreen/SkipLevel/Visual/text", "PauseScreen/Resume/Visual/text",
+			"PauseScreen/Retry/Visual/text", "SuccessScreen/Retry/Visual/text", "SuccessScreen/Next/Visual/text", "SuccessScreen/LevelNumber/Visual", "Success_Title_Group/Title",
+			"SuccessScreen/GoingToNextZoneGroup/Text_Group/Visual", "SuccessScreen/NotEnoughStarsGroup/Text_Group/Visual", "SuccessScreen/NotEnoughStarsGroup/LevelSelect/Visual_Group/Text",
+			"SuccessScreen/NotEnoughStarsGroup/Shop/Visual_Group/Text", "SuccessScreen/ZoneUnlockedGroup/Text_Group/Visual", "SuccessScreen/ZoneUnlockedGroup/Play/Visual_Group/text",
+			"LoadingScreen/text", "ImageCollection_Group/scaleGroup/text", "WatchHintConfirmation/Text", "BuyHints/HintAd/Visual_Group/text" })
+			Make("HUD_Main_Group/" + path, typeof(UILabel));
+	}
+
 	static Transform FindRoot(string name)
 	{
 		GameObject go = GameObject.Find("/" + name);

@@ -93,39 +93,11 @@ public class ZoneTests
 /// </summary>
 static class Layouts
 {
-	// The object at this path under root, made with the missing objects on the way; components are added to the last.
-	public static GameObject Under(GameObject root, string path, params Type[] components)
-	{
-		Transform at = root.transform;
-		foreach (string name in path.Split('/'))
-		{
-			Transform next = at.Find(name);
-			if (next == null)
-			{
-				next = new GameObject(name).transform;
-				next.parent = at;
-				next.localPosition = Vector3.zero;
-			}
-			at = next;
-		}
-		foreach (Type t in components)
-			at.gameObject.AddComponent(t);
-		return at.gameObject;
-	}
-
-	// A button: its collider at path, its group placed at x, y and the Visual_Group beside the collider.
-	public static Transform Button(GameObject root, string path, float x, float y)
-	{
-		Transform button = Under(root, path, typeof(BoxCollider)).transform;
-		button.parent.localPosition = new Vector3(x, y, button.parent.localPosition.z);
-		Under(button.parent.gameObject, "Visual_Group");
-		return button;
-	}
 
 	static void Labels(GameObject root, params string[] paths)
 	{
 		foreach (string path in paths)
-			Under(root, path, typeof(UILabel));
+			Scenes.Under(root, path, typeof(UILabel));
 	}
 
 	// The menu scene on the given screen, on a first start (the language popup is up and then closed).
@@ -138,7 +110,7 @@ static class Layouts
 		GameObject[] list = new GameObject[names.Length];
 		for (int i = 0; i < names.Length; i++)
 		{
-			list[i] = Under(menu, names[i]);
+			list[i] = Scenes.Under(menu, names[i]);
 			// The menu moves up 200 a screen, so each screen faces the camera when shown
 			list[i].transform.localPosition = new Vector3(0f, -200f * i, 0f);
 		}
@@ -146,7 +118,7 @@ static class Layouts
 		MenuSelect_Script select = menu.AddComponent<MenuSelect_Script>();
 		select.menuList = list;
 		select.highlighter = Host.Prefab("Highlighter");
-		Under(select.highlighter, "visual", typeof(Renderer));
+		Scenes.Under(select.highlighter, "visual", typeof(Renderer));
 		select.languageSelectPrefab = Host.Prefab("LanguageSelect");
 		select.shopPrefab = Shop();
 		list[1].GetComponent<ZoneSelectScreen_Script>().menuSelectScript_H = select;
@@ -160,25 +132,25 @@ static class Layouts
 	{
 		ZoneSelectScreen_Script zone = screen.AddComponent<ZoneSelectScreen_Script>();
 		zone.cam = GameObject.Find("Main Camera").GetComponent<Camera>();
-		zone.buttonTlist = new[] { Button(screen, "ZoneSelectBack/BackButton", -20f, 12f), Button(screen, "ZoneSelectShop/ShopButton", 20f, 12f) };
-		Under(screen, "ZoneSelectSelectorGroup/Selector_Group");
+		zone.buttonTlist = new[] { Scenes.Button(screen, "ZoneSelectBack/BackButton", -20f, 12f), Scenes.Button(screen, "ZoneSelectShop/ShopButton", 20f, 12f) };
+		Scenes.Under(screen, "ZoneSelectSelectorGroup/Selector_Group");
 		for (int i = 1; i <= 6; i++)
-			Under(screen, "ZoneSelectSelectorGroup/Dots_Group/dot" + i);
+			Scenes.Under(screen, "ZoneSelectSelectorGroup/Dots_Group/dot" + i);
 		string[] cards = { "Zone1", "Zone2", "Zone3", "ZoneHard", "ZoneBedroom" };
 		zone.zoneButtonsTList = new Transform[5];
 		zone.buyButtonsTList = new Transform[4];
 		zone.previewButtonsTList = new Transform[4];
 		for (int i = 0; i < cards.Length; i++)
 		{
-			GameObject card = Under(screen, "ZoneSelectZonesGroup/Visual_Group/" + cards[i]);
-			zone.zoneButtonsTList[i] = Button(card, "ZoneButton" + (i + 1), 0f, 0f);
+			GameObject card = Scenes.Under(screen, "ZoneSelectZonesGroup/Visual_Group/" + cards[i]);
+			zone.zoneButtonsTList[i] = Scenes.Button(card, "ZoneButton" + (i + 1), 0f, 0f);
 			card.transform.localPosition = new Vector3(21.5f * i, 0f, 0f);
 			Labels(card, "Visual_Group/title", "Stars_Group/starsCollected");
-			Under(card, "Visual_Group/Visual", typeof(Renderer));
+			Scenes.Under(card, "Visual_Group/Visual", typeof(Renderer));
 			if (i == 0)
 				continue;
-			zone.buyButtonsTList[i - 1] = Button(card, "Visual_Group/CollectEnoughStars/Shop" + (i + 1) + "/ShopButton" + (i + 1), -3f, -5f);
-			zone.previewButtonsTList[i - 1] = Button(card, "Visual_Group/CollectEnoughStars/Preview" + (i + 1) + "/PreviewButton" + (i + 1), 3f, -5f);
+			zone.buyButtonsTList[i - 1] = Scenes.Button(card, "Visual_Group/CollectEnoughStars/Shop" + (i + 1) + "/ShopButton" + (i + 1), -3f, -5f);
+			zone.previewButtonsTList[i - 1] = Scenes.Button(card, "Visual_Group/CollectEnoughStars/Preview" + (i + 1) + "/PreviewButton" + (i + 1), 3f, -5f);
 		}
 	}
 
@@ -189,19 +161,19 @@ static class Layouts
 		shop.transform.localPosition = new Vector3(0f, 0f, -10f);
 		Shop_Script script = shop.AddComponent<Shop_Script>();
 		script.buttonTlist = new[] {
-			Button(shop, "ShopBack/BackButton", -20f, 10f), Button(shop, "ShopRestore/RestoreButton", 20f, 10f),
-			Button(shop, "ShopRemoveAds/RemoveAdsButton", 20f, 0f), Button(shop, "Busy_Group/closeButton", 0f, 0f),
-			Button(shop, "ShopHints/HintsButton", 20f, -10f) };
+			Scenes.Button(shop, "ShopBack/BackButton", -20f, 10f), Scenes.Button(shop, "ShopRestore/RestoreButton", 20f, 10f),
+			Scenes.Button(shop, "ShopRemoveAds/RemoveAdsButton", 20f, 0f), Scenes.Button(shop, "Busy_Group/closeButton", 0f, 0f),
+			Scenes.Button(shop, "ShopHints/HintsButton", 20f, -10f) };
 		script.buyButtonsTList = new Transform[5];
 		for (int i = 1; i <= 5; i++)
 		{
 			string frame = "Frames_Group/Frame_" + i;
-			script.buyButtonsTList[i - 1] = Button(shop, frame + "/buybutton" + i, -10f, 15f - 5f * i);
+			script.buyButtonsTList[i - 1] = Scenes.Button(shop, frame + "/buybutton" + i, -10f, 15f - 5f * i);
 			Labels(shop, frame + "/price", frame + "/title", frame + "/desc");
-			Under(shop, frame + "/bought");
+			Scenes.Under(shop, frame + "/bought");
 		}
 		Labels(shop, "Busy_Group/text", "ShopHints/Visual_Group/price", "ShopRemoveAds/Visual_Group/Visual/text1", "ShopRemoveAds/Visual_Group/Visual/text2", "ShopRemoveAds/Visual_Group/Visual/text3");
-		Under(shop, "Busy_Group/icon");
+		Scenes.Under(shop, "Busy_Group/icon");
 		script.removeAdsPrefab = RemoveAds();
 		return shop;
 	}
@@ -210,7 +182,7 @@ static class Layouts
 	public static GameObject RemoveAds()
 	{
 		GameObject popup = Host.Prefab("RemoveAds");
-		popup.AddComponent<RemoveAds_Script>().buttonTlist = new[] { Button(popup, "Cancel/CancelAdsButton", -5f, -3f), Button(popup, "Yes/YesAdsButton", 5f, -3f) };
+		popup.AddComponent<RemoveAds_Script>().buttonTlist = new[] { Scenes.Button(popup, "Cancel/CancelAdsButton", -5f, -3f), Scenes.Button(popup, "Yes/YesAdsButton", 5f, -3f) };
 		Labels(popup, "Text");
 		return popup;
 	}
@@ -224,7 +196,7 @@ static class Layouts
 		game.enabled = false;
 		game.shopPrefab = Shop();
 		game.watchVideoAdPrefab = Host.Prefab("WatchVideoAd");
-		game.watchVideoAdPrefab.AddComponent<WatchVideoAd_Script>().buttonTlist = new[] { Button(game.watchVideoAdPrefab, "Cancel/CancelVideoButton", -5f, -3f), Button(game.watchVideoAdPrefab, "Yes/YesVideoButton", 5f, -3f) };
+		game.watchVideoAdPrefab.AddComponent<WatchVideoAd_Script>().buttonTlist = new[] { Scenes.Button(game.watchVideoAdPrefab, "Cancel/CancelVideoButton", -5f, -3f), Scenes.Button(game.watchVideoAdPrefab, "Yes/YesVideoButton", 5f, -3f) };
 		Labels(game.watchVideoAdPrefab, "Text");
 		Scenes.Make("HintVideoGroup");
 		Scenes.Make("Level_Stage_Group/HUD_Main_Group/HUD_Group/Hint_Group/HintArrow_Group");
@@ -237,12 +209,12 @@ static class Layouts
 		GameObject hud = Level();
 		Labels(hud, "HUD_Group/Success_Title_Group/Title", "HUD_Group/PauseScreen/Title", "HUD_Group/SuccessMenu/LevelNumber/Visual", "HUD_Group/SuccessMenu/NotEnoughStars/Text_Group/Visual");
 		for (int i = 1; i <= 3; i++)
-			Under(hud, "HUD_Group/SuccessMenu/Stars_Group/Star_Group_" + i + "/filled", typeof(Renderer));
-		GameObject popup = Under(hud, "HUD_Group/SuccessMenu/NotEnoughStars");
-		Under(popup, "UnlockedZone_Group/UnlockedZone", typeof(Renderer));
-		Under(popup, "BG", typeof(Renderer));
+			Scenes.Under(hud, "HUD_Group/SuccessMenu/Stars_Group/Star_Group_" + i + "/filled", typeof(Renderer));
+		GameObject popup = Scenes.Under(hud, "HUD_Group/SuccessMenu/NotEnoughStars");
+		Scenes.Under(popup, "UnlockedZone_Group/UnlockedZone", typeof(Renderer));
+		Scenes.Under(popup, "BG", typeof(Renderer));
 		NotEnoughStarsGroup_Script script = popup.AddComponent<NotEnoughStarsGroup_Script>();
-		script.buttonTlist = new[] { Button(popup, "LevelSelect/LevelSelectButton", -5f, -5f), Button(popup, "Shop/ShopStarsButton", 5f, -5f), Button(popup, "Cancel/CancelStarsButton", 8f, 5f) };
+		script.buttonTlist = new[] { Scenes.Button(popup, "LevelSelect/LevelSelectButton", -5f, -5f), Scenes.Button(popup, "Shop/ShopStarsButton", 5f, -5f), Scenes.Button(popup, "Cancel/CancelStarsButton", 8f, 5f) };
 		script.zoneMaterials = new[] { new Material(), new Material(), new Material(), new Material() };
 		script.easeInOutElastic = script.sinCurve = script.scaleCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
 		return popup;

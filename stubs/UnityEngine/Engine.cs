@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time, deltaTime, fixedDeltaTime = 0.02f, timeScale = 1f;
+		public static float time, deltaTime, fixedDeltaTime = 0.02f;
 		public static int frameCount;
 	}
 
@@ -37,7 +37,6 @@ namespace UnityEngine
 
 		public static void SetAxis(string axis, float value) { axes[axis] = value; }
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetKeyDown(string key) { return GetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), key, true)); }
@@ -70,10 +69,7 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position;
-		public TouchPhase phase;
 	}
-
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public enum KeyCode
 	{
@@ -206,7 +202,6 @@ namespace UnityEngine
 		public void SetColor(string property, Color c) { colors[property] = c; }
 		public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : Color.white; }
 		public void SetFloat(string property, float f) { floats[property] = f; }
-		public float GetFloat(string property) { return floats.TryGetValue(property, out float f) ? f : 0f; }
 	}
 
 	public class Texture : Object
@@ -222,40 +217,27 @@ namespace UnityEngine
 		public bool LoadImage(byte[] bytes) { data = bytes; return true; }
 	}
 
-	public class AudioClip : Object { }
-
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
 		public bool loop, mute, isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
 	}
-
-	public class AnimationClip : Object { }
 
 	public class AnimationState
 	{
 		public string name;
 		public float speed = 1f, time, normalizedTime, length = 1f, weight;
 		public bool enabled;
-		public WrapMode wrapMode;
 	}
-
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
-	public enum QueueMode { CompleteOthers, PlayNow }
-	public enum PlayMode { StopSameLayer, StopAll }
 
 	// Plays by name: the clip that plays is kept; no animation is computed.
 	public class Animation : Behaviour, System.Collections.IEnumerable
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public string playing;
-		public WrapMode wrapMode;
-
 		public AnimationState this[string clip]
 		{
 			get

@@ -40,8 +40,6 @@ namespace UnityEngine
 			if (!Host.doomed.Contains(o)) Host.doomed.Add(o);
 		}
 
-		public static void DestroyImmediate(Object o) { Host.DestroyNow(o); }
-
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -51,19 +49,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Host.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Clone(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original, null, null); }
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-		public static Object FindObjectOfType(Type type)
-		{
-			foreach (GameObject go in Host.Objects())
-				if (go.activeInHierarchy)
-				{
-					Component c = go.GetComponent(type);
-					if (c) return c;
-				}
-			return null;
-		}
 	}
 
 	public class GameObject : Object
@@ -115,33 +100,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (!c.destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
-
 		public T[] GetComponents<T>() { return components.FindAll(c => !c.destroyed && c is T).ConvertAll(c => (T)(object)c).ToArray(); }
-
-		public T GetComponentInChildren<T>()
-		{
-			foreach (GameObject go in Host.Subtree(this))
-			{
-				T c = go.GetComponent<T>();
-				if (go.activeInHierarchy && c != null) return c;
-			}
-			return default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			List<T> found = new List<T>();
-			foreach (GameObject go in Host.Subtree(this)) found.AddRange(go.GetComponents<T>());
-			return found.ToArray();
-		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SendMessage(string method) { SendMessage(method, null); }
 
@@ -151,13 +110,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour && !c.destroyed) Host.Call(c, method, value);
 		}
 
-		public void SendMessage(string method, object value, SendMessageOptions options) { SendMessage(method, value); }
-
-		public void BroadcastMessage(string method, object value = null)
-		{
-			foreach (GameObject go in Host.Subtree(this))
-				if (go.activeInHierarchy) go.SendMessage(method, value);
-		}
 
 		// Active objects only; a name matches at any depth, a path from its first name down.
 		public static GameObject Find(string path)
@@ -171,12 +123,6 @@ namespace UnityEngine
 				if (t != null) return t.gameObject;
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] found = FindGameObjectsWithTag(tag);
-			return found.Length > 0 ? found[0] : null;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -193,14 +139,7 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 		public void SendMessage(string method, object value = null) { gameObject.SendMessage(method, value); }
-		public void BroadcastMessage(string method, object value = null) { gameObject.BroadcastMessage(method, value); }
 	}
 
 	public class Behaviour : Component
@@ -224,8 +163,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.Run(this, routine, null); }
 
 		public Coroutine StartCoroutine(string method, object value = null)
@@ -236,12 +173,9 @@ namespace UnityEngine
 		public void StopCoroutine(string method) { Host.routines.ForEach(r => { if (r.owner == this && r.method == method) r.done = true; }); }
 		public void StopCoroutine(IEnumerator routine) { Host.routines.ForEach(r => { if (r.owner == this && r.stack.Count > 0 && r.stack.ToArray()[r.stack.Count - 1] == routine) r.done = true; }); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { Host.routines.ForEach(r => { if (r.owner == this) r.done = true; }); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }

@@ -51,7 +51,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, force;
-		public bool useGravity = true;
 		bool kinematic;
 
 		// A kinematic body is held still: it keeps no velocity of its own.
@@ -61,15 +60,11 @@ namespace UnityEngine
 			set { kinematic = value; if (value) velocity = angularVelocity = Vector3.zero; }
 		}
 
-		public float mass = 1f;
-		public bool sleeping;
 		public void AddForce(Vector3 f) { force = force + f; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-		public void WakeUp() { sleeping = false; }
+		public void WakeUp() { }
 		public Vector3 GetPointVelocity(Vector3 point) { return velocity; }
 	}
-
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public class ControllerColliderHit
 	{
@@ -158,8 +153,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f, orthographicSize = 5f, nearClipPlane = 0.3f;
 		public bool orthographic;
-
-		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
 
 		public Ray ScreenPointToRay(Vector3 p)
 		{

@@ -33,8 +33,6 @@ namespace UnityEngine
 
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-		public void SetParent(Transform p) { parent = p; }
-
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }

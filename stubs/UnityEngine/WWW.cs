@@ -50,8 +50,6 @@ namespace UnityEngine
 
 		public void Call(string method, params object[] args) { Dispatch(method, args); }
 		public T Call<T>(string method, params object[] args) { return (T)Dispatch(method, args); }
-		public void CallStatic(string method, params object[] args) { Dispatch(method, args); }
-		public T CallStatic<T>(string method, params object[] args) { return (T)Dispatch(method, args); }
 		public T GetStatic<T>(string field) { return (T)(object)new AndroidJavaObject(field); }
 		public void Dispose() { }
 
