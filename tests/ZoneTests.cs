@@ -85,6 +85,30 @@ public class ZoneTests
 
 		Assert.Equal(Localization_Script.instance.menuStrings[70].Replace("@@", "29"), popup.transform.Find("Text_Group/Visual").GetComponent<UILabel>().text);
 	}
+
+	[Fact]
+	public void NotEnoughStarsShopButtonAsksTheStoreForTheBedroomProduct()
+	{
+		Scenes.NewInstall();
+		GameObject popup = Layouts.NotEnoughStars();
+		// The level's sound manager, following the character that plays, for the button's click
+		Scenes.LevelHud();
+		CharacterMovement_Script boy = Scenes.Make("Level_Stage_Group/Boy").AddComponent<CharacterMovement_Script>();
+		boy.enabled = false;
+		GameObject.Find("Main_Controller").GetComponent<InGame_Script>().currentCharacterMovementScript = boy;
+		AndroidDevice.instance.MarkPaid("bedroomunlock");
+		Scenes.Frames(1);
+		// As SuccessMenu_Script.ShowNotEnoughStarsPopup brings it for the bedroom
+		NotEnoughStarsGroup_Script.zoneNumberToShow = 5;
+		NotEnoughStarsGroup_Script.startingStatus = 10;
+		Scenes.Frames(100);
+
+		Scenes.Tap(popup.transform.Find("Shop/ShopStarsButton").gameObject, "Level_Stage_Group/HUD_Camera");
+		Scenes.Frames(5);
+
+		Assert.True(GameControler_Script.bedroomZoneUnlock);
+		Assert.False(GameControler_Script.globalUnlock);
+	}
 }
 
 /// <summary>
