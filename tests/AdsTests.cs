@@ -8,9 +8,6 @@ public class AdsTests
 	public void InterstitialIsShownOnlyAfterItWasCached()
 	{
 		Scenes.NewInstall();
-		// The ad stand-in keeps its lists across starts in one process
-		Chartboost.cachedInterstitials.Clear();
-		Chartboost.shownInterstitials.Clear();
 		Scenes.Make("MenuGroup");
 		Scenes.Make("Main Camera", typeof(Camera)).transform.position = new Vector3(0f, 0f, -50f);
 		GameObject removeAds = Layouts.RemoveAds();

@@ -74,7 +74,6 @@ public class JigsawTests
 	public void SavingTheSolvedPictureWritesTheServedWallpaperToTheGalleryAndReportsAFailedDownload()
 	{
 		Scenes.NewInstall();
-		NoodlePermissionGranter.granted.Clear();
 		AndroidDialogAndToastBinding.galleryPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Func<string[]> gallery = () => Directory.Exists(AndroidDialogAndToastBinding.galleryPath) ? Directory.GetFiles(AndroidDialogAndToastBinding.galleryPath, "*", SearchOption.AllDirectories) : new string[0];
 		CollectPictures(11);

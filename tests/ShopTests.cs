@@ -67,9 +67,6 @@ public class ShopTests
 	public void RemoveAdsIsOfferedOnlyWithItsInterstitialCachedAndShowsIt()
 	{
 		Scenes.NewInstall();
-		// The ad stand-in keeps its lists across starts in one process
-		Chartboost.cachedInterstitials.Clear();
-		Chartboost.shownInterstitials.Clear();
 		Transform shop = OpenShop(0);
 		Assert.Equal(1000f, shop.Find("ShopRemoveAds").localPosition.x);
 		Object.Destroy(shop.gameObject);
