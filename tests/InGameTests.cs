@@ -168,13 +168,7 @@ public class InGameTests
 		Host.Frame();
 		Host.requestedLevel = -1;
 
-		InGame_Script game = Scenes.Make(Stage + "Main_Controller", typeof(InGame_Script), typeof(Input_Script)).GetComponent<InGame_Script>();
-		game.highlighter = Host.Prefab("Highlighter");
-		game.starOffMaterial = new Material();
-		game.starOnMaterial = new Material();
-		game.wormHoleParticles = Host.Prefab("WormHoleParticles");
-		game.successFlare = Host.Prefab("SuccessFlare");
-		game.successFlare.AddComponent<LensFlare>();
+		InGame_Script game = Scenes.LevelController();
 		game.loadingTexture = new Texture { name = "loading" };
 		Scenes.Make(Stage + "HUD_Camera", typeof(Camera)).transform.position = new Vector3(0, 0, -300);
 		// The level camera's own work is not run here: it stays zoomed out (state 30), where the keys work

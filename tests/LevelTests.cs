@@ -144,13 +144,7 @@ public class LevelTests
 		Application.LoadLevel("Level_1_1");
 		Host.Frame();
 
-		InGame_Script game = Scenes.Make(Stage + "Main_Controller", typeof(InGame_Script), typeof(Input_Script)).GetComponent<InGame_Script>();
-		game.highlighter = Host.Prefab("Highlighter");
-		game.starOffMaterial = new Material();
-		game.starOnMaterial = new Material();
-		game.wormHoleParticles = Host.Prefab("WormHoleParticles");
-		game.successFlare = Host.Prefab("SuccessFlare");
-		game.successFlare.AddComponent<LensFlare>();
+		InGame_Script game = Scenes.LevelController();
 		Scenes.Make(Stage + "HUD_Camera", typeof(Camera));
 		Scenes.LevelHud();
 		// No help slides: it unpauses the game once the controller has started

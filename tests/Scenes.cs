@@ -121,6 +121,19 @@ public static class Scenes
 		return button;
 	}
 
+	// A level's controller, with the prefabs and materials that the level gives it.
+	public static InGame_Script LevelController()
+	{
+		InGame_Script game = Make("Level_Stage_Group/Main_Controller", typeof(InGame_Script), typeof(Input_Script)).GetComponent<InGame_Script>();
+		game.highlighter = Host.Prefab("Highlighter");
+		game.starOffMaterial = new Material();
+		game.starOnMaterial = new Material();
+		game.wormHoleParticles = Host.Prefab("WormHoleParticles");
+		game.successFlare = Host.Prefab("SuccessFlare");
+		game.successFlare.AddComponent<LensFlare>();
+		return game;
+	}
+
 	// A level's sound manager and the HUD objects that its controller, input and language set-up look up.
 	public static void LevelHud()
 	{
