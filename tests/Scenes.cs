@@ -121,17 +121,125 @@ public static class Scenes
 		return button;
 	}
 
-	// A level's controller, with the prefabs and materials that the level gives it.
-	public static InGame_Script LevelController()
+	// "Level_<zone>_<level>" loaded from the menu, before its first frame, with the objects that its controller, HUD input, sounds,
+	// parts, characters, objects, star, final gate, portal, camera, pause, success and hint popups look up, made in an order
+	// their Starts can run in. Three parts of the 2x2 grid, the gap at the bottom right, every wall profile matching: the girl
+	// in the top-left part before the portal's entry; the boy in the top-right part, then a star, the final gate and the
+	// portal's exit; a crate by the left wall of the bottom-left part.
+	public static void Level(int zone = 1, int level = 1)
 	{
-		InGame_Script game = Make("Level_Stage_Group/Main_Controller", typeof(InGame_Script), typeof(Input_Script)).GetComponent<InGame_Script>();
+		const string Stage = "Level_Stage_Group/", Hud = "HUD_Main_Group/";
+		List<string> names = new List<string> { "Boot", "Menu" };
+		for (int z = 1; z <= 5; z++)
+			for (int l = 1; l <= 11; l++)
+				names.Add("Level_" + z + "_" + l);
+		Host.levelNames = names.ToArray();
+		Application.LoadLevel("Level_" + zone + "_" + level);
+		Host.Frame();
+		Host.requestedLevel = -1;
+
+		InGame_Script game = Make(Stage + "Main_Controller", typeof(InGame_Script), typeof(Input_Script)).GetComponent<InGame_Script>();
 		game.highlighter = Host.Prefab("Highlighter");
 		game.starOffMaterial = new Material();
 		game.starOnMaterial = new Material();
 		game.wormHoleParticles = Host.Prefab("WormHoleParticles");
 		game.successFlare = Host.Prefab("SuccessFlare");
 		game.successFlare.AddComponent<LensFlare>();
-		return game;
+		game.loadingTexture = new Texture { name = "loading" };
+		Make(Stage + "HUD_Camera", typeof(Camera)).transform.position = new Vector3(0, 0, -300);
+		LevelHud();
+		// No help slides: it unpauses the game once the controller has started
+		Make(Hud + "Help_Group", typeof(Help_Script));
+
+		Shuffle_Script shuffle = Make(Stage + "Level_Parts_Group", typeof(Shuffle_Script)).GetComponent<Shuffle_Script>();
+		shuffle.forceFieldOnMaterial = new Material();
+		shuffle.glowMaterial = new Material();
+		GameObject walls = Under(Host.Prefab("common"), "walls");
+		foreach (string side in new[] { "left", "right", "top", "bottom" })
+		{
+			GameObject wall = Under(walls, side + "Wall");
+			Under(wall, side + "_LightsOff", typeof(Renderer));
+			Under(wall, "glow_group");
+		}
+		shuffle.CommonElements = walls.transform.parent;
+		for (int i = 1; i <= 3; i++)
+		{
+			Part_Script part = Make(Stage + "Level_Parts_Group/Part_" + i, typeof(Part_Script)).GetComponent<Part_Script>();
+			part.leftWall = new int[Shuffle_Script.numPartsY];
+			part.rightWall = new int[Shuffle_Script.numPartsY];
+			part.topWall = new int[Shuffle_Script.numPartsX];
+			part.bottomWall = new int[Shuffle_Script.numPartsX];
+			GameObject ground = Make(Stage + "Level_Parts_Group/Part_" + i + "/ground", typeof(BoxCollider));
+			ground.layer = 8;
+			ground.transform.localPosition = new Vector3(0, -8, 0);
+			ground.transform.localScale = new Vector3(Shuffle_Script.partWidth, 1, 4);
+		}
+
+		foreach (string who in new[] { "Boy", "Girl" })
+		{
+			GameObject character = Make(Stage + who, typeof(CharacterController), typeof(CharacterMovement_Script));
+			character.layer = 18;	// left out of its start ray, which puts it on the ground
+			Make(Stage + who + "/centerPosition").transform.localPosition = new Vector3(0, 1, 0);
+			Make(Stage + who + "/" + who.ToLower() + "_anim/" + (who == "Boy" ? "Box03" : "girl"), typeof(Renderer)).transform.parent.gameObject.AddComponent<Animation>();
+			character.transform.position = who == "Boy" ? new Vector3(8.5f, 3, 0) : new Vector3(-20, 3, 0);
+			Make(Stage + who + "_Collider/char_glow_group").transform.parent.gameObject.AddComponent<BoxCollider>();
+			Make(Stage + "ShadowPlane" + who, typeof(Renderer));
+		}
+
+		Make(Stage + "Objects_Group", typeof(Objects_Script));
+		Make(Stage + "Objects_Group/Crate", typeof(Rigidbody), typeof(BoxCollider), typeof(Crate_Script)).transform.position = new Vector3(-31.5f, -17, 0);
+
+		Star_Script star = Make(Stage + "Star_1/Star").transform.parent.gameObject.AddComponent<Star_Script>();
+		star.transform.position = new Vector3(10.5f, 3.6f, 0);
+		star.starsInsideParticlesGameObject = Host.Prefab("StarsInsideParticles");
+		star.starsCollectionParticlesGameObject = Host.Prefab("StarsCollectionParticles");
+
+		Final_Gate_Script gate = Make(Stage + "Final_Gate_Group", typeof(Final_Gate_Script)).GetComponent<Final_Gate_Script>();
+		gate.transform.position = new Vector3(12, 2.6f, 1);
+		gate.successConfettiParticles = Host.Prefab("SuccessConfettiParticles");
+		foreach (string head in new[] { "boylHead", "girlHead", "main" })
+			Make(Stage + "Final_Gate_Group/Finalgate/FinalGate_" + head, typeof(Animation));
+		Make(Stage + "Final_Gate_Group/centerPosition").transform.localPosition = new Vector3(0, 1, 0);
+		Make(Stage + "Final_Gate_Group/centerPositionForBoy").transform.localPosition = new Vector3(-1, 1, 0);
+		Make(Stage + "Final_Gate_Group/centerPositionForGirl").transform.localPosition = new Vector3(1, 1, 0);
+
+		foreach (string end in new[] { "One", "Two" })
+		{
+			Make(Stage + "Portal/Gate" + end + "/Gate" + end + "Visual");
+			GameObject collider = Make(Stage + "Portal/Gate" + end + "/Gate" + end + "Collider", typeof(BoxCollider), end == "One" ? typeof(GateOne_Script) : typeof(GateTwo_Script));
+			collider.GetComponent<BoxCollider>().size = new Vector3(2, 4, 2);
+			collider.transform.parent.position = end == "One" ? new Vector3(-18, 3, 0) : new Vector3(13, 2.6f, 0);
+		}
+
+		Camera_Script view = Make(Stage + "Camera", typeof(Camera), typeof(Camera_Script)).GetComponent<Camera_Script>();
+		view.materialsListToDarken = new Material[0];
+		view.materialsListToDarkenWithAlpha = new Material[0];
+		view.imageMaterial = new Material();
+
+		GameObject hud = Make("HUD_Main_Group");
+		PauseMenu_Script pause = Make(Hud + "PauseScreen", typeof(PauseMenu_Script)).GetComponent<PauseMenu_Script>();
+		pause.buttonTlist = new[] { Button(hud, "PauseScreen/Resume/ResumeButton", 0, 0), Button(hud, "PauseScreen/Retry/RetryButton", 0, 0), Button(hud, "PauseScreen/Exit/ExitButton", 100, -60),
+			Button(hud, "PauseScreen/Mute/MuteButton", -100, 60), Button(hud, "PauseScreen/Shop/ShopButton", -100, -60), Button(hud, "PauseScreen/SkipLevel/SkipLevelButton", 0, 0) };
+		Make(Hud + "PauseScreen/Mute/VisualOn", typeof(Renderer));
+		Make(Hud + "PauseScreen/Mute/VisualOff", typeof(Renderer));
+
+		SuccessMenu_Script success = Make(Hud + "SuccessScreen", typeof(SuccessMenu_Script)).GetComponent<SuccessMenu_Script>();
+		success.buttonTlist = Array.ConvertAll(new[] { "Next", "Retry", "Exit", "GCLB", "Shop" }, b => Button(hud, "SuccessScreen/" + b + "/" + b + "Button", 0, 0));
+		success.successStarParticles = Host.Prefab("SuccessStarParticles");
+		Make(Hud + "SuccessScreen/GCLB/Visual", typeof(MeshRenderer));
+		for (int i = 1; i <= 3; i++)
+			foreach (string part in new[] { "filled", "empty", "glow" })
+				Make(Hud + "SuccessScreen/Stars_Group/Star_Group_" + i + "/" + part, typeof(Renderer));
+		Make(Hud + "LoadingScreen", typeof(Renderer)).GetComponent<Renderer>().material.mainTexture = game.loadingTexture;
+
+		WatchHintConfirmationPopup watch = Make(Hud + "WatchHintConfirmation", typeof(WatchHintConfirmationPopup)).GetComponent<WatchHintConfirmationPopup>();
+		watch.buttonTlist = new[] { Button(hud, "WatchHintConfirmation/Cancel/CancelButton", 0, 0), Button(hud, "WatchHintConfirmation/Yes/YesButton", 30, -30) };
+		BuyHintsPopup buy = Make(Hud + "BuyHints", typeof(BuyHintsPopup)).GetComponent<BuyHintsPopup>();
+		buy.buttonTlist = Array.ConvertAll(new[] { "BuyCancel", "HintAd", "HintIAP" }, b => Button(hud, "BuyHints/" + b + "/" + b + "Button", 0, 0));
+		Make(Hud + "HintVideoGroup").transform.localPosition = new Vector3(0, 1000, 0);
+		// Moved once their children are in place, as a made child keeps its place in the world
+		pause.transform.localPosition = success.transform.localPosition = new Vector3(-400, 0, 20);
+		watch.transform.localPosition = buy.transform.localPosition = new Vector3(1000, 1000, 1000);
 	}
 
 	// A level's sound manager and the HUD objects that its controller, input and language set-up look up.
