@@ -7,8 +7,7 @@ using ChartboostSDK;
 /// </summary>
 public static class Ads_Script {
 
-	// Read from the online settings page; each governs the kind of ad its name says: the level
-	// interstitials, the remove-ads interstitial and the rewarded videos.
+	// Read from the online settings page.
 	public static int levelsAdsPref;
 	public static int removeAdsPref;
 	public static int videoAdsPref;

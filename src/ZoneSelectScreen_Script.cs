@@ -347,7 +347,7 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 
 	/// <summary>
 	/// Buy index i corresponds to zone i+2, since zone 1 has no buy button. automaticPurchase tells
-	/// the new shop which zone to buy.
+	/// the new shop which product to buy: its index + 2, so the bedroom, product 4, is 6.
 	/// </summary>
 	private void doBuyButtonAction(int index)
 	{

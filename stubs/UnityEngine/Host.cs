@@ -18,7 +18,6 @@ namespace UnityEngine
 
 		public static int requestedLevel = -1;
 		public static string requestedLevelName;
-		public static Action<int, string> loader;
 		public static string[] levelNames = new string[0];
 
 		public static void Frame() { Frame(0.02f); }
@@ -85,7 +84,6 @@ namespace UnityEngine
 				if (go.transform.parent == null && !go.keep) DestroyNow(go);
 			Application.loadedLevel = requestedLevel = index;
 			Application.loadedLevelName = requestedLevelName = levelName;
-			loader?.Invoke(index, levelName);
 		}
 
 		internal static List<GameObject> Objects() { return all.FindAll(go => !go.destroyed); }

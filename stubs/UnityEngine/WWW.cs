@@ -44,12 +44,9 @@ namespace UnityEngine
 
 	public class AndroidJavaObject : IDisposable
 	{
-		public readonly string className;
-
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public AndroidJavaObject(string className, params object[] args) { }
 
 		public void Call(string method, params object[] args) { Dispatch(method, args); }
-		public T Call<T>(string method, params object[] args) { return (T)Dispatch(method, args); }
 		public T GetStatic<T>(string field) { return (T)(object)new AndroidJavaObject(field); }
 		public void Dispose() { }
 
