@@ -176,6 +176,17 @@ public class Balloon_Script : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// The engine sends this every physics step while a kid touches the balloon; RideBoy and
+	/// RideGirl ignore it while riding or just off.
+	/// </summary>
+	void OnTriggerStay(Collider other) {
+		if(other.transform == boyTransform)
+			RideBoy();
+		else if(other.transform == girlTransform)
+			RideGirl();
+	}
+	
 	public void GetOffBoy() {
 		boyOffTime = 0;
 		boyRiding = false;

@@ -48,23 +48,7 @@ public class LevelTests
 	{
 		Scenes.NewInstall();
 		Scenes.Level();
-		GameObject prefab = Host.Prefab("Balloon_Group");
-		prefab.tag = "balloons";
-		prefab.AddComponent<Rigidbody>();
-		prefab.AddComponent<CapsuleCollider>();
-		prefab.AddComponent<Balloon_Script>();
-		GameObject visual = Scenes.Under(prefab, "visual_group");
-		Scenes.Under(visual, "visual", typeof(Renderer));
-		Scenes.Under(visual, "String");
-		Balloon_Stand_Script stand = Scenes.Make(Stage + "Balloon_Stand", typeof(BoxCollider), typeof(Balloon_Stand_Script)).GetComponent<Balloon_Stand_Script>();
-		stand.transform.position = new Vector3(10, 3, 0);
-		stand.GetComponent<BoxCollider>().size = new Vector3(1, 4, 2);
-		stand.balloonPrefab = prefab;
-		stand.balloonTextures = new[] { new Texture() };
-		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 30, 60));
-		Scenes.Press(KeyCode.Z);
-		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 10, 60));
-		WalkInto(GameObject.Find("Boy").transform, stand.gameObject);	// the stand sends a balloon into the objects
+		Balloon();
 		Rigidbody balloon = GameObject.Find("Objects_Group/Balloon_Group(Clone)").GetComponent<Rigidbody>();
 		Vector3 rising = new Vector3(0.5f, 3, 0);
 		balloon.velocity = rising;	// what its forces give it: the stand-in runs no dynamics
@@ -88,6 +72,51 @@ public class LevelTests
 		Assert.False(balloon.isKinematic);
 		Assert.Equal(rising, balloon.velocity);
 		Assert.Equal(GameObject.Find("Objects_Group").transform, balloon.transform.parent);
+	}
+
+	[Fact]
+	public void ABoyTouchingABalloonRidesItUntilHeJumpsOffAndATouchWithinHalfASecondDoesNotBoardHimAgain()
+	{
+		Scenes.NewInstall();
+		Scenes.Level();
+		Transform boy = GameObject.Find("Boy").transform, balloon = Balloon().transform;
+		CharacterMovement_Script movement = boy.GetComponent<CharacterMovement_Script>();
+
+		// As the engine reports the boy's collider touching the balloon, every physics step
+		balloon.SendMessage("OnTriggerStay", boy.GetComponent<CharacterController>());
+		Assert.True(movement.balloonRiding);
+		balloon.position += new Vector3(-2, 4, 0);	// what its forces give it: the stand-in runs no dynamics
+		Scenes.Frames(50);
+		Assert.Equal(balloon.Find("visual_group/String/anchor_point").position.x, boy.position.x, 3);
+		Assert.True(boy.position.y > 5);
+
+		Scenes.Press(KeyCode.UpArrow);
+		Assert.False(movement.balloonRiding);
+		balloon.SendMessage("OnTriggerStay", boy.GetComponent<CharacterController>());
+		Assert.False(movement.balloonRiding);
+	}
+
+	// A balloon stand by the boy's path, zoomed in, and the boy walked into it: the stand sends its balloon into the objects.
+	static GameObject Balloon()
+	{
+		GameObject prefab = Host.Prefab("Balloon_Group");
+		prefab.tag = "balloons";
+		prefab.AddComponent<Rigidbody>();
+		prefab.AddComponent<CapsuleCollider>();
+		prefab.AddComponent<Balloon_Script>();
+		Scenes.Under(prefab, "visual_group/visual", typeof(Renderer));
+		Scenes.Under(prefab, "visual_group/String/anchor_point");
+		Balloon_Stand_Script stand = Scenes.Make(Stage + "Balloon_Stand", typeof(BoxCollider), typeof(Balloon_Stand_Script)).GetComponent<Balloon_Stand_Script>();
+		stand.transform.position = new Vector3(10, 3, 0);
+		stand.GetComponent<BoxCollider>().size = new Vector3(1, 4, 2);
+		stand.balloonPrefab = prefab;
+		stand.balloonTextures = new[] { new Texture() };
+		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 30, 60));
+		Scenes.Press(KeyCode.Z);
+		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 10, 60));
+		WalkInto(GameObject.Find("Boy").transform, stand.gameObject);
+		Host.Frame();
+		return GameObject.Find("Objects_Group/Balloon_Group(Clone)");
 	}
 
 	[Fact]
