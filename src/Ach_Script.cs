@@ -47,6 +47,15 @@ public class Ach_Script : MonoBehaviour
 			UnlockAchievement(24);
 		if(!achUnlocked[27] && numCharacterSwitches == 0)
 			UnlockAchievement(27);
+
+		// The levels cleared and the stars collected, over the rooms that GetTotalStarsCollected sums.
+		int levelsCleared = 0;
+		foreach(Level[] levels in new[] { GameControler_Script.levelsZone1, GameControler_Script.levelsZone2, GameControler_Script.levelsZone3, GameControler_Script.levelsZoneHard1, GameControler_Script.levelsBedroom })
+			foreach(Level l in levels)
+				if(l.clearedFlag)
+					levelsCleared++;
+		AchCommon_Script.ReportScore(LeaderboardNames.levelscompleted, levelsCleared);
+		AchCommon_Script.ReportScore(LeaderboardNames.starscollected, GameControler_Script.GetTotalStarsCollected());
 	}
 
 	void CheckZone(Level[] levels, int firstIndex)

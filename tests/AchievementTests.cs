@@ -65,23 +65,33 @@ public class AchievementTests
 	}
 
 	[Fact]
-	public void ScoresAndAchievementsReachTheServiceByTheirIdsOnlyWhileSignedIn()
+	public void LevelsWonFromTheMenuPostTheLevelsAndStarsBoardsAndNothingReachesTheServiceWhileSignedOut()
 	{
 		Scenes.NewInstall();
 		GooglePlayServicesBinding service = GooglePlayServicesBinding.instance;
 
-		// JigsawImage_Script reports the pictures collected.
-		AchCommon_Script.ReportScore(LeaderboardNames.imagescollected, 3);
-		Assert.Equal(3, service.bestScores["CgkIs56RvJsVEAIQCA"]);
+		// Two levels won from the menu, each with its star
+		Win(1);
+		Win(2);
+		Assert.Equal(2, service.bestScores["CgkIs56RvJsVEAIQBg"]);
+		Assert.Equal(2, service.bestScores["CgkIs56RvJsVEAIQBw"]);
 
 		// As MainScreen_Script's sign-out button does.
 		service.signOut();
-		AchCommon_Script.ReportScore(LeaderboardNames.imagescollected, 5);
+		int sent = service.unlockedAchievements.Count;
+		Win(3);
 		Ach_Script.instance.UnlockAchievement(17); // Crate_Script's
-		Assert.Equal(3, service.bestScores["CgkIs56RvJsVEAIQCA"]);
-		Assert.Single(service.bestScores);
-		Assert.Empty(service.unlockedAchievements);
+		Assert.Equal(2, service.bestScores["CgkIs56RvJsVEAIQBg"]);
+		Assert.Equal(2, service.bestScores.Count);
+		Assert.Equal(sent, service.unlockedAchievements.Count);
 		Assert.True(Ach_Script.achUnlocked[17]);
+	}
+
+	static void Win(int level)
+	{
+		Scenes.Level(1, level, true);
+		Host.Frame();
+		Assert.True(Scenes.Until(() => SuccessMenu_Script.successStatus == 100, 1000));
 	}
 
 	static int[] Unlocked()

@@ -125,8 +125,8 @@ public static class Scenes
 	// parts, characters, objects, star, final gate, portal, camera, pause, success and hint popups look up, made in an order
 	// their Starts can run in. Three parts of the 2x2 grid, the gap at the bottom right, every wall profile matching: the girl
 	// in the top-left part before the portal's entry; the boy in the top-right part, then a star, the final gate and the
-	// portal's exit; a crate by the left wall of the bottom-left part.
-	public static void Level(int zone = 1, int level = 1)
+	// portal's exit; a crate by the left wall of the bottom-left part. At the gate, the girl stands by the boy and the gate by both.
+	public static void Level(int zone = 1, int level = 1, bool atGate = false)
 	{
 		const string Stage = "Level_Stage_Group/", Hud = "HUD_Main_Group/";
 		List<string> names = new List<string> { "Boot", "Menu" };
@@ -181,7 +181,7 @@ public static class Scenes
 			character.layer = 18;	// left out of its start ray, which puts it on the ground
 			Make(Stage + who + "/centerPosition").transform.localPosition = new Vector3(0, 1, 0);
 			Make(Stage + who + "/" + who.ToLower() + "_anim/" + (who == "Boy" ? "Box03" : "girl"), typeof(Renderer)).transform.parent.gameObject.AddComponent<Animation>();
-			character.transform.position = who == "Boy" ? new Vector3(8.5f, 3, 0) : new Vector3(-20, 3, 0);
+			character.transform.position = who == "Boy" ? new Vector3(8.5f, 3, 0) : new Vector3(atGate ? 10.5f : -20, 3, 0);
 			Make(Stage + who + "_Collider/char_glow_group").transform.parent.gameObject.AddComponent<BoxCollider>();
 			Make(Stage + "ShadowPlane" + who, typeof(Renderer));
 		}
@@ -195,7 +195,7 @@ public static class Scenes
 		star.starsCollectionParticlesGameObject = Host.Prefab("StarsCollectionParticles");
 
 		Final_Gate_Script gate = Make(Stage + "Final_Gate_Group", typeof(Final_Gate_Script)).GetComponent<Final_Gate_Script>();
-		gate.transform.position = new Vector3(12, 2.6f, 1);
+		gate.transform.position = new Vector3(atGate ? 9.5f : 12, 2.6f, 1);
 		gate.successConfettiParticles = Host.Prefab("SuccessConfettiParticles");
 		foreach (string head in new[] { "boylHead", "girlHead", "main" })
 			Make(Stage + "Final_Gate_Group/Finalgate/FinalGate_" + head, typeof(Animation));
