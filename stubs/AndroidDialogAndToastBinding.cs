@@ -1,6 +1,6 @@
 // Stands in for the Android dialog and toast plugin on the "AndroidManager" object. A dialog is
-// kept as shown until its user (a test or a run) presses one of its buttons, which raises the
-// matching event with the dialog's tag. Images go to a gallery folder on disk.
+// kept as shown until its user (a test or a run) presses one of its buttons by its label, which
+// raises the matching event with the dialog's tag. Images go to a gallery folder on disk.
 using System;
 using System.IO;
 using UnityEngine;
@@ -59,24 +59,10 @@ public class AndroidDialogAndToastBinding : MonoBehaviour
 		dialogTag = tag;
 	}
 
-	// The user's presses: each closes the dialog and reports its tag.
-	public void PressPositive()
+	// The user's press of the button with this label: it closes the dialog and reports its tag.
+	public void Press(string label)
 	{
-		Press(pressedPositiveEvent);
-	}
-
-	public void PressNegative()
-	{
-		Press(pressedNegativeEvent);
-	}
-
-	public void PressNeutral()
-	{
-		Press(pressedNeutralEvent);
-	}
-
-	void Press(Action<string> pressedEvent)
-	{
+		Action<string> pressedEvent = label == positiveButton ? pressedPositiveEvent : label == negativeButton ? pressedNegativeEvent : label == neutralButton ? pressedNeutralEvent : null;
 		dialogShown = false;
 		if (pressedEvent != null)
 			pressedEvent(dialogTag);

@@ -43,6 +43,27 @@ public class InGameTests
 	}
 
 	[Fact]
+	public void TheRateDialogsNoThanksTurnsThePromptOffForGoodAndRemindMeLaterKeepsIt()
+	{
+		Scenes.NewInstall();
+		AndroidDialogAndToastBinding dialog = AndroidDialogAndToastBinding.instance;
+		// It comes on every third level of five won from the menu; this is the third
+		GameControler_Script.rateNumber = 2;
+		Level(1, 5, true);
+		Assert.True(Scenes.Until(() => dialog.dialogShown, 1000));
+		dialog.Press("Remind me later");
+		Assert.True(GameControler_Script.showRateDialog);
+
+		GameControler_Script.rateNumber = 2;
+		Level(1, 10, true);
+		Assert.True(Scenes.Until(() => dialog.dialogShown, 1000));
+		dialog.Press("No thanks");
+		Assert.False(GameControler_Script.showRateDialog);
+		Scenes.Restart();
+		Assert.False(GameControler_Script.showRateDialog);
+	}
+
+	[Fact]
 	public void EscapePausesMuteIsSavedResumeUnpausesAndExitGoesToTheRoomsLevelScreen()
 	{
 		Scenes.NewInstall();
@@ -155,15 +176,10 @@ public class InGameTests
 		Scenes.Tap(GameObject.Find(Hud + path), "HUD_Camera");
 	}
 
-	// The level, zoomed out once it opens, where the keys work; at the gate, the girl stands by the boy and the gate by both.
+	// The level, zoomed out once it opens, where the keys work.
 	static void Level(int zone, int level, bool atGate = false)
 	{
-		Scenes.Level(zone, level);
-		if (atGate)
-		{
-			GameObject.Find("Final_Gate_Group").transform.position = new Vector3(9.5f, 2.6f, 1);
-			GameObject.Find("Girl").transform.position = new Vector3(10.5f, 3, 0);
-		}
+		Scenes.Level(zone, level, atGate);
 		Host.Frame();
 		if (!atGate)
 			Assert.True(Scenes.Until(() => Camera_Script.cameraState == 30, 60));

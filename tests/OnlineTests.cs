@@ -38,9 +38,7 @@ public class OnlineTests
 			Scenes.Make("insideMenu");
 			Assert.True(Wait(() => dialog.dialogShown));
 			Assert.Equal("Faster levels\nNew room", dialog.message);
-			Assert.Equal(Localization_Script.instance.dialogBoxStrings[2], dialog.positiveButton);
-
-			dialog.PressPositive();
+			dialog.Press(Localization_Script.instance.dialogBoxStrings[2]);
 
 			Assert.Equal(new[] { StorePage }, Application.openedURLs);
 		}
