@@ -5,28 +5,6 @@ using Xunit;
 public class AchievementTests
 {
 	[Fact]
-	public void AchievementForReadingTheCreditsIsSentWithItsIdAndKeptAfterARestart()
-	{
-		Scenes.NewInstall();
-		GameObject screen = Scenes.Make("MenuGroup/CreditScreen", typeof(CreditScreen_Script));
-		Scenes.Make("MenuGroup/CreditScreen/CreditText/Visual_Group");
-		Scenes.Make("MenuGroup/CreditScreen/CreditBack/Visual_Group");
-		CreditScreen_Script credits = screen.GetComponent<CreditScreen_Script>();
-		credits.buttonTlist = new[] { Scenes.Make("MenuGroup/CreditScreen/CreditBack/BackButton").transform };
-		credits.cam = Scenes.Make("Main Camera", typeof(Camera)).GetComponent<Camera>();
-
-		Scenes.Frames(100);
-		Assert.False(Ach_Script.achUnlocked[18]);
-		// The text scrolls on by itself while the player reads.
-		Assert.True(Scenes.Until(() => Ach_Script.achUnlocked[18], 1500));
-		Assert.Equal(new[] { "CgkIs56RvJsVEAIQAg" }, GooglePlayServicesBinding.instance.unlockedAchievements);
-
-		Scenes.Restart();
-
-		Assert.True(Ach_Script.achUnlocked[18]);
-	}
-
-	[Fact]
 	public void LevelEndUnlocksAZonesBlockOnceAllItsLevelsAreClearedThenOnceAllHoldThreeStars()
 	{
 		Scenes.NewInstall();

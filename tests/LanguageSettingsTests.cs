@@ -5,98 +5,6 @@ using Xunit;
 
 public class LanguageSettingsTests
 {
-	static readonly string[] settingsButtons = { "Back", "Music", "Sound", "QualityLow", "QualityMedium", "QualityHigh", "Language" };
-
-
-	// A popup's button: the button under its group, beside the group's Visual_Group, placed in a row in front of the camera.
-	static Transform Button(GameObject popup, string group, Vector3 position)
-	{
-		Scenes.Under(popup, group).transform.localPosition = position;
-		Scenes.Under(popup, group + "/Visual_Group");
-		return Scenes.Under(popup, group + "/" + group + "Button").transform;
-	}
-
-	static GameObject LanguagePopup()
-	{
-		GameObject popup = Host.Prefab("LanguageSelect");
-		string[] names = Enum.GetNames(typeof(language));
-		Transform[] buttons = new Transform[names.Length];
-		for (int i = 0; i < names.Length; i++)
-			buttons[i] = Button(popup, names[i], new Vector3(2f * (i % 4) - 3f, i < 4 ? 1.5f : -1.5f, 0f));
-		popup.AddComponent<LanguageSelect_Script>().buttonTlist = buttons;
-		return popup;
-	}
-
-	static GameObject SettingsPopup()
-	{
-		GameObject popup = Host.Prefab("SettingsScreen");
-		Transform[] buttons = new Transform[settingsButtons.Length];
-		for (int i = 0; i < buttons.Length; i++)
-		{
-			buttons[i] = Button(popup, settingsButtons[i], new Vector3(2f * i - 6f, 0f, 0f));
-			if (i > 0)
-				Scenes.Under(popup, settingsButtons[i] + "/Visual_Group/" + (i == 6 ? "icon" : "Tick"), typeof(Renderer));
-		}
-		Scenes.Under(popup, "Title", typeof(UILabel));
-		foreach (string text in new[] { "LanguageText", "MusicText", "SoundText", "QualityText", "QualityLowText", "QualityMedText", "QualityHighText" })
-			Scenes.Under(popup, "Texts/" + text, typeof(UILabel));
-		SettingsScreen_Script settings = popup.AddComponent<SettingsScreen_Script>();
-		settings.buttonTlist = buttons;
-		settings.flagTextures = Array.ConvertAll(Enum.GetNames(typeof(language)), name => new Texture2D(64, 64) { name = name });
-		return popup;
-	}
-
-	// The menu scene as MenuSelect_Script, MainScreen_Script and Localization_Script look it up:
-	// the six screens, the main screen's buttons and the labels translated on each screen.
-	static MenuSelect_Script Menu()
-	{
-		Scenes.Make("Main Camera", typeof(Camera)).transform.position = new Vector3(0f, 0f, -20f);
-		Scenes.Make("LoadingScreen/text", typeof(UILabel));
-		MenuSelect_Script menu = Scenes.Make("MenuGroup", typeof(MenuSelect_Script)).GetComponent<MenuSelect_Script>();
-		menu.highlighter = Host.Prefab("Highlighter");
-		Scenes.Under(menu.highlighter, "visual", typeof(Renderer));
-		menu.languageSelectPrefab = LanguagePopup();
-		menu.settingsScreen = SettingsPopup();
-		menu.menuList = Array.ConvertAll(new[] { "MainScreen", "ZoneSelectScreen", "LevelSelectScreen", "JigsawScreen", "HelpScreen", "CreditScreen" }, s => Scenes.Make("MenuGroup/" + s));
-
-		string m = "MenuGroup/MainScreen/";
-		foreach (string part in new[] { "MainExit", "MainDocs", "MainMoreApps/Visual_Group/Visual/text", "MainGPGS", "MainShop", "MainGCLB", "MainTap/Visual_Group" })
-			Scenes.Make(m + part);
-		foreach (string part in new[] { "MainGC/Visual_Group/Visual", "MainHelp/Visual_Group/shadow", "MainCredits/Visual_Group/shadow", "MainMute/Visual_Group/shadow", "docs_bg_hor_group/bg", "docs_bg_vert_group/bg",
-			"MainMute/Visual_Group/Visual/VisualOff", "MainMute/Visual_Group/Visual/VisualOn", "MainMute/Visual_Group/Visual/Options" })
-			Scenes.Make(m + part, typeof(Renderer));
-		MainScreen_Script main = menu.menuList[0].AddComponent<MainScreen_Script>();
-		main.menuSelectScript_H = menu;
-		main.cam = GameObject.Find("Main Camera").GetComponent<Camera>();
-		main.buttonTlist = new[] { Scenes.Make(m + "MainTap/TapButton").transform, Scenes.Make(m + "MainCredits/CreditsButton").transform, Scenes.Make(m + "MainMute/MuteButton").transform };
-
-		foreach (string label in new[] { "MainMoreApps/Visual_Group/Visual/text", "MainRemoveAds/Visual_Group/Visual/text1", "MainRemoveAds/Visual_Group/Visual/text2", "MainRemoveAds/Visual_Group/Visual/text3" })
-			Scenes.Make(m + label, typeof(UILabel));
-		foreach (string help in new[] { "help_1", "help_2", "help_2MAC", "help_3", "help_4", "help_5", "help_6", "help_7", "help_8" })
-			foreach (string text in help.StartsWith("help_2") ? new[] { "title", "text1", "text2", "text3", "text4", "text5" } : new[] { "title", "text" })
-				Scenes.Make("MenuGroup/HelpScreen/Help_Group/" + help + "/text_group/" + text, typeof(UILabel));
-		foreach (string label in new[] { "helpFG/text_group/title", "helpFG/text_group/text", "CollectAllText", "SolveText", "Busy_Group/text" })
-			Scenes.Make("MenuGroup/JigsawScreen/" + label, typeof(UILabel));
-		Scenes.Make("MenuGroup/JigsawScreen/CollectAllText/bg");
-		string zones = "MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/";
-		Scenes.Make(zones + "Zone1/Visual_Group/title", typeof(UILabel));
-		Scenes.Make(zones + "MoreLevels/Visual_Group/Visual/text", typeof(UILabel));
-		string[] locked = { "Zone2", "Zone3", "ZoneHard", "ZoneBedroom" };
-		for (int i = 0; i < locked.Length; i++)
-		{
-			string zone = zones + locked[i] + "/Visual_Group/";
-			Scenes.Make(zone + "title", typeof(UILabel));
-			Scenes.Make(zone + "CollectEnoughStars/Preview" + (i + 2) + "/Visual_Group/Visual/text", typeof(UILabel));
-			Scenes.Make(zone + "CollectEnoughStars/starsCollected", typeof(UILabel));
-			if (i < 3)
-				Scenes.Make(zone + "CollectEnoughStars/star");
-		}
-		Scenes.Make("MenuGroup/LevelSelectScreen/LevelSelectJigsaw/Visual_Group/Visual/text", typeof(UILabel));
-		Scenes.Make("MenuGroup/CreditScreen/CreditText/Visual_Group/Visual/title1", typeof(UILabel));
-		Scenes.Make("MenuGroup/CreditScreen/CreditText/Visual_Group/Visual/title2", typeof(UILabel));
-		return menu;
-	}
-
 	static string[] MenuLines(string suffix)
 	{
 		return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", suffix, "MenuStrings_" + suffix + ".txt")).Split('\n');
@@ -123,7 +31,7 @@ public class LanguageSettingsTests
 	public void FrenchChosenInTheFirstStartsPopupLabelsTheMenuAndIsTheNextStartsLanguage()
 	{
 		Scenes.NewInstall();
-		Menu();
+		Scenes.Menu();
 		Scenes.Frames(2);
 		GameObject popup = GameObject.Find("LanguageSelect(Clone)");
 		Assert.True(MenuSelect_Script.disableAllClicks);
@@ -152,7 +60,7 @@ public class LanguageSettingsTests
 		Scenes.NewInstall();
 		// a later start, where the menu opens without the language popup
 		Scenes.Restart();
-		MenuSelect_Script menu = Menu();
+		MenuSelect_Script menu = Scenes.Menu();
 		Scenes.Frames(1);
 		// as the main screen's settings button opens it
 		GameObject settings = (GameObject)UnityEngine.Object.Instantiate(menu.settingsScreen);
@@ -183,7 +91,7 @@ public class LanguageSettingsTests
 		Scenes.Make("Main Camera", typeof(Camera)).transform.position = new Vector3(0f, 0f, -20f);
 		Scenes.Make("MenuGroup");
 		// as the main screen's settings button opens it
-		GameObject settings = (GameObject)UnityEngine.Object.Instantiate(SettingsPopup());
+		GameObject settings = (GameObject)UnityEngine.Object.Instantiate(Scenes.SettingsPopup());
 		Scenes.Frames(1);
 		// the device's own quality is Good
 		Assert.True(Tick(settings, "Music") && Tick(settings, "Sound") && Tick(settings, "QualityHigh"));

@@ -55,6 +55,7 @@ public class MenuTests
 		Assert.NotNull(GameObject.Find("ExitGame(Clone)"));
 		Scenes.Press(KeyCode.Escape);
 		Assert.Null(GameObject.Find("ExitGame(Clone)"));
+		Assert.Equal("Cancel in Exit Game Menu", AndroidDevice.instance.events[AndroidDevice.instance.events.Count - 1]);
 
 		// Before the first level is cleared, tap to start goes straight into it
 		Scenes.Tap(GameObject.Find("StartButton"));
@@ -75,7 +76,7 @@ public class MenuTests
 		// With the first level cleared, tap to start opens the rooms, and room 1 its levels
 		Scenes.Tap(GameObject.Find("StartButton"));
 		Assert.Equal(Screens.ZoneSelectScreen, MenuSelect_Script.screenToLoad);
-		Scenes.Tap(GameObject.Find("Zone1Button"));
+		Scenes.Tap(GameObject.Find("ZoneButton1"));
 		Assert.Equal(Screens.levelSelectScreen, MenuSelect_Script.screenToLoad);
 		Scenes.Frames(1);
 
@@ -201,118 +202,10 @@ public class MenuTests
 		return Array.ConvertAll(parts, part => visual.Find(part).GetComponent<MeshRenderer>().enabled);
 	}
 
-	// What the menu scene holds that its scripts look up, on the main screen after the first frame.
+	// The menu scene on the main screen, after its first frame.
 	static void Menu()
 	{
-		// The boot scene's controller holds the flash that a screen change shows
-		Camera cam = Scenes.Make("Main Camera", typeof(Camera)).GetComponent<Camera>();
-		cam.transform.position = new Vector3(0f, 0f, -20f);
-		MenuSelect_Script menu = Scenes.Make("MenuGroup", typeof(MenuSelect_Script)).GetComponent<MenuSelect_Script>();
-		menu.highlighter = Host.Prefab("Highlighter");
-		Scenes.Under(menu.highlighter, "visual", typeof(MeshRenderer));
-		menu.languageSelectPrefab = Host.Prefab("LanguageSelect");
-		menu.settingsScreen = Host.Prefab("SettingsScreen");
-		menu.shopPrefab = Host.Prefab("ShopScreen");
-		menu.batchOfferPrefab = Host.Prefab("BatchOffer");
-		Scenes.Under(menu.batchOfferPrefab, "Title", typeof(UILabel));
-		Scenes.Under(menu.batchOfferPrefab, "Text", typeof(UILabel));
-		menu.batchOfferPrefab.AddComponent<BatchOfferGroup_Script>().buttonTlist = new[] { Scenes.Button(menu.batchOfferPrefab, "Ok/OkButton", 0f, -3f) };
-		menu.menuList = new[] { MainScreen(menu, cam), ZoneScreen(menu, cam), LevelScreen(menu, cam), Scenes.Make("MenuGroup/JigsawScreen"), HelpScreen(menu, cam), CreditScreen(menu, cam) };
-		// The menu moves up 200 a screen, so each screen faces the camera when shown
-		for (int i = 0; i < 5; i++)
-			menu.menuList[i].transform.localPosition = new Vector3(0f, -200f * i, 0f);
+		Scenes.Menu();
 		Scenes.Frames(1);
 	}
-
-	static GameObject MainScreen(MenuSelect_Script menu, Camera cam)
-	{
-		MainScreen_Script main = Scenes.Make("MenuGroup/MainScreen", typeof(MainScreen_Script)).GetComponent<MainScreen_Script>();
-		GameObject s = main.gameObject;
-		main.cam = cam;
-		main.menuSelectScript_H = menu;
-		main.buttonTlist = new[] { Scenes.Button(s, "MainStart/StartButton", 0f, 0f), Scenes.Button(s, "MainCredits/CreditsButton", 0f, 0f), Scenes.Button(s, "MainMute/MuteButton", 0f, 0f),
-			Scenes.Button(s, "MainHelp/HelpButton", 0f, 0f), Scenes.Button(s, "MainShop/ShopButton", 10f, 6f), Scenes.Button(s, "MainGC/GCButton", 0f, 0f), Scenes.Button(s, "MainDocs/DocsButton", -10f, -6f),
-			Scenes.Button(s, "MainMoreApps/MoreAppsButton", 10f, -6f) };
-		foreach (string part in new[] { "MainMute/Visual_Group/Visual/VisualOff", "MainMute/Visual_Group/Visual/VisualOn", "MainMute/Visual_Group/Visual/Options", "MainGC/Visual_Group/Visual",
-			"MainHelp/Visual_Group/shadow", "MainMute/Visual_Group/shadow", "MainCredits/Visual_Group/shadow", "docs_bg_hor_group/bg", "docs_bg_vert_group/bg" })
-			Scenes.Under(s, part, typeof(MeshRenderer));
-		foreach (string group in new[] { "MainExit", "MainMoreApps", "MainGPGS", "MainRemoveAds", "MainGCLB" })
-			Scenes.Under(s, group);
-		main.exitGamePrefab = Host.Prefab("ExitGame");
-		Scenes.Under(main.exitGamePrefab, "Text", typeof(UILabel));
-		main.exitGamePrefab.AddComponent<ExitGame_Script>().buttonTlist = new[] { Scenes.Button(main.exitGamePrefab, "No/NoButton", -3f, -3f), Scenes.Button(main.exitGamePrefab, "Yes/YesButton", 3f, -3f) };
-		return s;
-	}
-
-	static GameObject ZoneScreen(MenuSelect_Script menu, Camera cam)
-	{
-		ZoneSelectScreen_Script zones = Scenes.Make("MenuGroup/ZoneSelectScreen", typeof(ZoneSelectScreen_Script)).GetComponent<ZoneSelectScreen_Script>();
-		GameObject s = zones.gameObject;
-		zones.cam = cam;
-		zones.menuSelectScript_H = menu;
-		zones.buttonTlist = zones.buyButtonsTList = zones.previewButtonsTList = new Transform[0];
-		zones.zoneButtonsTList = new[] { Scenes.Button(s, "ZoneSelectZonesGroup/Visual_Group/Zone1/Zone1Button", 0f, 0f) };
-		Scenes.Under(s, "ZoneSelectBack");
-		Scenes.Under(s, "ZoneSelectShop");
-		Scenes.Under(s, "ZoneSelectSelectorGroup/Selector_Group");
-		for (int i = 1; i <= 6; i++)
-			Scenes.Under(s, "ZoneSelectSelectorGroup/Dots_Group/dot" + i);
-		foreach (string zone in new[] { "Zone1", "Zone2", "Zone3", "ZoneHard", "ZoneBedroom" })
-		{
-			GameObject card = Scenes.Under(s, "ZoneSelectZonesGroup/Visual_Group/" + zone);
-			Scenes.Under(card, "Stars_Group/starsCollected", typeof(UILabel));
-			if (zone == "Zone1")
-				continue;
-			Scenes.Under(card, "Visual_Group/title", typeof(UILabel));
-			Scenes.Under(card, "Visual_Group/Visual", typeof(MeshRenderer));
-			Scenes.Under(card, "Visual_Group/CollectEnoughStars");
-		}
-		return s;
-	}
-
-	static GameObject LevelScreen(MenuSelect_Script menu, Camera cam)
-	{
-		LevelSelectScreen_Script levels = Scenes.Make("MenuGroup/LevelSelectScreen", typeof(LevelSelectScreen_Script)).GetComponent<LevelSelectScreen_Script>();
-		GameObject s = levels.gameObject;
-		levels.cam = cam;
-		levels.menuSelectScript_H = menu;
-		levels.buttonTlist = new Transform[0];
-		levels.levelSelectBG = Scenes.Under(s, "LevelSelectBG", typeof(MeshRenderer)).transform;
-		levels.zoneMatList = new[] { new Material(), new Material(), new Material(), new Material(), new Material() };
-		Scenes.Under(s, "LevelSelectBack");
-		Scenes.Under(s, "LevelSelectShop");
-		Scenes.Under(s, "LevelSelectStarsCollectedGroup/text", typeof(TextMesh), typeof(MeshRenderer));
-		levels.levelsgroup = Scenes.Under(s, "LevelSelectLevelsGroup").transform;
-		for (int i = 0; i < GameControler_Script.numberOfLevelsZone1; i++)
-		{
-			GameObject level = Scenes.Button(levels.levelsgroup.gameObject, "Level" + (i + 1) + "/LevelButton", -7.5f + 3f * (i % 6), i < 6 ? 2f : -2f).parent.gameObject;
-			foreach (string part in new[] { "BG", "Stars_Empty/star1", "Stars_Empty/star2", "Stars_Empty/star3", "Stars/star1", "Stars/star2", "Stars/star3",
-				"Image_Group/imageempty", "Image_Group/imagefull", "SkipLevel", "Lock" })
-				Scenes.Under(level, "Visual_Group/Visual/" + part, typeof(MeshRenderer));
-		}
-		return s;
-	}
-
-	static GameObject HelpScreen(MenuSelect_Script menu, Camera cam)
-	{
-		HelpScreen_Script help = Scenes.Make("MenuGroup/HelpScreen", typeof(HelpScreen_Script)).GetComponent<HelpScreen_Script>();
-		GameObject s = help.gameObject;
-		help.cam = cam;
-		help.menuSelectScript_H = menu;
-		help.buttonTlist = new[] { Scenes.Button(s, "HelpBack/HelpBackButton", -10f, 8f), Scenes.Button(s, "HelpLeft/HelpLeftButton", -12f, 0f), Scenes.Button(s, "HelpRight/HelpRightButton", 12f, 0f) };
-		Scenes.Under(s, "Help_Group");
-		return s;
-	}
-
-	static GameObject CreditScreen(MenuSelect_Script menu, Camera cam)
-	{
-		CreditScreen_Script credits = Scenes.Make("MenuGroup/CreditScreen", typeof(CreditScreen_Script)).GetComponent<CreditScreen_Script>();
-		GameObject s = credits.gameObject;
-		credits.cam = cam;
-		credits.menuSelectScript_H = menu;
-		credits.buttonTlist = new[] { Scenes.Button(s, "CreditBack/CreditBackButton", -10f, 8f) };
-		Scenes.Under(s, "CreditText/Visual_Group");
-		return s;
-	}
-
 }

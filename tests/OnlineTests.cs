@@ -86,25 +86,6 @@ public class OnlineTests
 		}
 	}
 
-	[Fact]
-	public void LeavingTheExitPopupIsLoggedOnTheDevice()
-	{
-		Scenes.NewInstall();
-		Scenes.Make("MenuGroup");
-		Scenes.Make("Main Camera", typeof(Camera));
-		GameObject popup = Scenes.Make("ExitGame(Clone)");
-		Scenes.Make("ExitGame(Clone)/Text", typeof(UILabel));
-		Scenes.Make("ExitGame(Clone)/No/Visual_Group");
-		Scenes.Make("ExitGame(Clone)/Yes/Visual_Group");
-		popup.AddComponent<ExitGame_Script>().buttonTlist = new[] { Scenes.Make("ExitGame(Clone)/No/NoButton").transform, Scenes.Make("ExitGame(Clone)/Yes/YesButton").transform };
-		Scenes.Frames(1);
-
-		Scenes.Press(KeyCode.Escape);
-
-		Assert.Equal("Cancel in Exit Game Menu", AndroidDevice.instance.events[AndroidDevice.instance.events.Count - 1]);
-		Assert.Null(GameObject.Find("ExitGame(Clone)"));
-	}
-
 	static void AssertUnchanged()
 	{
 		Assert.False(GameControler_Script.onlineFileRead);

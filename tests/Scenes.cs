@@ -146,6 +146,10 @@ public static class Scenes
 		game.successFlare = Host.Prefab("SuccessFlare");
 		game.successFlare.AddComponent<LensFlare>();
 		game.loadingTexture = new Texture { name = "loading" };
+		game.shopPrefab = Shop();
+		game.watchVideoAdPrefab = Host.Prefab("WatchVideoAd");
+		game.watchVideoAdPrefab.AddComponent<WatchVideoAd_Script>().buttonTlist = new[] { Button(game.watchVideoAdPrefab, "Cancel/CancelVideoButton", -5f, -3f), Button(game.watchVideoAdPrefab, "Yes/YesVideoButton", 5f, -3f) };
+		Under(game.watchVideoAdPrefab, "Text", typeof(UILabel));
 		Make(Stage + "HUD_Camera", typeof(Camera)).transform.position = new Vector3(0, 0, -300);
 		LevelHud();
 		// No help slides: it unpauses the game once the controller has started
@@ -264,6 +268,193 @@ public static class Scenes
 			"SuccessScreen/NotEnoughStarsGroup/Shop/Visual_Group/Text", "SuccessScreen/ZoneUnlockedGroup/Text_Group/Visual", "SuccessScreen/ZoneUnlockedGroup/Play/Visual_Group/text",
 			"LoadingScreen/text", "ImageCollection_Group/scaleGroup/text", "WatchHintConfirmation/Text", "BuyHints/HintAd/Visual_Group/text" })
 			Make("HUD_Main_Group/" + path, typeof(UILabel));
+	}
+
+	// The menu scene, with the objects that its screens, popups and labels look up; buttons are colliders in front of
+	// the camera. The menu moves up 200 a screen, so each screen faces the camera when shown. Nothing has run yet.
+	public static MenuSelect_Script Menu()
+	{
+		Camera cam = Make("Main Camera", typeof(Camera)).GetComponent<Camera>();
+		cam.transform.position = new Vector3(0f, 0f, -50f);
+		Make("LoadingScreen", typeof(Renderer)).GetComponent<Renderer>().material.mainTexture = new Texture { name = "loading" };
+		Make("LoadingScreen/text", typeof(UILabel));
+		MenuSelect_Script menu = Make("MenuGroup", typeof(MenuSelect_Script)).GetComponent<MenuSelect_Script>();
+		menu.highlighter = Host.Prefab("Highlighter");
+		Under(menu.highlighter, "visual", typeof(MeshRenderer));
+		menu.languageSelectPrefab = LanguagePopup();
+		menu.settingsScreen = SettingsPopup();
+		menu.shopPrefab = Shop();
+		menu.batchOfferPrefab = Host.Prefab("BatchOffer");
+		Under(menu.batchOfferPrefab, "Title", typeof(UILabel));
+		Under(menu.batchOfferPrefab, "Text", typeof(UILabel));
+		menu.batchOfferPrefab.AddComponent<BatchOfferGroup_Script>().buttonTlist = new[] { Button(menu.batchOfferPrefab, "Ok/OkButton", 0f, -3f) };
+		menu.menuList = new[] { MainScreen(menu, cam), ZoneScreen(menu, cam), LevelScreen(menu, cam), Make("MenuGroup/JigsawScreen"), HelpScreen(menu, cam), CreditScreen(menu, cam) };
+		for (int i = 0; i < 5; i++)
+			menu.menuList[i].transform.localPosition = new Vector3(0f, -200f * i, 0f);
+		foreach (string label in new[] { "helpFG/text_group/title", "helpFG/text_group/text", "CollectAllText", "SolveText", "Busy_Group/text" })
+			Make("MenuGroup/JigsawScreen/" + label, typeof(UILabel));
+		Make("MenuGroup/JigsawScreen/CollectAllText/bg");
+		return menu;
+	}
+
+	static GameObject MainScreen(MenuSelect_Script menu, Camera cam)
+	{
+		MainScreen_Script main = Make("MenuGroup/MainScreen", typeof(MainScreen_Script)).GetComponent<MainScreen_Script>();
+		GameObject s = main.gameObject;
+		main.cam = cam;
+		main.menuSelectScript_H = menu;
+		main.buttonTlist = new[] { Button(s, "MainStart/StartButton", 0f, 0f), Button(s, "MainCredits/CreditsButton", 0f, 0f), Button(s, "MainMute/MuteButton", 0f, 0f),
+			Button(s, "MainHelp/HelpButton", 0f, 0f), Button(s, "MainShop/ShopButton", 10f, 6f), Button(s, "MainGC/GCButton", 0f, 0f), Button(s, "MainDocs/DocsButton", -10f, -6f),
+			Button(s, "MainMoreApps/MoreAppsButton", 10f, -6f) };
+		foreach (string part in new[] { "MainMute/Visual_Group/Visual/VisualOff", "MainMute/Visual_Group/Visual/VisualOn", "MainMute/Visual_Group/Visual/Options", "MainGC/Visual_Group/Visual",
+			"MainHelp/Visual_Group/shadow", "MainMute/Visual_Group/shadow", "MainCredits/Visual_Group/shadow", "docs_bg_hor_group/bg", "docs_bg_vert_group/bg" })
+			Under(s, part, typeof(MeshRenderer));
+		foreach (string group in new[] { "MainExit", "MainGPGS", "MainGCLB" })
+			Under(s, group);
+		foreach (string label in new[] { "MainMoreApps/Visual_Group/Visual/text", "MainRemoveAds/Visual_Group/Visual/text1", "MainRemoveAds/Visual_Group/Visual/text2", "MainRemoveAds/Visual_Group/Visual/text3" })
+			Under(s, label, typeof(UILabel));
+		main.exitGamePrefab = Host.Prefab("ExitGame");
+		Under(main.exitGamePrefab, "Text", typeof(UILabel));
+		main.exitGamePrefab.AddComponent<ExitGame_Script>().buttonTlist = new[] { Button(main.exitGamePrefab, "No/NoButton", -3f, -3f), Button(main.exitGamePrefab, "Yes/YesButton", 3f, -3f) };
+		return s;
+	}
+
+	// The five room cards side by side, each with its button; the locked rooms' cards with their buy and preview buttons.
+	static GameObject ZoneScreen(MenuSelect_Script menu, Camera cam)
+	{
+		ZoneSelectScreen_Script zones = Make("MenuGroup/ZoneSelectScreen", typeof(ZoneSelectScreen_Script)).GetComponent<ZoneSelectScreen_Script>();
+		GameObject s = zones.gameObject;
+		zones.cam = cam;
+		zones.menuSelectScript_H = menu;
+		zones.buttonTlist = new[] { Button(s, "ZoneSelectBack/BackButton", -20f, 12f), Button(s, "ZoneSelectShop/ShopButton", 20f, 12f) };
+		Under(s, "ZoneSelectSelectorGroup/Selector_Group");
+		for (int i = 1; i <= 6; i++)
+			Under(s, "ZoneSelectSelectorGroup/Dots_Group/dot" + i);
+		Under(s, "ZoneSelectZonesGroup/Visual_Group/MoreLevels/Visual_Group/Visual/text", typeof(UILabel));
+		string[] cards = { "Zone1", "Zone2", "Zone3", "ZoneHard", "ZoneBedroom" };
+		zones.zoneButtonsTList = new Transform[5];
+		zones.buyButtonsTList = new Transform[4];
+		zones.previewButtonsTList = new Transform[4];
+		for (int i = 0; i < cards.Length; i++)
+		{
+			GameObject card = Under(s, "ZoneSelectZonesGroup/Visual_Group/" + cards[i]);
+			zones.zoneButtonsTList[i] = Button(card, "ZoneButton" + (i + 1), 0f, 0f);
+			card.transform.localPosition = new Vector3(21.5f * i, 0f, 0f);
+			Under(card, "Visual_Group/title", typeof(UILabel));
+			Under(card, "Stars_Group/starsCollected", typeof(UILabel));
+			Under(card, "Visual_Group/Visual", typeof(MeshRenderer));
+			if (i == 0)
+				continue;
+			zones.buyButtonsTList[i - 1] = Button(card, "Visual_Group/CollectEnoughStars/Shop" + (i + 1) + "/ShopButton" + (i + 1), -3f, -5f);
+			zones.previewButtonsTList[i - 1] = Button(card, "Visual_Group/CollectEnoughStars/Preview" + (i + 1) + "/PreviewButton" + (i + 1), 3f, -5f);
+			Under(card, "Visual_Group/CollectEnoughStars/Preview" + (i + 1) + "/Visual_Group/Visual/text", typeof(UILabel));
+			Under(card, "Visual_Group/CollectEnoughStars/starsCollected", typeof(UILabel));
+			Under(card, "Visual_Group/CollectEnoughStars/star");
+		}
+		return s;
+	}
+
+	static GameObject LevelScreen(MenuSelect_Script menu, Camera cam)
+	{
+		LevelSelectScreen_Script levels = Make("MenuGroup/LevelSelectScreen", typeof(LevelSelectScreen_Script)).GetComponent<LevelSelectScreen_Script>();
+		GameObject s = levels.gameObject;
+		levels.cam = cam;
+		levels.menuSelectScript_H = menu;
+		levels.buttonTlist = new Transform[0];
+		levels.levelSelectBG = Under(s, "LevelSelectBG", typeof(MeshRenderer)).transform;
+		levels.zoneMatList = new[] { new Material(), new Material(), new Material(), new Material(), new Material() };
+		Under(s, "LevelSelectBack");
+		Under(s, "LevelSelectShop");
+		Under(s, "LevelSelectJigsaw/Visual_Group/Visual/text", typeof(UILabel));
+		Under(s, "LevelSelectStarsCollectedGroup/text", typeof(TextMesh), typeof(MeshRenderer));
+		levels.levelsgroup = Under(s, "LevelSelectLevelsGroup").transform;
+		for (int i = 0; i < GameControler_Script.numberOfLevelsZone1; i++)
+		{
+			GameObject level = Button(levels.levelsgroup.gameObject, "Level" + (i + 1) + "/LevelButton", -7.5f + 3f * (i % 6), i < 6 ? 2f : -2f).parent.gameObject;
+			foreach (string part in new[] { "BG", "Stars_Empty/star1", "Stars_Empty/star2", "Stars_Empty/star3", "Stars/star1", "Stars/star2", "Stars/star3",
+				"Image_Group/imageempty", "Image_Group/imagefull", "SkipLevel", "Lock" })
+				Under(level, "Visual_Group/Visual/" + part, typeof(MeshRenderer));
+		}
+		return s;
+	}
+
+	static GameObject HelpScreen(MenuSelect_Script menu, Camera cam)
+	{
+		HelpScreen_Script help = Make("MenuGroup/HelpScreen", typeof(HelpScreen_Script)).GetComponent<HelpScreen_Script>();
+		GameObject s = help.gameObject;
+		help.cam = cam;
+		help.menuSelectScript_H = menu;
+		help.buttonTlist = new[] { Button(s, "HelpBack/HelpBackButton", -10f, 8f), Button(s, "HelpLeft/HelpLeftButton", -12f, 0f), Button(s, "HelpRight/HelpRightButton", 12f, 0f) };
+		foreach (string page in new[] { "help_1", "help_2", "help_2MAC", "help_3", "help_4", "help_5", "help_6", "help_7", "help_8" })
+			foreach (string text in page.StartsWith("help_2") ? new[] { "title", "text1", "text2", "text3", "text4", "text5" } : new[] { "title", "text" })
+				Under(s, "Help_Group/" + page + "/text_group/" + text, typeof(UILabel));
+		return s;
+	}
+
+	static GameObject CreditScreen(MenuSelect_Script menu, Camera cam)
+	{
+		CreditScreen_Script credits = Make("MenuGroup/CreditScreen", typeof(CreditScreen_Script)).GetComponent<CreditScreen_Script>();
+		GameObject s = credits.gameObject;
+		credits.cam = cam;
+		credits.menuSelectScript_H = menu;
+		credits.buttonTlist = new[] { Button(s, "CreditBack/CreditBackButton", -10f, 8f) };
+		Under(s, "CreditText/Visual_Group/Visual/title1", typeof(UILabel));
+		Under(s, "CreditText/Visual_Group/Visual/title2", typeof(UILabel));
+		return s;
+	}
+
+	// The language popup prefab: a button a language, in two rows.
+	static GameObject LanguagePopup()
+	{
+		GameObject popup = Host.Prefab("LanguageSelect");
+		string[] names = Enum.GetNames(typeof(language));
+		popup.AddComponent<LanguageSelect_Script>().buttonTlist = Array.ConvertAll(names, name => Button(popup, name + "/" + name + "Button", 2f * (Array.IndexOf(names, name) % 4) - 3f, Array.IndexOf(names, name) < 4 ? 1.5f : -1.5f));
+		return popup;
+	}
+
+	// The settings popup prefab: back, music, sound, the three qualities and language in a row, with their ticks and texts.
+	public static GameObject SettingsPopup()
+	{
+		GameObject popup = Host.Prefab("SettingsScreen");
+		string[] buttons = { "Back", "Music", "Sound", "QualityLow", "QualityMedium", "QualityHigh", "Language" };
+		SettingsScreen_Script settings = popup.AddComponent<SettingsScreen_Script>();
+		settings.buttonTlist = Array.ConvertAll(buttons, b => Button(popup, b + "/" + b + "Button", 2f * Array.IndexOf(buttons, b) - 6f, 0f));
+		for (int i = 1; i < buttons.Length; i++)
+			Under(popup, buttons[i] + "/Visual_Group/" + (i == 6 ? "icon" : "Tick"), typeof(Renderer));
+		Under(popup, "Title", typeof(UILabel));
+		foreach (string text in new[] { "LanguageText", "MusicText", "SoundText", "QualityText", "QualityLowText", "QualityMedText", "QualityHighText" })
+			Under(popup, "Texts/" + text, typeof(UILabel));
+		settings.flagTextures = Array.ConvertAll(Enum.GetNames(typeof(language)), name => new Texture2D(64, 64) { name = name });
+		return popup;
+	}
+
+	// The shop prefab: back, restore, remove ads, close and hints buttons, five product frames and the busy overlay.
+	public static GameObject Shop()
+	{
+		GameObject shop = Host.Prefab("ShopScreen");
+		shop.transform.localPosition = new Vector3(0f, 0f, -10f);
+		Shop_Script script = shop.AddComponent<Shop_Script>();
+		script.buttonTlist = new[] {
+			Button(shop, "ShopBack/BackButton", -20f, 10f), Button(shop, "ShopRestore/RestoreButton", 20f, 10f),
+			Button(shop, "ShopRemoveAds/RemoveAdsButton", 20f, 0f), Button(shop, "Busy_Group/closeButton", 0f, 0f),
+			Button(shop, "ShopHints/HintsButton", 20f, -10f) };
+		script.buyButtonsTList = new Transform[5];
+		for (int i = 1; i <= 5; i++)
+		{
+			string frame = "Frames_Group/Frame_" + i;
+			script.buyButtonsTList[i - 1] = Button(shop, frame + "/buybutton" + i, -10f, 15f - 5f * i);
+			foreach (string label in new[] { "/price", "/title", "/desc" })
+				Under(shop, frame + label, typeof(UILabel));
+			Under(shop, frame + "/bought");
+		}
+		foreach (string label in new[] { "Busy_Group/text", "ShopHints/Visual_Group/price", "ShopRemoveAds/Visual_Group/Visual/text1", "ShopRemoveAds/Visual_Group/Visual/text2", "ShopRemoveAds/Visual_Group/Visual/text3" })
+			Under(shop, label, typeof(UILabel));
+		Under(shop, "Busy_Group/icon");
+		// The remove-ads popup prefab: cancel and yes.
+		script.removeAdsPrefab = Host.Prefab("RemoveAds");
+		script.removeAdsPrefab.AddComponent<RemoveAds_Script>().buttonTlist = new[] { Button(script.removeAdsPrefab, "Cancel/CancelAdsButton", -5f, -3f), Button(script.removeAdsPrefab, "Yes/YesAdsButton", 5f, -3f) };
+		Under(script.removeAdsPrefab, "Text", typeof(UILabel));
+		return shop;
 	}
 
 	static Transform FindRoot(string name)

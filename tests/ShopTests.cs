@@ -12,7 +12,7 @@ public class ShopTests
 			Scenes.Make("MenuGroup");
 			Scenes.Make("Main Camera", typeof(Camera)).transform.position = new Vector3(0f, 0f, -50f);
 		}
-		GameObject shop = (GameObject)Object.Instantiate(Layouts.Shop());
+		GameObject shop = (GameObject)Object.Instantiate(Scenes.Shop());
 		shop.GetComponent<Shop_Script>().automaticPurchase = automaticPurchase;
 		Scenes.Frames(4);
 		return shop.transform;
