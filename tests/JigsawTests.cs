@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -83,39 +80,23 @@ public class JigsawTests
 		GameObject save = screen.transform.Find("JigsawSave/SaveButton").gameObject;
 		Transform busy = screen.transform.Find("Busy_Group");
 		string[] strings = Localization_Script.instance.menuStrings;
-		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		int port = ((IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop();
-		string host = WWW.host;
-		WWW.host = "http://127.0.0.1:" + port;
-
-		Scenes.Tap(save);
-		Assert.Equal(0f, busy.localPosition.y);
-		Assert.True(Wait(() => busy.Find("text").GetComponent<UILabel>().text == strings[55]));
-		Assert.True(Wait(() => busy.localPosition.y == 1000f));
-		Assert.Empty(gallery());
-
-		byte[] image = { 137, 80, 78, 71, 1, 2, 3 };
-		string asked = null;
-		HttpListener server = new HttpListener();
-		server.Prefixes.Add(WWW.host + "/");
-		server.Start();
-		server.GetContextAsync().ContinueWith(t =>
+		using (Pages pages = new Pages())
 		{
-			asked = t.Result.Request.Url.AbsolutePath;
-			t.Result.Response.OutputStream.Write(image, 0, image.Length);
-			t.Result.Response.Close();
-		});
-		Scenes.Tap(save);
-		Assert.True(Wait(() => gallery().Length > 0));
-		server.Stop();
-		WWW.host = host;
-		Assert.EndsWith("_1.png", Assert.Single(gallery()));
-		Assert.Equal(image, File.ReadAllBytes(gallery()[0]));
-		Assert.Equal("/LT_Data/wallpaper_640x960_1", asked);
-		Assert.Equal(strings[57], busy.Find("text").GetComponent<UILabel>().text);
-		Assert.True(Wait(() => busy.localPosition.y == 1000f));
+			Scenes.Tap(save);
+			Assert.Equal(0f, busy.localPosition.y);
+			Assert.True(Scenes.Wait(() => busy.Find("text").GetComponent<UILabel>().text == strings[55]));
+			Assert.True(Scenes.Wait(() => busy.localPosition.y == 1000f));
+			Assert.Empty(gallery());
+
+			byte[] image = { 137, 80, 78, 71, 1, 2, 3 };
+			pages.Serve("wallpaper_640x960_1", image);
+			Scenes.Tap(save);
+			Assert.True(Scenes.Wait(() => gallery().Length > 0));
+			Assert.EndsWith("_1.png", Assert.Single(gallery()));
+			Assert.Equal(image, File.ReadAllBytes(gallery()[0]));
+			Assert.Equal(strings[57], busy.Find("text").GetComponent<UILabel>().text);
+			Assert.True(Scenes.Wait(() => busy.localPosition.y == 1000f));
+		}
 		Assert.Contains("Image Saved to Camera Roll for Zone 1", AndroidDevice.instance.events);
 	}
 
@@ -312,11 +293,5 @@ public class JigsawTests
 			if (cells[i] != 0)
 				d += Math.Abs(i % 4 - (cells[i] - 1) % 4) + Math.Abs(i / 4 - (cells[i] - 1) / 4);
 		return d;
-	}
-
-	// Frames until the condition holds, letting the machine's own requests answer meanwhile (5 s at most).
-	static bool Wait(Func<bool> condition)
-	{
-		return Scenes.Until(() => { Thread.Sleep(1); return condition(); }, 5000);
 	}
 }

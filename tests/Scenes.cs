@@ -1,7 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -69,6 +75,18 @@ public static class Scenes
 	{
 		for (int i = 0; i < count && !condition(); i++)
 			Host.Frame();
+		return condition();
+	}
+
+	// Runs frames until the condition holds or the time is up, giving the machine's own requests time to answer.
+	public static bool Wait(Func<bool> condition, int milliseconds = 5000)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (!condition() && clock.ElapsedMilliseconds < milliseconds)
+		{
+			Thread.Sleep(2);
+			Host.Frame();
+		}
 		return condition();
 	}
 
@@ -483,5 +501,72 @@ public static class Scenes
 		Host.Frame();
 		Input.SetMouseButton(0, false);
 		Host.Frame();
+	}
+}
+
+/// <summary>
+/// Pages served on this machine at a free port, where WWW goes while they live; a request is answered with the page
+/// whose name its path ends with, or 404.
+/// </summary>
+public sealed class Pages : IDisposable
+{
+	readonly HttpListener listener = new HttpListener();
+	readonly Dictionary<string, byte[]> pages = new Dictionary<string, byte[]>();
+	readonly string host = WWW.host;
+	public int requests;
+	public int served;
+
+	public Pages()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+		probe.Stop();
+		listener.Prefixes.Add(url);
+		listener.Start();
+		WWW.host = url;
+		Task.Run(Answer);
+	}
+
+	public void Serve(string name, string text)
+	{
+		Serve(name, Encoding.UTF8.GetBytes(text));
+	}
+
+	public void Serve(string name, byte[] body)
+	{
+		lock (pages)
+			pages[name] = body;
+	}
+
+	void Answer()
+	{
+		while (listener.IsListening)
+		{
+			try
+			{
+				HttpListenerContext context = listener.GetContext();
+				byte[] body = null;
+				lock (pages)
+					foreach (KeyValuePair<string, byte[]> page in pages)
+						if (context.Request.Url.AbsolutePath.EndsWith(page.Key))
+							body = page.Value;
+				context.Response.StatusCode = body != null ? 200 : 404;
+				context.Response.OutputStream.Write(body ?? new byte[0], 0, body != null ? body.Length : 0);
+				context.Response.Close();
+				if (body != null)
+					served++;
+				requests++;
+			}
+			catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
+			{
+			}
+		}
+	}
+
+	public void Dispose()
+	{
+		listener.Close();
+		WWW.host = host;
 	}
 }
