@@ -129,10 +129,10 @@ public class LanguageSettingsTests
 		Assert.False(GameControler_Script.soundEnabled);
 		Assert.Equal((int)Quality.Low, GameControler_Script.qualitySetting);
 		Assert.Equal(0.5f, controller.GetComponent<Music_Manager_Script>().musicList[0].volume);
-		Sound_Manager_Script sounds = Scenes.Make("Sound_Manager", typeof(Sound_Manager_Script)).GetComponent<Sound_Manager_Script>();
-		sounds.soundAudioSources = Array.ConvertAll(Enum.GetNames(typeof(soundsList)), name => Scenes.Make("Sound_Manager/" + name, typeof(AudioSource)).GetComponent<AudioSource>());
+		Scenes.Level();
+		Host.Frame();
 		// as Star_Script does when a star is collected
-		sounds.PlaySound(soundsList.starCollection);
-		Assert.False(sounds.soundAudioSources[(int)soundsList.starCollection].isPlaying);
+		Sound_Manager_Script.instance.PlaySound(soundsList.starCollection);
+		Assert.False(Sound_Manager_Script.instance.soundAudioSources[(int)soundsList.starCollection].isPlaying);
 	}
 }

@@ -14,7 +14,7 @@ using UnityEngine;
 
 /// <summary>
 /// The tests' one helper: starts the game as the player does, builds only the objects a script looks up
-/// (scenes and prefabs are not written), and drives input as a player does.
+/// (scenes and prefabs are not written), and drives input as a player does. Pages, below, serves the web pages.
 /// </summary>
 public static class Scenes
 {
@@ -265,7 +265,7 @@ public static class Scenes
 	}
 
 	// A level's sound manager and the HUD objects that its controller, input and language set-up look up.
-	public static void LevelHud()
+	static void LevelHud()
 	{
 		GameObject sounds = Make("Level_Stage_Group/Sound_Manager");
 		AudioSource[] sources = new AudioSource[Enum.GetValues(typeof(soundsList)).Length];
