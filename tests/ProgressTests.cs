@@ -20,7 +20,7 @@ public class ProgressTests
 		GameControler_Script game = Scenes.NewInstall().GetComponent<GameControler_Script>();
 		Level[][] zones = Zones();
 		// A new install opens level 1-1 only, and no hint
-		Assert.Single(zones.SelectMany(z => z).Where(l => l.unlockedFlag));
+		Assert.Single(zones.SelectMany(z => z), l => l.unlockedFlag);
 		Assert.True(zones[0][0].unlockedFlag);
 		Assert.DoesNotContain(zones.SelectMany(z => z), l => l.hintUnlocked);
 		for (int z = 0; z < zones.Length; z++)
