@@ -50,14 +50,17 @@ namespace UnityEngine
 		public T GetStatic<T>(string field) { return (T)(object)new AndroidJavaObject(field); }
 		public void Dispose() { }
 
-		static object Dispatch(string method, object[] args)
+		static void Dispatch(string method, object[] args)
 		{
 			Type device = typeof(AndroidJavaObject).Assembly.GetType("AndroidDevice");
 			object target = device.GetField("instance", BindingFlags.Public | BindingFlags.Static).GetValue(null);
 			foreach (MethodInfo m in device.GetMethods(BindingFlags.Public | BindingFlags.Instance))
-				if (m.Name == method && m.GetParameters().Length == args.Length) return m.Invoke(target, args);
+				if (m.Name == method && m.GetParameters().Length == args.Length)
+				{
+					m.Invoke(target, args);
+					return;
+				}
 			Debug.Log("Android: no method " + method);
-			return null;
 		}
 	}
 
