@@ -88,7 +88,7 @@ public class Balloon_Stand_Script : MonoBehaviour {
 			tmpCol = allBalloons[i].GetComponent<CapsuleCollider>();
 			// Bounds are stretched 5.5 taller than each capsule so a balloon just above the stand
 			// still blocks a new one.
-			balloonBounds[i] = new Bounds(tmpCol.center+allBalloons[i].transform.position,new Vector3(tmpCol.radius,tmpCol.height+5.5f,tmpCol.radius));
+			balloonBounds[i] = new Bounds(tmpCol.center+allBalloons[i].transform.position,new Vector3(tmpCol.radius*2,tmpCol.height+5.5f,tmpCol.radius*2));
 		}
 		
 		bool intersects = false;

@@ -363,9 +363,7 @@ public class CharacterMovement_Script : MonoBehaviour {
 				
 				if(jumpLandOnce) {
 					Sound_Manager_Script.instance.PlaySound(soundsList.jumpLand);
-					// This branch leaves jumpLandOnce true, so the land sound can repeat on later
-					// steps while the character stays still.
-					jumpLandOnce = true;
+					jumpLandOnce = false;
 				}
 			}
 			
@@ -676,7 +674,7 @@ public class CharacterMovement_Script : MonoBehaviour {
 			}
 			
 			//Other Box hit
-			if(Physics.Linecast(boxPosition, boxPosition + pushDir * 1.65f, out hittt, 1)) {
+			if(Physics.Linecast(boxPosition, boxPosition + pushDir * 1.65f, out hittt, 1 << 15)) {
 				
 				body.velocity = new Vector3(0,0,0);
 				return;	

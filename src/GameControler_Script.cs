@@ -1381,7 +1381,7 @@ public class GameControler_Script : MonoBehaviour
 			if(i == 0)
 				str = str + ".";
 		}
-		return float.Parse(str);
+		return float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
 		
 	}
 	

@@ -31,8 +31,11 @@ public class GateOne_Script : MonoBehaviour {
 
         print("GateOne OnTriggerEnter " + other.name);
 
-        // Marks the far gate first, so the object arriving there is not sent straight back.
-        gateTwoScriptHandler.setIsTriggeredWhenPortal(true);
+        // Marks the far gate first, so the object arriving there is not sent straight back. Only
+        // an object set down on it marks it; a crate put 2 units past it never enters it to clear
+        // the mark.
+        if (isTriggeredWhenPortal == false && (other.name.Equals("Boy") || other.name.Equals("Girl") || (other.name.Equals("Crate") && doNotApplyForce) || other.name.Equals("Balloon_Group(Clone)")))
+            gateTwoScriptHandler.setIsTriggeredWhenPortal(true);
 
         // This flag is set by the partner gate and cleared on exit, so an arrival does not
         // teleport again.

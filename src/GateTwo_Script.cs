@@ -30,8 +30,10 @@ public class GateTwo_Script : MonoBehaviour {
 
         print("GateTwo OnTriggerEnter " + other.name);
 
-        // Marks GateOne first, so the object arriving there is not sent back.
-        gateOneScriptHandler.setIsTriggeredWhenPortal(true);
+        // Marks GateOne first, so the object arriving there is not sent back. Only an object set
+        // down on it marks it; a crate put 2 units past it never enters it to clear the mark.
+        if (isTriggeredWhenPortal == false && (other.name.Equals("Boy") || other.name.Equals("Girl") || (other.name.Equals("Crate") && doNotApplyForce) || other.name.Equals("Balloon_Group(Clone)")))
+            gateOneScriptHandler.setIsTriggeredWhenPortal(true);
 
         // This flag is set by GateOne and cleared on exit, so an arrival does not teleport again.
         if (isTriggeredWhenPortal == false) {

@@ -15,9 +15,9 @@ public class Help_Script : MonoBehaviour {
         Vector3 childPos;
         foreach(Transform child in transform) {
             childPos = child.localPosition;
-            // Spaces slides 10 units apart by the last digit of their name, so slide 3 sits at x
-            // 20.
-            childPos.x = (GetPartNumber(child.name) - 1) * 10;
+            // Spaces slides 360 units apart by the last digit of their name, so slide 3 sits at x
+            // 720, where the group's shift brings it.
+            childPos.x = (GetPartNumber(child.name) - 1) * -slidesGroupIncrement;
             child.localPosition = childPos;
         }
 

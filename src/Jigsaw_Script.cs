@@ -294,7 +294,11 @@ public class Jigsaw_Script : MonoBehaviour {
 				}
 				else
 				{
-					byte[] imageBytes = www.texture.EncodeToPNG();
+					// Each read of www.texture makes a new texture, so it is read once and freed.
+					Texture2D downloadedTexture = www.texture;
+					byte[] imageBytes = downloadedTexture.EncodeToPNG();
+					Destroy(downloadedTexture);
+					www.Dispose();
 					
 					transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[56] + "...";
 					

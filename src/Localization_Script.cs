@@ -651,10 +651,12 @@ public class Localization_Script : MonoBehaviour
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/CollectEnoughStars/Preview2/Visual_Group/Visual/text").GetComponent<UILabel>().font=romanFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/CollectEnoughStars/Preview3/Visual_Group/Visual/text").GetComponent<UILabel>().font=romanFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/CollectEnoughStars/Preview4/Visual_Group/Visual/text").GetComponent<UILabel>().font=romanFont;
+			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/CollectEnoughStars/Preview5/Visual_Group/Visual/text").GetComponent<UILabel>().font=romanFont;
 			
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().font=romanFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().font=romanFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().font=romanFont;
+			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().font=romanFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone1/Visual_Group/title").GetComponent<UILabel>().font=romanFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/title").GetComponent<UILabel>().font=romanFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/title").GetComponent<UILabel>().font=romanFont;
@@ -719,10 +721,12 @@ public class Localization_Script : MonoBehaviour
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/CollectEnoughStars/Preview2/Visual_Group/Visual/text").GetComponent<UILabel>().font=cjkFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/CollectEnoughStars/Preview3/Visual_Group/Visual/text").GetComponent<UILabel>().font=cjkFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/CollectEnoughStars/Preview4/Visual_Group/Visual/text").GetComponent<UILabel>().font=cjkFont;
+			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/CollectEnoughStars/Preview5/Visual_Group/Visual/text").GetComponent<UILabel>().font=cjkFont;
 			
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().font=cjkFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().font=cjkFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().font=cjkFont;
+			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().font=cjkFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone1/Visual_Group/title").GetComponent<UILabel>().font=cjkFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/title").GetComponent<UILabel>().font=cjkFont;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/title").GetComponent<UILabel>().font=cjkFont;

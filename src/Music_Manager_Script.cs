@@ -137,11 +137,12 @@ public class Music_Manager_Script : MonoBehaviour {
     public void StopAllMusic()
     {
         print("StopAllMusic");
-        // Mutes by volume instead of stopping. It also cancels any duck so a pending restore
-        // cannot raise the volume again.
+        // Mutes by volume instead of stopping. It also cancels any duck and crossfade so a
+        // pending restore or fade cannot raise the volume again.
         musicList[0].volume = 0;
         musicList[1].volume = 0;
         musicFadeStartTime = 0;
+        changeMusic = 0;
     }
 
     public void StartAllMusic()

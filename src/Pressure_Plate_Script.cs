@@ -65,11 +65,11 @@ public class Pressure_Plate_Script : MonoBehaviour {
 		}
 		
 		if(!buttonPushed){
-			PushButton ();
 			// Crates open the gate but do not count towards the achievement press count.
 			if(!other.name.Contains("Crate")){
 				Ach_Script.numButtonsPressed++;
 			}
+			PushButton ();
 		}
 	}
 	

@@ -676,8 +676,7 @@ public class Shop_Script : MonoBehaviour {
 		// back at this position.
 		shopStartingPosition = transform.localPosition;
 		transform.localPosition = new Vector3(1000f, 1000f, 1000f);
-		// disableAllClicks is static and stays true after ShopBackAfterRemoveAdsGroup; it is reset
-		// only in Start.
+		// disableAllClicks is static; the remove-ads popup clears it when it closes.
 		disableAllClicks = true;
 	}
 

@@ -1246,6 +1246,9 @@ public class Shuffle_Script : MonoBehaviour {
 		initialMousePosY = Input.mousePosition.y;
 		initialPartPosX = partToMove.myTransform.position.x;
 		initialPartPosY = partToMove.myTransform.position.y;
+		// A release before any drag frame then reads this part's own start, not the last slide's.
+		tempTransformValueX = initialPartPosX;
+		tempTransformValueY = initialPartPosY;
 		
 		// Marks a slide in progress. For keyboard input, the next frame without the mouse runs the
 		// release path and commits the slide.

@@ -659,8 +659,8 @@ public class SuccessMenu_Script : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns 4.3 off iOS. On iOS only the first character of the version is parsed, so "10.2"
-	/// gives 1; a failed parse gives 0.
+	/// Returns 4.3 off iOS. On iOS the major version is parsed, so "10.2" gives 10; a failed parse
+	/// gives 0.
 	/// </summary>
 	public static float GetIOSVersion()
 	{
@@ -669,7 +669,7 @@ public class SuccessMenu_Script : MonoBehaviour
 		if(Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			string osVersion = SystemInfo.operatingSystem.Replace("iPhone OS ",string.Empty);
-			float.TryParse(osVersion.Substring(0,1),out result);
+			float.TryParse(osVersion.Split('.')[0],out result);
 		}
 
 		return result;

@@ -138,13 +138,17 @@ public class WatchVideoAd_Script : MonoBehaviour
 
 										GameControler_Script.instance.SaveData ();
 
-										Ads_Script.ShowVideoAd (GameControler_Script.adColonyUnlockZoneID, 1);
-								}
+										// Music is stopped while the video plays; VideoAdFinished turns
+										// it back on.
+										if (GameControler_Script.musicEnabled) {
+												Music_Manager_Script.instance.StopAllMusic ();
+										}
 
-								// Music is stopped whenever Yes is tapped outside the editor, even
-								// when no video was available; VideoAdFinished turns it back on.
-								if (GameControler_Script.musicEnabled) {
-										Music_Manager_Script.instance.StopAllMusic ();
+										Ads_Script.ShowVideoAd (GameControler_Script.adColonyUnlockZoneID, 1);
+								} else {
+										// With no video to show, VideoAdFinished never comes, so the
+										// popup closes as Cancel does.
+										DestroyPopup (true);
 								}
 						} else {
 								// In the editor no ad SDK runs, so a one second delay stands in

@@ -82,8 +82,9 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 			allButtonVTlist[i] = previewButtonsTList[i - buttonTlist.Length - zoneButtonsTList.Length - buyButtonsTList.Length].parent.Find("Visual_Group");
 		}
 
-		// Default keyboard highlight is the first zone card.
-		highlightedButton = new ActiveButton(zoneButtonsTList[0], zoneButtonsTList[0].parent.localScale, 2 , 0);
+		// Default keyboard highlight is the first zone card. ResetScrollingGroupPosition has
+		// already enlarged it, so the scale it had before that is kept.
+		highlightedButton = new ActiveButton(zoneButtonsTList[0], highlightedButton.scaleHolder, 2 , 0);
 
 	}
 

@@ -192,8 +192,10 @@ public class ZoneUnlockedPopup_Script : MonoBehaviour {
 		Color fComponentColor = transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color;
 		transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color = new Color (fComponentColor.r, fComponentColor.g, fComponentColor.b, 1);
 
-		transform.parent.parent.Find ("Success_Title_Group/Title").GetComponent<UILabel>().color = new Color (fComponentColor.r, fComponentColor.g, fComponentColor.b, 1);
-		transform.parent.parent.Find ("PauseScreen/Title").GetComponent<UILabel>().color 		  = new Color (fComponentColor.r, fComponentColor.g, fComponentColor.b, 1);
+		UILabel successTitle = transform.parent.parent.Find ("Success_Title_Group/Title").GetComponent<UILabel>();
+		UILabel pauseTitle = transform.parent.parent.Find ("PauseScreen/Title").GetComponent<UILabel>();
+		successTitle.color = new Color (successTitle.color.r, successTitle.color.g, successTitle.color.b, 1);
+		pauseTitle.color = new Color (pauseTitle.color.r, pauseTitle.color.g, pauseTitle.color.b, 1);
 
 		transform.parent.Find ("Stars_Group/Star_Group_1/filled").GetComponent<Renderer> ().material.SetColor("_Color", new Color(1,1,1,1));
 		transform.parent.Find ("Stars_Group/Star_Group_2/filled").GetComponent<Renderer> ().material.SetColor("_Color", new Color(1,1,1,1));
@@ -273,11 +275,13 @@ public class ZoneUnlockedPopup_Script : MonoBehaviour {
 			transform.Find ("rays").GetComponent<Renderer> ().material.SetColor("_Color", new Color(sinLerpVal, sinLerpVal, sinLerpVal, 1));
 
 			Color fComponentColor = transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color;
-			// Label alphas reuse the label's own colour; titles and stars fade twice as fast, so
+			UILabel successTitle = transform.parent.parent.Find ("Success_Title_Group/Title").GetComponent<UILabel>();
+			UILabel pauseTitle = transform.parent.parent.Find ("PauseScreen/Title").GetComponent<UILabel>();
+			// Label alphas reuse each label's own colour; titles and stars fade twice as fast, so
 			// they are gone at sinLerpVal 0.5.
 			transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color = new Color (fComponentColor.r, fComponentColor.g, fComponentColor.b, 0.1f + 0.9f * (1 - sinLerpVal));
-			transform.parent.parent.Find ("Success_Title_Group/Title").GetComponent<UILabel>().color = new Color (fComponentColor.r, fComponentColor.g, fComponentColor.b, 1-sinLerpVal*2);
-			transform.parent.parent.Find ("PauseScreen/Title").GetComponent<UILabel>().color = new Color (fComponentColor.r, fComponentColor.g, fComponentColor.b, 1-sinLerpVal*2);
+			successTitle.color = new Color (successTitle.color.r, successTitle.color.g, successTitle.color.b, 1-sinLerpVal*2);
+			pauseTitle.color = new Color (pauseTitle.color.r, pauseTitle.color.g, pauseTitle.color.b, 1-sinLerpVal*2);
 
 			transform.parent.Find ("Stars_Group/Star_Group_1/filled").GetComponent<Renderer> ().material.SetColor("_Color", new Color(1,1,1,1-sinLerpVal*2));
 			transform.parent.Find ("Stars_Group/Star_Group_2/filled").GetComponent<Renderer> ().material.SetColor("_Color", new Color(1,1,1,1-sinLerpVal*2));

@@ -1,5 +1,5 @@
 // Stands in for the AdColony rewarded-video plugin: no ad is shown and nothing goes to the network.
-// Every zone has a video; a shown one is recorded in shownZones and, the next frame, reports itself
+// Every zone has a video unless a test's own call says none is left; a shown one is recorded in shownZones and, the next frame, reports itself
 // finished with true through OnVideoFinished.
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,10 +9,11 @@ public class AdColony : MonoBehaviour
 	public delegate void VideoFinishedDelegate(bool ad_was_shown);
 	public static VideoFinishedDelegate OnVideoFinished;
 	public static List<string> shownZones = new List<string>();
+	public static bool videoAvailable = true;
 
 	public static bool IsVideoAvailable(string zoneId)
 	{
-		return true;
+		return videoAvailable;
 	}
 
 	public static void ShowVideoAd(string zoneId)

@@ -29,6 +29,34 @@ public class InGameTests
 	}
 
 	[Fact]
+	public void TheZoneUnlockedPopupsCancelGivesTheTitlesTheirOwnColoursBack()
+	{
+		Scenes.NewInstall();
+		for (int i = 0; i < 10; i++)
+			GameControler_Script.levelsZone1[i].starsCollected = 3;
+		Scenes.Level(1, 11, true);
+		GameObject popup = GameObject.Find(Hud + "SuccessScreen/ZoneUnlockedGroup");
+		ZoneUnlockedPopup_Script script = popup.AddComponent<ZoneUnlockedPopup_Script>();
+		script.buttonTlist = new[] { Scenes.Button(popup, "Play/PlayButton", -5f, -5f), Scenes.Button(popup, "Cancel/CancelButton", 5f, -5f) };
+		foreach (string part in new[] { "rays", "BG", "UnlockedZone_Group/UnlockedZone" })
+			Scenes.Under(popup, part, typeof(Renderer));
+		script.zoneMaterials = new[] { new Material(), new Material(), new Material(), new Material() };
+		script.easeInOutElastic = script.sinCurve = script.scaleCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
+		UILabel successTitle = GameObject.Find(Hud + "Success_Title_Group/Title").GetComponent<UILabel>(), pauseTitle = GameObject.Find(Hud + "PauseScreen/Title").GetComponent<UILabel>();
+		Color gold = new Color(1f, 0.8f, 0f, 1f), blue = new Color(0f, 0.5f, 1f, 1f);
+		successTitle.color = gold;
+		pauseTitle.color = blue;
+		GameObject.Find(Hud + "SuccessScreen/LevelNumber/Visual").GetComponent<UILabel>().color = Color.white;
+
+		Assert.True(Scenes.Until(() => ZoneUnlockedPopup_Script.startingStatus == 60, 1000));
+		Tap("SuccessScreen/ZoneUnlockedGroup/Cancel/CancelButton");
+
+		Assert.Null(GameObject.Find(Hud + "SuccessScreen/ZoneUnlockedGroup"));
+		Assert.Equal(gold, successTitle.color);
+		Assert.Equal(blue, pauseTitle.color);
+	}
+
+	[Fact]
 	public void ReplayingARoomsLastLevelWithFewerStarsKeepsTheBestAndBelowThirtyOpensNoRoom()
 	{
 		Scenes.NewInstall();

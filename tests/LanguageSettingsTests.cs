@@ -10,12 +10,19 @@ public class LanguageSettingsTests
 		return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", suffix, "MenuStrings_" + suffix + ".txt")).Split('\n');
 	}
 
-	// A label's text, also on a screen that is switched off.
-	static string Label(string path)
+	// A label, also on a screen that is switched off.
+	static UILabel At(string path)
 	{
 		int slash = path.IndexOf('/');
-		return GameObject.Find(path.Substring(0, slash)).transform.Find(path.Substring(slash + 1)).GetComponent<UILabel>().text;
+		return GameObject.Find(path.Substring(0, slash)).transform.Find(path.Substring(slash + 1)).GetComponent<UILabel>();
 	}
+
+	static string Label(string path)
+	{
+		return At(path).text;
+	}
+
+	const string Bedroom = "MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/CollectEnoughStars/";
 
 	static bool Tick(GameObject settings, string button)
 	{
@@ -44,6 +51,7 @@ public class LanguageSettingsTests
 		Assert.Equal(french[2], Label("MenuGroup/MainScreen/MainMoreApps/Visual_Group/Visual/text"));
 		Assert.Equal(french[42], Label("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone1/Visual_Group/title"));
 		Assert.Equal(french[1], Label("LoadingScreen/text"));
+		Assert.Same(Localization_Script.instance.romanFont, At(Bedroom + "Preview5/Visual_Group/Visual/text").font);
 		Assert.Null(GameObject.Find("MenuGroup/HelpScreen"));
 		Assert.Null(GameObject.Find("LanguageSelect(Clone)"));
 		Assert.False(MenuSelect_Script.disableAllClicks);
@@ -52,6 +60,20 @@ public class LanguageSettingsTests
 
 		Assert.Equal(language.French, GameControler_Script.currentLanugage);
 		Assert.Equal(french[1], Localization_Script.instance.menuStrings[1]);
+	}
+
+	[Fact]
+	public void ChineseGivesTheBedroomCardsPreviewAndStarCountTheCjkFont()
+	{
+		Scenes.NewInstall();
+		Scenes.Menu();
+		Scenes.Frames(2);
+
+		Tap(GameObject.Find("LanguageSelect(Clone)"), "Chinese");
+
+		Assert.Equal(language.Chinese, GameControler_Script.currentLanugage);
+		Assert.Same(Localization_Script.instance.cjkFont, At(Bedroom + "Preview5/Visual_Group/Visual/text").font);
+		Assert.Same(Localization_Script.instance.cjkFont, At(Bedroom + "starsCollected").font);
 	}
 
 	[Fact]

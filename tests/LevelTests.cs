@@ -44,6 +44,52 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ACrateThatAPortalPutsBesideItsFarGateLeavesThatGateSendingTheNextCharacter()
+	{
+		Scenes.NewInstall();
+		Scenes.Level();
+		Transform girl = GameObject.Find("Girl").transform, crate = GameObject.Find("Crate").transform;
+		GameObject gateOne = GameObject.Find("GateOneCollider"), gateTwo = GameObject.Find("GateTwoCollider");
+		Collider walker = girl.GetComponent<CharacterController>();
+		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 30, 60));
+		Scenes.Press(KeyCode.Z);
+		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 10, 60));
+		Scenes.Press(KeyCode.C);
+
+		// The crate lands 2 units past the far gate, outside its trigger
+		gateTwo.SendMessage("OnTriggerEnter", crate.GetComponent<Collider>());
+		Assert.Equal(-16f, crate.position.x, 3);
+		WalkInto(girl, gateOne);
+		Assert.Equal(13f, girl.position.x, 3);
+		// As the engine reports her leaving GateOne, her arrival in GateTwo and her stepping out of it
+		gateOne.SendMessage("OnTriggerExit", walker);
+		gateTwo.SendMessage("OnTriggerEnter", walker);
+		gateTwo.SendMessage("OnTriggerExit", walker);
+
+		gateOne.SendMessage("OnTriggerEnter", crate.GetComponent<Collider>());
+		Assert.Equal(11f, crate.position.x, 3);
+		gateTwo.SendMessage("OnTriggerEnter", walker);
+		Assert.Equal(-18f, girl.position.x, 3);
+	}
+
+	[Fact]
+	public void ReturnOnTheLevelsHelpBringsItsNextSlideWhereTheFirstWasAndOnTheLastUnpauses()
+	{
+		Scenes.NewInstall();
+		Scenes.Level();
+		Transform first = Scenes.Make(Hud + "Help_Group/Help_1").transform, second = Scenes.Make(Hud + "Help_Group/Help_2").transform;
+		Host.Frame();
+		Assert.True(InGame_Script.gamePaused);
+		float shown = first.position.x;
+
+		Scenes.Press(KeyCode.Return);
+		Assert.Equal(shown, second.position.x, 3);
+		Scenes.Press(KeyCode.Return);
+		Assert.Null(GameObject.Find(Hud + "Help_Group"));
+		Assert.False(InGame_Script.gamePaused);
+	}
+
+	[Fact]
 	public void APauseHoldsABalloonUnlessTheZoomHoldsItAndTheUnpauseOrZoomInGivesItsVelocityBack()
 	{
 		Scenes.NewInstall();

@@ -248,6 +248,7 @@ public static class Scenes
 		SuccessMenu_Script success = Make(Hud + "SuccessScreen", typeof(SuccessMenu_Script)).GetComponent<SuccessMenu_Script>();
 		success.buttonTlist = Array.ConvertAll(new[] { "Next", "Retry", "Exit", "GCLB", "Shop" }, b => Button(hud, "SuccessScreen/" + b + "/" + b + "Button", 0, 0));
 		success.successStarParticles = Host.Prefab("SuccessStarParticles");
+		success.successStarMaterial = new Material();
 		Make(Hud + "SuccessScreen/GCLB/Visual", typeof(MeshRenderer));
 		for (int i = 1; i <= 3; i++)
 			foreach (string part in new[] { "filled", "empty", "glow" })
