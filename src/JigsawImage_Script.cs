@@ -293,6 +293,6 @@ public class JigsawImage_Script : MonoBehaviour {
 		}	
 		// The HUD always shows the current zone's count over a fixed 11; it is 0 when the level
 		// was not loaded from the menu.
-		hudScreen.Find("scaleGroup/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[68].Replace("@@",numImagesCollected + "/11");
+		hudScreen.Find("scaleGroup/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.JigsawNumCollected].Replace("@@",numImagesCollected + "/11");
 	}
 }

@@ -264,7 +264,7 @@ public class Jigsaw_Script : MonoBehaviour {
 	{
 		downloadingImageInFront = true;
 		SetBusyGroup(true);
-		transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[54] + "...";
+		transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.JigsawDownloading] + "...";
 		
 		waitingForPermission = true;
 		GetPermission();
@@ -286,7 +286,7 @@ public class Jigsaw_Script : MonoBehaviour {
 				print (www.error);
 				if(www.error != null)
 				{
-					transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[55];
+					transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.JigsawErrorConnecting];
 				    yield return new WaitForSeconds(3f);
 		
 					SetBusyGroup(false);
@@ -300,7 +300,7 @@ public class Jigsaw_Script : MonoBehaviour {
 					Destroy(downloadedTexture);
 					www.Dispose();
 					
-					transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[56] + "...";
+					transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.JigsawSavingToGallery] + "...";
 					
 					yield return new WaitForSeconds(0.2f);
 					
@@ -314,7 +314,7 @@ public class Jigsaw_Script : MonoBehaviour {
 					
 					AndroidDialogAndToastBinding.instance.StoreImageToGallery(imageBytes, "LostTwinsWallpapers", "LostTwins_" + newZoneNumber + ".png");
 					
-					transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[57];
+					transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.JigsawSavedGallery];
 					
 				    yield return new WaitForSeconds(2.5f);
 					
@@ -327,7 +327,7 @@ public class Jigsaw_Script : MonoBehaviour {
 		}
 		else //if user doesn't give permission
 		{
-			transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[55];				
+			transform.Find ("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.JigsawErrorConnecting];				
 
 		    yield return new WaitForSeconds(3f);
 			

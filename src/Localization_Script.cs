@@ -162,7 +162,7 @@ public class Localization_Script : MonoBehaviour
 		
 		
 		// Adds an ellipsis to the loading entry; an entry "Loading" shows as "Loading...".
-		GameObject.Find ("MenuGroup/MainScreen/Loading").GetComponent<UILabel>().text=menuStrings[1]+"...";
+		GameObject.Find ("MenuGroup/MainScreen/Loading").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Loading]+"...";
 	}
 	
 	void ChangeLanguageInMenu()
@@ -179,76 +179,76 @@ public class Localization_Script : MonoBehaviour
 		SetFontsInMenu();
 		
 		// MENU SCREEN
-		GameObject.Find ("MenuGroup/MainScreen/MainMoreApps/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[2];
+		GameObject.Find ("MenuGroup/MainScreen/MainMoreApps/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.MoreGames];
 
 		
 		// HELP SCREEN
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[11];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[12];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpDoorTitle];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpDoorText];
 		
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/title").GetComponent<UILabel>().text=menuStrings[13];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/text1").GetComponent<UILabel>().text=menuStrings[14];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/text2").GetComponent<UILabel>().text=menuStrings[15];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/text3").GetComponent<UILabel>().text=menuStrings[16];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/text4").GetComponent<UILabel>().text=menuStrings[17];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/text5").GetComponent<UILabel>().text=menuStrings[18];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTitle];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/text1").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTextStarsCollected];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/text2").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTextShuffle];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/text3").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTextSwitchCharacter];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/text4").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTextJump];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2/text_group/text5").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTextMoveCharacter];
 		
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_3/text_group/title").GetComponent<UILabel>().text=menuStrings[19];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_3/text_group/text").GetComponent<UILabel>().text=menuStrings[20];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_3/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpShuffleTitle];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_3/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpShuffleText];
 		
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_4/text_group/title").GetComponent<UILabel>().text=menuStrings[21];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_4/text_group/text").GetComponent<UILabel>().text=menuStrings[22];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_4/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpCratesTitle];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_4/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpCratesText];
 		
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_5/text_group/title").GetComponent<UILabel>().text=menuStrings[23];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_5/text_group/text").GetComponent<UILabel>().text=menuStrings[24];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_5/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpGatesTitle];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_5/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpGatesText];
 		
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_6/text_group/title").GetComponent<UILabel>().text=menuStrings[25];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_6/text_group/text").GetComponent<UILabel>().text=menuStrings[26];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_6/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpBalloonsTitle];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_6/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpBalloonsText];
 		
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_7/text_group/title").GetComponent<UILabel>().text=menuStrings[83];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_7/text_group/text").GetComponent<UILabel>().text=menuStrings[84];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_7/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpFansTitle];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_7/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpFansText];
 		
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_8/text_group/title").GetComponent<UILabel>().text=menuStrings[85];
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_8/text_group/text").GetComponent<UILabel>().text=menuStrings[86];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_8/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpPortalsTitle];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_8/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpPortalsText];
 		
 		
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/title").GetComponent<UILabel>().text=menuStrings[13];
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTitle];
 		// This variant shows the same tips as help_2, but in the reverse order 18, 17, 16, 15,
 		// then entry 79 in place of 14. Each is flattened onto one line: "Drag##pieces" becomes
 		// "Drag pieces". Trim removes the spaces left where a "##" sat at either end.
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/text1").GetComponent<UILabel>().text=menuStrings[18].Replace("\n"," ").Trim();
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/text2").GetComponent<UILabel>().text=menuStrings[17].Replace("\n"," ").Trim();
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/text3").GetComponent<UILabel>().text=menuStrings[16].Replace("\n"," ").Trim();
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/text4").GetComponent<UILabel>().text=menuStrings[15].Replace("\n"," ").Trim();
-		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/text5").GetComponent<UILabel>().text=menuStrings[79].Replace("\n"," ").Trim();
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/text1").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTextMoveCharacter].Replace("\n"," ").Trim();
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/text2").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTextJump].Replace("\n"," ").Trim();
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/text3").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTextSwitchCharacter].Replace("\n"," ").Trim();
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/text4").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTextShuffle].Replace("\n"," ").Trim();
+		GameObject.Find ("MenuGroup/HelpScreen/Help_Group/help_2MAC/text_group/text5").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpControlsTextMoveBoxes].Replace("\n"," ").Trim();
 		// JIGSAW SCREEN
-		GameObject.Find ("MenuGroup/JigsawScreen/helpFG/text_group/title").GetComponent<UILabel>().text=menuStrings[59];
-		GameObject.Find ("MenuGroup/JigsawScreen/helpFG/text_group/text").GetComponent<UILabel>().text=menuStrings[60];
-		GameObject.Find ("MenuGroup/JigsawScreen/CollectAllText").GetComponent<UILabel>().text=menuStrings[52];
-		GameObject.Find ("MenuGroup/JigsawScreen/SolveText").GetComponent<UILabel>().text=menuStrings[53];
+		GameObject.Find ("MenuGroup/JigsawScreen/helpFG/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.JigsawHelpTitle];
+		GameObject.Find ("MenuGroup/JigsawScreen/helpFG/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.JigsawHelpDesc];
+		GameObject.Find ("MenuGroup/JigsawScreen/CollectAllText").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.JigsawCollectAll];
+		GameObject.Find ("MenuGroup/JigsawScreen/SolveText").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.JigsawSolveFirst];
 		
 		// ZONE SELECT SCREEN
-		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/CollectEnoughStars/Preview2/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[45];
-		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/CollectEnoughStars/Preview3/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[45];
-		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/CollectEnoughStars/Preview4/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[45];
-		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/CollectEnoughStars/Preview5/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[45];
+		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/CollectEnoughStars/Preview2/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Preview];
+		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/CollectEnoughStars/Preview3/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Preview];
+		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/CollectEnoughStars/Preview4/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Preview];
+		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/CollectEnoughStars/Preview5/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Preview];
 		
 		// "@@" is the placeholder for the star count. Zones ask for 30, 60, 90 and 120 stars, so
 		// the numbers stay out of the translated files.
-		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().text=menuStrings[46].Replace("@@","30");
-		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().text=menuStrings[46].Replace("@@","60");
-		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().text=menuStrings[46].Replace("@@","90");
-		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().text=menuStrings[46].Replace("@@","120");
+		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.CollectXStarsToUnlock].Replace("@@","30");
+		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.CollectXStarsToUnlock].Replace("@@","60");
+		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.CollectXStarsToUnlock].Replace("@@","90");
+		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/CollectEnoughStars/starsCollected").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.CollectXStarsToUnlock].Replace("@@","120");
 		
 		// English shows no zone title text; the titles are cleared rather than left holding a
 		// previous language's strings.
 		if(GameControler_Script.currentLanugage!=language.English)
 		{
-			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone1/Visual_Group/title").GetComponent<UILabel>().text=menuStrings[42];
-			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/title").GetComponent<UILabel>().text=menuStrings[43];
-			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/title").GetComponent<UILabel>().text=menuStrings[37];
-			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/title").GetComponent<UILabel>().text=menuStrings[40];
-			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/title").GetComponent<UILabel>().text=menuStrings[82];
+			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone1/Visual_Group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Room1];
+			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone2/Visual_Group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopRoom2Title];
+			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone3/Visual_Group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopAtticIcon];
+			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopMysteryTitle];
+			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.BedroomTitle];
 			
 		}
 		else
@@ -259,19 +259,19 @@ public class Localization_Script : MonoBehaviour
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneHard/Visual_Group/title").GetComponent<UILabel>().text=string.Empty;
 			GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/ZoneBedroom/Visual_Group/title").GetComponent<UILabel>().text=string.Empty;
 		}
-		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/MoreLevels/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[47];
+		GameObject.Find ("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/MoreLevels/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.MoreLevelsSoon];
 
 		// LEVEL SELECT SCREEN
-		GameObject.Find ("MenuGroup/LevelSelectScreen/LevelSelectJigsaw/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[48];
+		GameObject.Find ("MenuGroup/LevelSelectScreen/LevelSelectJigsaw/Visual_Group/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.FamilyPictures];
 		
 		// MAIN REMOVE ADS SCREEN
-		string[] remAd=menuStrings[50].Split(new string[] { "@@" },StringSplitOptions.RemoveEmptyEntries );
+		string[] remAd=menuStrings[(int)menuKeys.RemoveAdsTitle].Split(new string[] { "@@" },StringSplitOptions.RemoveEmptyEntries );
 		GameObject.Find ("MenuGroup/MainScreen/MainRemoveAds/Visual_Group/Visual/text1").GetComponent<UILabel>().text=remAd[0];
 		GameObject.Find ("MenuGroup/MainScreen/MainRemoveAds/Visual_Group/Visual/text2").GetComponent<UILabel>().text=remAd[1];
 		GameObject.Find ("MenuGroup/MainScreen/MainRemoveAds/Visual_Group/Visual/text3").GetComponent<UILabel>().text=remAd[2];
 
 		// CREDITS SCREEN
-		GameObject.Find ("MenuGroup/CreditScreen/CreditText/Visual_Group/Visual/title1").GetComponent<UILabel>().text=menuStrings[78].Replace("@@","Sample Studios");
+		GameObject.Find ("MenuGroup/CreditScreen/CreditText/Visual_Group/Visual/title1").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.CreditsTitle].Replace("@@","Sample Studios");
 		GameObject.Find ("MenuGroup/CreditScreen/CreditText/Visual_Group/Visual/title2").GetComponent<UILabel>().enabled=false;
 		
 		// From here on, menus that were hidden are off again, so lookups into them would return
@@ -279,7 +279,7 @@ public class Localization_Script : MonoBehaviour
 		GameObject.Find ("MenuGroup").GetComponent<MenuSelect_Script>().DisableSomeMenusAfterTranslation();
 		
 		// LOADING SCREEN
-		GameObject.Find ("LoadingScreen/text").GetComponent<UILabel>().text=menuStrings[1];
+		GameObject.Find ("LoadingScreen/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Loading];
 	}
 	
 	void SetTransformsForLanugageInMenu()
@@ -762,65 +762,65 @@ public class Localization_Script : MonoBehaviour
 		// avoid a NullReferenceException.
 		if(GameObject.Find("HUD_Main_Group/HUD_Group/imageCollectionHelpImage"))
 		{
-			GameObject.Find ("HUD_Main_Group/HUD_Group/imageCollectionHelpImage/text_group/title").GetComponent<UILabel>().text=menuStrings[59];
-			GameObject.Find ("HUD_Main_Group/HUD_Group/imageCollectionHelpImage/text_group/text").GetComponent<UILabel>().text=menuStrings[60];
+			GameObject.Find ("HUD_Main_Group/HUD_Group/imageCollectionHelpImage/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.JigsawHelpTitle];
+			GameObject.Find ("HUD_Main_Group/HUD_Group/imageCollectionHelpImage/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.JigsawHelpDesc];
 		}
 		// HELP BOX
 		if(Application.loadedLevelName=="Level_1_6" && GameObject.Find ("HUD_Main_Group/Help_Group/Help_1"))
 		{
-			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[21];
-			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[22];
+			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpCratesTitle];
+			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpCratesText];
 		}
 		if(Application.loadedLevelName=="Level_2_1" && GameObject.Find ("HUD_Main_Group/Help_Group/Help_1"))
 		{
-			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[23];
-			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[24];
+			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpGatesTitle];
+			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpGatesText];
 		}
 		if(Application.loadedLevelName=="Level_3_1" && GameObject.Find ("HUD_Main_Group/Help_Group/Help_1"))
 		{
-			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[25];
-			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[26];
+			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpBalloonsTitle];
+			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpBalloonsText];
 		}
 		if(Application.loadedLevelName=="Level_5_1" && GameObject.Find ("HUD_Main_Group/Help_Group/Help_1"))
 		{
-			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[83];
-			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[84];
+			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpFansTitle];
+			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpFansText];
 		}
 		if(Application.loadedLevelName=="Level_5_2" && GameObject.Find ("HUD_Main_Group/Help_Group/Help_1"))
 		{
-			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[85];
-			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[86];
+			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpPortalsTitle];
+			GameObject.Find ("HUD_Main_Group/Help_Group/Help_1/text_group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.HelpPortalsText];
 		}
 		
 		// PAUSE SCREEN
-		GameObject.Find ("HUD_Main_Group/PauseScreen/Title").GetComponent<UILabel>().text=menuStrings[61];
-		GameObject.Find ("HUD_Main_Group/PauseScreen/SkipLevel/Visual/text").GetComponent<UILabel>().text=menuStrings[62];
-		GameObject.Find ("HUD_Main_Group/PauseScreen/Resume/Visual/text").GetComponent<UILabel>().text=menuStrings[63];
-		GameObject.Find ("HUD_Main_Group/PauseScreen/Retry/Visual/text").GetComponent<UILabel>().text=menuStrings[64];
+		GameObject.Find ("HUD_Main_Group/PauseScreen/Title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Paused];
+		GameObject.Find ("HUD_Main_Group/PauseScreen/SkipLevel/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.SkipLevel];
+		GameObject.Find ("HUD_Main_Group/PauseScreen/Resume/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Resume];
+		GameObject.Find ("HUD_Main_Group/PauseScreen/Retry/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Retry];
 
 		// SUCCESS SCREEN
-		GameObject.Find ("HUD_Main_Group/SuccessScreen/Retry/Visual/text").GetComponent<UILabel>().text=menuStrings[64];
-		GameObject.Find ("HUD_Main_Group/SuccessScreen/Next/Visual/text").GetComponent<UILabel>().text=menuStrings[65];
-		GameObject.Find ("HUD_Main_Group/Success_Title_Group/Title").GetComponent<UILabel>().text=menuStrings[67];
+		GameObject.Find ("HUD_Main_Group/SuccessScreen/Retry/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Retry];
+		GameObject.Find ("HUD_Main_Group/SuccessScreen/Next/Visual/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Next];
+		GameObject.Find ("HUD_Main_Group/Success_Title_Group/Title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.LevelCleared];
 		
-		GameObject.Find ("HUD_Main_Group/SuccessScreen/GoingToNextZoneGroup/Text_Group/Visual").GetComponent<UILabel>().text=menuStrings[69];
+		GameObject.Find ("HUD_Main_Group/SuccessScreen/GoingToNextZoneGroup/Text_Group/Visual").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.EnteringNextRoom];
 		// "@@" is replaced with the fixed number 23 for the stars needed.
-		GameObject.Find ("HUD_Main_Group/SuccessScreen/NotEnoughStarsGroup/Text_Group/Visual").GetComponent<UILabel>().text=menuStrings[70].Replace("@@","23");
-		GameObject.Find ("HUD_Main_Group/SuccessScreen/NotEnoughStarsGroup/LevelSelect/Visual_Group/Text").GetComponent<UILabel>().text=menuStrings[71];
-		GameObject.Find ("HUD_Main_Group/SuccessScreen/NotEnoughStarsGroup/Shop/Visual_Group/Text").GetComponent<UILabel>().text=menuStrings[72];
+		GameObject.Find ("HUD_Main_Group/SuccessScreen/NotEnoughStarsGroup/Text_Group/Visual").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.NeedMoreStars].Replace("@@","23");
+		GameObject.Find ("HUD_Main_Group/SuccessScreen/NotEnoughStarsGroup/LevelSelect/Visual_Group/Text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.LevelsMenu];
+		GameObject.Find ("HUD_Main_Group/SuccessScreen/NotEnoughStarsGroup/Shop/Visual_Group/Text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.UnlockNow];
 		
-		GameObject.Find ("HUD_Main_Group/SuccessScreen/ZoneUnlockedGroup/Text_Group/Visual").GetComponent<UILabel>().text=menuStrings[73];
-		GameObject.Find ("HUD_Main_Group/SuccessScreen/ZoneUnlockedGroup/Play/Visual_Group/text").GetComponent<UILabel>().text=menuStrings[74];
+		GameObject.Find ("HUD_Main_Group/SuccessScreen/ZoneUnlockedGroup/Text_Group/Visual").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.NewRoomUnlocked];
+		GameObject.Find ("HUD_Main_Group/SuccessScreen/ZoneUnlockedGroup/Play/Visual_Group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.PlayNow];
 
 		// LOADING SCREEN
-		GameObject.Find ("HUD_Main_Group/LoadingScreen/text").GetComponent<UILabel>().text=menuStrings[1];
+		GameObject.Find ("HUD_Main_Group/LoadingScreen/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Loading];
 
 		// IMAGE COLLECTION SCREEN
-		GameObject.Find ("HUD_Main_Group/ImageCollection_Group/scaleGroup/text").GetComponent<UILabel>().text=menuStrings[68].Replace("@@","3/11");
+		GameObject.Find ("HUD_Main_Group/ImageCollection_Group/scaleGroup/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.JigsawNumCollected].Replace("@@","3/11");
 		
 		// BUY/WATCH HINTS
-		GameObject.Find ("HUD_Main_Group/WatchHintConfirmation/Text").GetComponent<UILabel>().text=menuStrings[88];
-		GameObject.Find ("HUD_Main_Group/BuyHints/HintAd/Visual_Group/text").GetComponent<UILabel>().text=menuStrings[89];
+		GameObject.Find ("HUD_Main_Group/WatchHintConfirmation/Text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.UseHint];
+		GameObject.Find ("HUD_Main_Group/BuyHints/HintAd/Visual_Group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.FreeHint];
 	}
 	
 	/// <summary>
@@ -1184,20 +1184,20 @@ public class Localization_Script : MonoBehaviour
 	{
 		SetFontAndTransformsForLanugageShop(myTransform);
 		
-		myTransform.Find ("Busy_Group/text").GetComponent<UILabel>().text=menuStrings[27];
-		myTransform.Find ("Frames_Group/Frame_4/title").GetComponent<UILabel>().text=menuStrings[35];
-		myTransform.Find ("Frames_Group/Frame_4/desc").GetComponent<UILabel>().text=menuStrings[36];
-		myTransform.Find ("Frames_Group/Frame_2/title").GetComponent<UILabel>().text=menuStrings[38];
-		myTransform.Find ("Frames_Group/Frame_2/desc").GetComponent<UILabel>().text=menuStrings[39];
-		myTransform.Find ("Frames_Group/Frame_3/title").GetComponent<UILabel>().text=menuStrings[40];
-		myTransform.Find ("Frames_Group/Frame_3/desc").GetComponent<UILabel>().text=menuStrings[41];
-		myTransform.Find ("Frames_Group/Frame_1/title").GetComponent<UILabel>().text=menuStrings[43];
-		myTransform.Find ("Frames_Group/Frame_1/desc").GetComponent<UILabel>().text=menuStrings[44];
-		myTransform.Find ("Frames_Group/Frame_5/title").GetComponent<UILabel>().text=menuStrings[82];
-		myTransform.Find ("Frames_Group/Frame_5/desc").GetComponent<UILabel>().text=menuStrings[87];
+		myTransform.Find ("Busy_Group/text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopConnecting];
+		myTransform.Find ("Frames_Group/Frame_4/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopAllUnlockTitle];
+		myTransform.Find ("Frames_Group/Frame_4/desc").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopAllUnlockDesc];
+		myTransform.Find ("Frames_Group/Frame_2/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopAtticTitle];
+		myTransform.Find ("Frames_Group/Frame_2/desc").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopAtticDesc];
+		myTransform.Find ("Frames_Group/Frame_3/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopMysteryTitle];
+		myTransform.Find ("Frames_Group/Frame_3/desc").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopMysteryDesc];
+		myTransform.Find ("Frames_Group/Frame_1/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopRoom2Title];
+		myTransform.Find ("Frames_Group/Frame_1/desc").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopRoom2Desc];
+		myTransform.Find ("Frames_Group/Frame_5/title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.BedroomTitle];
+		myTransform.Find ("Frames_Group/Frame_5/desc").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ShopBedroomDesc];
 		// Same "@@" split as the main remove-ads button, so the entry must yield at least three
 		// non-empty parts.
-		string[] remAd=menuStrings[50].Split(new string[] { "@@" },StringSplitOptions.RemoveEmptyEntries );
+		string[] remAd=menuStrings[(int)menuKeys.RemoveAdsTitle].Split(new string[] { "@@" },StringSplitOptions.RemoveEmptyEntries );
 		myTransform.Find ("ShopRemoveAds/Visual_Group/Visual/text1").GetComponent<UILabel>().text=remAd[0];
 		myTransform.Find ("ShopRemoveAds/Visual_Group/Visual/text2").GetComponent<UILabel>().text=remAd[1];
 		myTransform.Find ("ShopRemoveAds/Visual_Group/Visual/text3").GetComponent<UILabel>().text=remAd[2];
@@ -1369,18 +1369,18 @@ public class Localization_Script : MonoBehaviour
 	{
 		SetFontsAndTransformsInSettingsScreen(myTransform);
 		
-		myTransform.Find ("Title").GetComponent<UILabel>().text=menuStrings[4];
+		myTransform.Find ("Title").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Settings];
 		
-		myTransform.Find ("Texts/LanguageText").GetComponent<UILabel>().text=menuStrings[77];
+		myTransform.Find ("Texts/LanguageText").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.LanguageTitle];
 		
-		myTransform.Find ("Texts/MusicText").GetComponent<UILabel>().text=menuStrings[5];
+		myTransform.Find ("Texts/MusicText").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Music];
 		
-		myTransform.Find ("Texts/SoundText").GetComponent<UILabel>().text=menuStrings[6];
+		myTransform.Find ("Texts/SoundText").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Sound];
 		
-		myTransform.Find ("Texts/QualityText").GetComponent<UILabel>().text=menuStrings[7];
-		myTransform.Find ("Texts/QualityLowText").GetComponent<UILabel>().text=menuStrings[8];
-		myTransform.Find ("Texts/QualityMedText").GetComponent<UILabel>().text=menuStrings[9];
-		myTransform.Find ("Texts/QualityHighText").GetComponent<UILabel>().text=menuStrings[10];
+		myTransform.Find ("Texts/QualityText").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Quality];
+		myTransform.Find ("Texts/QualityLowText").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Low];
+		myTransform.Find ("Texts/QualityMedText").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.Medium];
+		myTransform.Find ("Texts/QualityHighText").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.High];
 	}
 	
 	void SetFontsAndTransformsInSettingsScreen(Transform myTransform)
@@ -1456,7 +1456,7 @@ public class Localization_Script : MonoBehaviour
 			myTransform.Find ("Text").GetComponent<UILabel>().font=cjkFont;
 			myTransform.Find ("Text").transform.localScale=new Vector3(1.4f,1.4f,1.0f);
 		}
-		myTransform.Find ("Text").GetComponent<UILabel>().text=menuStrings[49];
+		myTransform.Find ("Text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.VideoAdDesc];
 	}
 	
 	public void BuyHintsScreenText(Transform myTransform)
@@ -1485,7 +1485,7 @@ public class Localization_Script : MonoBehaviour
 			myTransform.Find ("Text").GetComponent<UILabel>().font=cjkFont;
 			myTransform.Find ("Text").transform.localScale=new Vector3(1.5f,1.5f,1.0f);
 		}
-		myTransform.Find ("Text").GetComponent<UILabel>().text=menuStrings[51];
+		myTransform.Find ("Text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.RemoveAdsDesc];
 	}
 	
 	public void ChangeExitGameText(Transform myTransform)
@@ -1505,7 +1505,7 @@ public class Localization_Script : MonoBehaviour
 			myTransform.Find ("Text").transform.localScale=new Vector3(1.5f,1.5f,1.0f) * ExitGame_Script.fontScaling;
 		}
 		
-		myTransform.Find ("Text").GetComponent<UILabel>().text=menuStrings[76];
+		myTransform.Find ("Text").GetComponent<UILabel>().text=menuStrings[(int)menuKeys.ExitDesc];
 	}
 	
 	/// <summary>

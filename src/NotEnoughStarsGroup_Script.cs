@@ -300,7 +300,7 @@ public class NotEnoughStarsGroup_Script : MonoBehaviour {
 			}
 			
 			// "@@" in the localized string is replaced with the count.
-			transform.Find("Text_Group/Visual").GetComponent<UILabel>().text = (Localization_Script.instance.menuStrings[70].Replace("@@", starsLeft + ""));
+			transform.Find("Text_Group/Visual").GetComponent<UILabel>().text = (Localization_Script.instance.menuStrings[(int)menuKeys.NeedMoreStars].Replace("@@", starsLeft + ""));
 
 			transform.localPosition = new Vector3(0f, 0f, -30f);
 			transform.Find("UnlockedZone_Group").localScale = new Vector3(0f, 0f, 0f);

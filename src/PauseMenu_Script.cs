@@ -47,7 +47,7 @@ public class PauseMenu_Script : MonoBehaviour {
 		SetButtonsAccordingToAspectRatio();
 		
 		transform.Find("LevelNumber/Visual").GetComponent<UILabel>().text = 
-			Localization_Script.instance.menuStrings[66].Replace("@@", InGame_Script.currentZoneNumber + "-" + InGame_Script.currentLevelNumber );
+			Localization_Script.instance.menuStrings[(int)menuKeys.LevelNumber].Replace("@@", InGame_Script.currentZoneNumber + "-" + InGame_Script.currentLevelNumber );
 		
 		if(GameControler_Script.categoryNumber != "A"){
 			// Ad key uses a global level index of 11 levels per zone, e.g. zone 2 level 3 gives

@@ -589,13 +589,13 @@ public class Shop_Script : MonoBehaviour {
 			transform.Find("Busy_Group").localPosition = new Vector3(0f, 1000f, 0f);
 		} else if(status == 10) { // loading giant group
 			transform.Find("Busy_Group").localPosition = new Vector3(0f, 0f, 0f);
-			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[27] + "...";
+			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.ShopConnecting] + "...";
 			StartCoroutine(IAP_Script.instance.GetProductsIDs());
 			connectingTime = 0.0f;
 			connectingToStore = true;
 		} else if(status == 15) { // show failed items
 			transform.Find("Busy_Group").localPosition = new Vector3(0f, 0f, 0f);
-			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[28];
+			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.ShopConnectingFailed];
 			busyTime = 0f;
 			storeDisconnected = true;
 
@@ -616,11 +616,11 @@ public class Shop_Script : MonoBehaviour {
 
 		} else if(status == 20) { // connecting to store
 			transform.Find("Busy_Group").localPosition = new Vector3(0f, 0f, 0f);
-			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[29] + "...";
+			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.ShopProcessingRequest] + "...";
 
 		} else if(status == 30) { // purchase success
 			transform.Find("Busy_Group").localPosition = new Vector3(0f, 0f, 0f);
-			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[30];
+			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.ShopPurchaseSuccessful];
 			busyTime = 0f;
 
 			// After a purchase, focus goes to the all-unlock buy button while it is still for
@@ -634,27 +634,27 @@ public class Shop_Script : MonoBehaviour {
 
 		} else if(status == 40) { // purchase failed
 			transform.Find("Busy_Group").localPosition = new Vector3(0f, 0f, 0f);
-			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[31];
+			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.ShopPurchaseFailed];
 			busyTime = 0f;
 
 		} else if(status == 50) { // restore connecting to store
 			transform.Find("Busy_Group").localPosition = new Vector3(0f, 0f, 0f);
-			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[29] + "...";
+			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.ShopProcessingRequest] + "...";
 
 		} else if(status == 60) { // restore success
 			transform.Find("Busy_Group").localPosition = new Vector3(0f, 0f, 0f);
-			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[32];
+			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.ShopRestoreSuccess];
 			busyTime = 0f;
 
 
 		} else if(status == 70) { // restore failed
 			transform.Find("Busy_Group").localPosition = new Vector3(0f, 0f, 0f);
-			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[33];
+			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.ShopRestoreFailed];
 			busyTime = 0f;
 
 		} else if(status == 80) { // restore nothing
 			transform.Find("Busy_Group").localPosition = new Vector3(0f, 0f, 0f);
-			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[75];
+			transform.Find("Busy_Group/text").GetComponent<UILabel>().text = Localization_Script.instance.menuStrings[(int)menuKeys.ShopNoPurchaseToRestore];
 			busyTime = 0f;
 			
 		}

@@ -156,7 +156,7 @@ public class Tut1_Script : MonoBehaviour {
 
 			waitTime += Time.deltaTime;
 			if (waitTime > 2) { 
-				SetText(1, Localization_Script.instance.tutStrings[0], 0f);
+				SetText(1, Localization_Script.instance.tutStrings[(int)tutKeys.BoyWhatHappened], 0f);
 				
 				waitTime = 0;
 				tutState = 30;
@@ -202,7 +202,7 @@ public class Tut1_Script : MonoBehaviour {
 				waitForEvent = false;
 
 				SetText(0, string.Empty, 0f);
-				SetMorganText(-30, -79, Localization_Script.instance.tutStrings[7], 0f);
+				SetMorganText(-30, -79, Localization_Script.instance.tutStrings[(int)tutKeys.MorganUsingControls], 0f);
 				// Arrows bound to null use absolute HUD coordinates. The x value adds the group's
 				// local x to its side container's x, because the arrow's parent is not inside that
 				// container.
@@ -237,7 +237,7 @@ public class Tut1_Script : MonoBehaviour {
 			waitTime += Time.deltaTime;
 			if (waitTime > 1) {
 				// A negative scaleFactor narrows the bubble for shorter text (see SetText).
-				SetText(1, Localization_Script.instance.tutStrings[1], -02.0f);
+				SetText(1, Localization_Script.instance.tutStrings[(int)tutKeys.BoyWhereIsAbi], -02.0f);
 
 				waitTime = 0;
 				Lerp_ISin_Val = 0;
@@ -267,7 +267,7 @@ public class Tut1_Script : MonoBehaviour {
 				
 				GameObject.Find("HUD_Main_Group/HUD_Group/RightSide_HUD_Group/CharSwitch_Group").transform.localPosition = charswitchGroupIntialPosition;
 
-				SetMorganText(-30, -79, Localization_Script.instance.tutStrings[8], 0f);
+				SetMorganText(-30, -79, Localization_Script.instance.tutStrings[(int)tutKeys.MorganCharSwitchButton], 0f);
 				SetArrows(1, 87 + GameObject.Find("RightSide_HUD_Group").transform.localPosition.x, GameObject.Find("CharSwitch_Group").transform.localPosition.y, 0, null);
 				
 				waitTime = 0;
@@ -298,7 +298,7 @@ public class Tut1_Script : MonoBehaviour {
 			waitTime += Time.deltaTime;
 			if (waitTime > 0.5f) {
 
-				SetText(2, Localization_Script.instance.tutStrings[2], -3.0f);
+				SetText(2, Localization_Script.instance.tutStrings[(int)tutKeys.GirlOverHere], -3.0f);
 
 				waitTime = 0;
 				Lerp_ISin_Val = 0;
@@ -310,7 +310,7 @@ public class Tut1_Script : MonoBehaviour {
 			waitTime += Time.deltaTime;
 			if (waitTime > 0.7f) {
 
-				SetMorganText(-30, -70, Localization_Script.instance.tutStrings[9], 0f);
+				SetMorganText(-30, -70, Localization_Script.instance.tutStrings[(int)tutKeys.MorganCollectStar], 0f);
 
 				waitTime = 0;
 				Lerp_ISin_Val = 0;
@@ -336,7 +336,7 @@ public class Tut1_Script : MonoBehaviour {
 			waitTime += Time.deltaTime;
 			if (waitTime > 0.7f) {
 
-				SetText(2, Localization_Script.instance.tutStrings[3], -2.5f);
+				SetText(2, Localization_Script.instance.tutStrings[(int)tutKeys.GirlThatGate], -2.5f);
 
 				waitTime = 0;
 				Lerp_ISin_Val = 0;
@@ -348,7 +348,7 @@ public class Tut1_Script : MonoBehaviour {
 			waitTime += Time.deltaTime;
 			if (waitTime > 1) {
 				SetArrows(1, -5, 60, -90, GameObject.Find("Final_Gate_Group").transform);
-				SetMorganText(-30, -70, Localization_Script.instance.tutStrings[10], 0f);
+				SetMorganText(-30, -70, Localization_Script.instance.tutStrings[(int)tutKeys.MorganGotoGate], 0f);
 
 				waitTime = 0;
 				Lerp_ISin_Val = 0;
@@ -387,7 +387,7 @@ public class Tut1_Script : MonoBehaviour {
 			waitTime += Time.deltaTime;
 			if (waitTime > 0.5f) {
 
-				SetText(2, Localization_Script.instance.tutStrings[4], -2.0f);
+				SetText(2, Localization_Script.instance.tutStrings[(int)tutKeys.GirlBenNeededForGate], -2.0f);
 
 				waitTime = 0;
 				Lerp_ISin_Val = 0;
@@ -401,7 +401,7 @@ public class Tut1_Script : MonoBehaviour {
 
 				InGame_Script.charSwitchDisabled = false;
 
-				SetMorganText(-30, -70, Localization_Script.instance.tutStrings[11], 0f);
+				SetMorganText(-30, -70, Localization_Script.instance.tutStrings[(int)tutKeys.MorganCharSwitchButtonAgain], 0f);
 				SetArrows(1, 87 + GameObject.Find("RightSide_HUD_Group").transform.localPosition.x, GameObject.Find("CharSwitch_Group").transform.localPosition.y, 0, null);
 
 				waitTime = 0;
@@ -431,7 +431,7 @@ public class Tut1_Script : MonoBehaviour {
 			waitTime += Time.deltaTime;
 			if (waitTime > 1) {
 
-				SetText(1, Localization_Script.instance.tutStrings[5], -3.0f);
+				SetText(1, Localization_Script.instance.tutStrings[(int)tutKeys.BoyCantGotoGate], -3.0f);
 
 				waitTime = 0;
 				Lerp_ISin_Val = 0;
@@ -461,7 +461,7 @@ public class Tut1_Script : MonoBehaviour {
 
 				Camera_Script.zoomInOutDisabled = false;
 
-				SetMorganText(-30, -79, Localization_Script.instance.tutStrings[12], 0f);
+				SetMorganText(-30, -79, Localization_Script.instance.tutStrings[(int)tutKeys.MorganShuffleButton], 0f);
 				SetArrows(1, -87 - GameObject.Find("RightSide_HUD_Group").transform.localPosition.x, GameObject.Find("Zoom_Group").transform.localPosition.y, 180, null);
 
 				waitTime = 0;
@@ -505,7 +505,7 @@ public class Tut1_Script : MonoBehaviour {
 
 				SetText(0, string.Empty, 0f);
 
-				SetMorganText(-85, 40, Localization_Script.instance.tutStrings[13], -02.0f);
+				SetMorganText(-85, 40, Localization_Script.instance.tutStrings[(int)tutKeys.MorganSlideBox], -02.0f);
 				
 				waitTime = 0;
 				Lerp_ISin_Val = 0;
@@ -577,7 +577,7 @@ public class Tut1_Script : MonoBehaviour {
 			waitTime += Time.deltaTime;
 			if (waitTime > 0.5f) {
 				
-				SetMorganText(-95, 40, Localization_Script.instance.tutStrings[14], 2f);
+				SetMorganText(-95, 40, Localization_Script.instance.tutStrings[(int)tutKeys.MorganMatchCompleteSides], 2f);
 				
 				waitTime = 0;
 				Lerp_ISin_Val = 0;
@@ -634,7 +634,7 @@ public class Tut1_Script : MonoBehaviour {
 				if (JigsawImage_Script.imageCollectedInThisLevel == false) {
 
 					SetText(0, string.Empty, 0f);
-					SetMorganText(-30, -79, Localization_Script.instance.tutStrings[15], 0f);
+					SetMorganText(-30, -79, Localization_Script.instance.tutStrings[(int)tutKeys.MorganTapHiddenImage], 0f);
 					SetArrows(1, 0, 45, -90, GameObject.Find("Image").transform);
 					// Boy is frozen until the help image is dismissed in state 323. Collection
 					// still happens here, presumably through Girl or the piece itself.
@@ -645,8 +645,8 @@ public class Tut1_Script : MonoBehaviour {
 				}
 				else {
 
-					SetText(1, Localization_Script.instance.tutStrings[6], -2.5f);
-					SetMorganText(-30, -79, Localization_Script.instance.tutStrings[16], 0f);
+					SetText(1, Localization_Script.instance.tutStrings[(int)tutKeys.BoyYayBothInGate], -2.5f);
+					SetMorganText(-30, -79, Localization_Script.instance.tutStrings[(int)tutKeys.MorganGateLevelComplete], 0f);
 					SetArrows(1, -5, 60, -90, GameObject.Find("Final_Gate_Group").transform);
 
 					tutState = 330;
@@ -694,7 +694,7 @@ public class Tut1_Script : MonoBehaviour {
 				Input_Script.stopInputs = false;
 				GameObject.Find("imageCollectionHelpImage").transform.localPosition = new Vector3(0, 1000, 0.5f);
 
-				SetMorganText(-30, -79, Localization_Script.instance.tutStrings[17], 0f);
+				SetMorganText(-30, -79, Localization_Script.instance.tutStrings[(int)tutKeys.MorganNowGateLevelComplete], 0f);
 				SetArrows(1, -5, 60, -90, GameObject.Find("Final_Gate_Group").transform);
 
 				GameObject.Find("Boy").GetComponent<CharacterMovement_Script>().stopItsControls = false;

@@ -84,7 +84,7 @@ public class JigsawTests
 		{
 			Scenes.Tap(save);
 			Assert.Equal(0f, busy.localPosition.y);
-			Assert.True(Scenes.Wait(() => busy.Find("text").GetComponent<UILabel>().text == strings[55]));
+			Assert.True(Scenes.Wait(() => busy.Find("text").GetComponent<UILabel>().text == strings[(int)menuKeys.JigsawErrorConnecting]));
 			Assert.True(Scenes.Wait(() => busy.localPosition.y == 1000f));
 			Assert.Empty(gallery());
 
@@ -94,7 +94,7 @@ public class JigsawTests
 			Assert.True(Scenes.Wait(() => gallery().Length > 0));
 			Assert.EndsWith("_1.png", Assert.Single(gallery()));
 			Assert.Equal(image, File.ReadAllBytes(gallery()[0]));
-			Assert.Equal(strings[57], busy.Find("text").GetComponent<UILabel>().text);
+			Assert.Equal(strings[(int)menuKeys.JigsawSavedGallery], busy.Find("text").GetComponent<UILabel>().text);
 			Assert.True(Scenes.Wait(() => busy.localPosition.y == 1000f));
 		}
 		Assert.Contains("Image Saved to Camera Roll for Zone 1", AndroidDevice.instance.events);
@@ -112,7 +112,7 @@ public class JigsawTests
 		Assert.True(GameControler_Script.levelsZone1[2].imageCollected);
 		Assert.True(JigsawImage_Script.imageCollectedInThisLevel);
 		Assert.Contains("Jigsaw Collected", AndroidDevice.instance.events);
-		Assert.Equal(Localization_Script.instance.menuStrings[68].Replace("@@", "1/11"), GameObject.Find("HUD_Main_Group/ImageCollection_Group/scaleGroup/text").GetComponent<UILabel>().text);
+		Assert.Equal(Localization_Script.instance.menuStrings[(int)menuKeys.JigsawNumCollected].Replace("@@", "1/11"), GameObject.Find("HUD_Main_Group/ImageCollection_Group/scaleGroup/text").GetComponent<UILabel>().text);
 		Assert.True(Scenes.Until(() => picture == null));
 		Assert.True(Hud("HUD_ImageFull").enabled);
 		Assert.False(Hud("HUD_ImageEmpty").enabled);

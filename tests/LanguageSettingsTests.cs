@@ -46,11 +46,11 @@ public class LanguageSettingsTests
 		Tap(popup, "French");
 
 		string[] french = MenuLines("FR");
-		Assert.NotEqual(MenuLines("EN")[2], french[2]);
+		Assert.NotEqual(MenuLines("EN")[(int)menuKeys.MoreGames], french[(int)menuKeys.MoreGames]);
 		Assert.Equal(language.French, GameControler_Script.currentLanugage);
-		Assert.Equal(french[2], Label("MenuGroup/MainScreen/MainMoreApps/Visual_Group/Visual/text"));
-		Assert.Equal(french[42], Label("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone1/Visual_Group/title"));
-		Assert.Equal(french[1], Label("LoadingScreen/text"));
+		Assert.Equal(french[(int)menuKeys.MoreGames], Label("MenuGroup/MainScreen/MainMoreApps/Visual_Group/Visual/text"));
+		Assert.Equal(french[(int)menuKeys.Room1], Label("MenuGroup/ZoneSelectScreen/ZoneSelectZonesGroup/Visual_Group/Zone1/Visual_Group/title"));
+		Assert.Equal(french[(int)menuKeys.Loading], Label("LoadingScreen/text"));
 		Assert.Same(Localization_Script.instance.romanFont, At(Bedroom + "Preview5/Visual_Group/Visual/text").font);
 		Assert.Null(GameObject.Find("MenuGroup/HelpScreen"));
 		Assert.Null(GameObject.Find("LanguageSelect(Clone)"));
@@ -59,7 +59,7 @@ public class LanguageSettingsTests
 		Scenes.Restart();
 
 		Assert.Equal(language.French, GameControler_Script.currentLanugage);
-		Assert.Equal(french[1], Localization_Script.instance.menuStrings[1]);
+		Assert.Equal(french[(int)menuKeys.Loading], Localization_Script.instance.menuStrings[(int)menuKeys.Loading]);
 	}
 
 	[Fact]
@@ -88,17 +88,17 @@ public class LanguageSettingsTests
 		GameObject settings = (GameObject)UnityEngine.Object.Instantiate(menu.settingsScreen);
 		Scenes.Frames(1);
 		string[] german = MenuLines("DE");
-		Assert.Equal(MenuLines("EN")[4], settings.transform.Find("Title").GetComponent<UILabel>().text);
+		Assert.Equal(MenuLines("EN")[(int)menuKeys.Settings], settings.transform.Find("Title").GetComponent<UILabel>().text);
 
 		Tap(settings, "Language");
 		Assert.True(SettingsScreen_Script.disableAllClicks);
 		Scenes.Frames(1);
 		Tap(GameObject.Find("LanguageSelect(Clone)"), "German");
 
-		Assert.Equal(german[4], settings.transform.Find("Title").GetComponent<UILabel>().text);
-		Assert.Equal(german[5], settings.transform.Find("Texts/MusicText").GetComponent<UILabel>().text);
+		Assert.Equal(german[(int)menuKeys.Settings], settings.transform.Find("Title").GetComponent<UILabel>().text);
+		Assert.Equal(german[(int)menuKeys.Music], settings.transform.Find("Texts/MusicText").GetComponent<UILabel>().text);
 		Assert.Equal("German", settings.transform.Find("Language/Visual_Group/icon").GetComponent<Renderer>().material.mainTexture.name);
-		Assert.Equal(german[2], Label("MenuGroup/MainScreen/MainMoreApps/Visual_Group/Visual/text"));
+		Assert.Equal(german[(int)menuKeys.MoreGames], Label("MenuGroup/MainScreen/MainMoreApps/Visual_Group/Visual/text"));
 		Assert.False(SettingsScreen_Script.disableAllClicks);
 		Assert.NotNull(GameObject.Find("SettingsScreen(Clone)"));
 		Assert.Null(GameObject.Find("LanguageSelect(Clone)"));

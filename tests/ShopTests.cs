@@ -32,7 +32,7 @@ public class ShopTests
 		Assert.Equal("$0.99", shop.Find("Frames_Group/Frame_1/price").GetComponent<UILabel>().text);
 		Assert.Equal("$3.99", shop.Find("Frames_Group/Frame_4/price").GetComponent<UILabel>().text);
 		Assert.Equal("$0.99", shop.Find("ShopHints/Visual_Group/price").GetComponent<UILabel>().text);
-		Assert.Equal(Localization_Script.instance.menuStrings[31], Busy(shop));
+		Assert.Equal(Localization_Script.instance.menuStrings[(int)menuKeys.ShopPurchaseFailed], Busy(shop));
 		Assert.False(GameControler_Script.levelsZone2[0].unlockedFlag);
 
 		Object.Destroy(shop.gameObject);
@@ -40,7 +40,7 @@ public class ShopTests
 		AndroidDevice.instance.MarkPaid("room2unlock");
 		shop = OpenShop(2);
 
-		Assert.Equal(Localization_Script.instance.menuStrings[30], Busy(shop));
+		Assert.Equal(Localization_Script.instance.menuStrings[(int)menuKeys.ShopPurchaseSuccessful], Busy(shop));
 		Assert.True(GameControler_Script.levelsZone2[0].unlockedFlag);
 		Assert.Equal(0f, shop.Find("Frames_Group/Frame_1/bought").localPosition.y);
 		Assert.Contains("IAP Success for Zone 2", AndroidDevice.instance.events);
@@ -59,7 +59,7 @@ public class ShopTests
 		Scenes.Tap(shop.Find("ShopRestore/RestoreButton").gameObject);
 		Scenes.Frames(2);
 
-		Assert.Equal(Localization_Script.instance.menuStrings[75], Busy(shop));
+		Assert.Equal(Localization_Script.instance.menuStrings[(int)menuKeys.ShopNoPurchaseToRestore], Busy(shop));
 		Assert.False(GameControler_Script.zone2Unlock);
 	}
 

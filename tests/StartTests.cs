@@ -13,7 +13,7 @@ public class StartTests
 		Assert.True(Time.time >= 0.5f);
 		Assert.True(GameControler_Script.firsttimeGameOpened);
 		Assert.True(File.Exists(PlayerPrefs.path));
-		Assert.Equal("Loading...", Localization_Script.instance.menuStrings[1] + "...");
+		Assert.Equal("Loading...", Localization_Script.instance.menuStrings[(int)menuKeys.Loading] + "...");
 		Assert.NotNull(controller);
 		Assert.NotNull(GameObject.Find("AndroidManager"));
 		Assert.Null(GameObject.Find("MenuGroup"));
@@ -39,7 +39,7 @@ public class StartTests
 			Assert.Equal(90, localization.menuStrings.Length);
 			Assert.Equal(25, localization.tutStrings.Length);
 			Assert.Equal(14, localization.dialogBoxStrings.Length);
-			Assert.Equal(localization.menuStrings[1] + "...", GameObject.Find("MenuGroup/MainScreen/Loading").GetComponent<UILabel>().text);
+			Assert.Equal(localization.menuStrings[(int)menuKeys.Loading] + "...", GameObject.Find("MenuGroup/MainScreen/Loading").GetComponent<UILabel>().text);
 			Assert.Equal(lang, GameControler_Script.currentLanugage);
 		}
 	}

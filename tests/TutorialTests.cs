@@ -26,7 +26,7 @@ public class TutorialTests
 		GameObject.Find("Main_Controller").AddComponent<Tut1_Script>();
 
 		// The level opens zoomed in on the boy, who says his first line
-		Assert.True(Scenes.Until(() => text.text == Line(0), 150));
+		Assert.True(Scenes.Until(() => text.text == Line(tutKeys.BoyWhatHappened), 150));
 		Assert.Equal(10, Camera_Script.cameraState);
 
 		// Switch and zoom are not shown yet, so their keys do nothing
@@ -36,22 +36,22 @@ public class TutorialTests
 		Assert.Equal(10, Camera_Script.cameraState);
 
 		// Morgan shows the walk and jump buttons; walking right to the star ends the step and the boy says his next line
-		Assert.True(Scenes.Until(() => morgan.text == Line(7), 300));
+		Assert.True(Scenes.Until(() => morgan.text == Line(tutKeys.MorganUsingControls), 300));
 		Input.SetAxis("Horizontal", 1f);
 		Assert.True(Scenes.Until(() => InGame_Script.starsCollected == 1, 100));
 		Input.SetAxis("Horizontal", 0f);
 		Assert.Equal("", morgan.text);
-		Assert.True(Scenes.Until(() => text.text == Line(1), 100));
+		Assert.True(Scenes.Until(() => text.text == Line(tutKeys.BoyWhereIsAbi), 100));
 
 		// Once Morgan shows the switch button, C switches to the girl and she says her line
-		Assert.True(Scenes.Until(() => morgan.text == Line(8), 200));
+		Assert.True(Scenes.Until(() => morgan.text == Line(tutKeys.MorganCharSwitchButton), 200));
 		Scenes.Press(KeyCode.C);
 		Assert.Equal(girl, InGame_Script.currentCharacter);
-		Assert.True(Scenes.Until(() => text.text == Line(2), 100));
+		Assert.True(Scenes.Until(() => text.text == Line(tutKeys.GirlOverHere), 100));
 	}
 
-	static string Line(int i)
+	static string Line(tutKeys key)
 	{
-		return Localization_Script.instance.tutStrings[i];
+		return Localization_Script.instance.tutStrings[(int)key];
 	}
 }

@@ -57,7 +57,7 @@ public class ZoneTests
 		NotEnoughStarsGroup_Script.startingStatus = 10;
 		Scenes.Frames(1);
 
-		Assert.Equal(Localization_Script.instance.menuStrings[70].Replace("@@", "29"), popup.transform.Find("Text_Group/Visual").GetComponent<UILabel>().text);
+		Assert.Equal(Localization_Script.instance.menuStrings[(int)menuKeys.NeedMoreStars].Replace("@@", "29"), popup.transform.Find("Text_Group/Visual").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
