@@ -51,7 +51,7 @@ public class Balloon_Script : MonoBehaviour {
 	void Update () {
 		// Sway animation only runs in camera state 10 and when not paused; FixedUpdate also
 		// animates, so it can advance twice per frame.
-		if(InGame_Script.gamePaused || Camera_Script.cameraState != 10)
+		if(InGame_Script.gamePaused || Camera_Script.cameraState != cameraStates.levelStartTutScaleWait)
 			return;
 		VisualAnimation();	
 	}
@@ -63,7 +63,7 @@ public class Balloon_Script : MonoBehaviour {
 	private Vector3 savedVelocity;
 	
 	void FixedUpdate () {
-		if(InGame_Script.gamePaused || Camera_Script.cameraState != 10)
+		if(InGame_Script.gamePaused || Camera_Script.cameraState != cameraStates.levelStartTutScaleWait)
 			return;
 		
 		// Riding resets this timer in SetColliders each physics step, so only an empty balloon

@@ -23,7 +23,7 @@ public class Balloon_Stand_Script : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter (Collider other) {
-		if(Camera_Script.cameraState != 10 || InGame_Script.levelSuccess)
+		if(Camera_Script.cameraState != cameraStates.levelStartTutScaleWait || InGame_Script.levelSuccess)
 			return;
 		
 		if(other.name == "Girl") {

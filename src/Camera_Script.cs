@@ -209,7 +209,7 @@ public class Camera_Script : MonoBehaviour
 			// The camera is placed exactly on posZI, so this is 0.
 			actualTransformValue = (myTransform.localPosition - posZI).sqrMagnitude;
 
-			cameraState = 10;
+			cameraState = cameraStates.levelStartTutScaleWait;
 		}
 	}
 	
@@ -365,7 +365,7 @@ public class Camera_Script : MonoBehaviour
 		}
 
 
-		if (cameraState == 10) {
+		if (cameraState == cameraStates.levelStartTutScaleWait) {
 
 			//idle state
 
@@ -483,7 +483,7 @@ public class Camera_Script : MonoBehaviour
 				myTransform.localPosition = posZI;
 				myTransform.localEulerAngles = rotZI;
 				cameraCam.fieldOfView = fovZI;
-				cameraState = 10;
+				cameraState = cameraStates.levelStartTutScaleWait;
 
 			}
 		}

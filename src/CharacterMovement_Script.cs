@@ -187,7 +187,7 @@ public class CharacterMovement_Script : MonoBehaviour {
 
         // Only the active character reads input and animates, and only while the camera is in
         // state 10.
-        if(Camera_Script.cameraState != 10 || myTransform != InGame_Script.currentCharacter || InGame_Script.gamePaused || Tut1_Script.waitForEvent || stopPhysics) {
+        if(Camera_Script.cameraState != cameraStates.levelStartTutScaleWait || myTransform != InGame_Script.currentCharacter || InGame_Script.gamePaused || Tut1_Script.waitForEvent || stopPhysics) {
 			return;
 		}
 		
@@ -262,7 +262,7 @@ public class CharacterMovement_Script : MonoBehaviour {
 		}
 		//
 		
-		if(Camera_Script.cameraState != 10 || myTransform != InGame_Script.currentCharacter || InGame_Script.gamePaused || Tut1_Script.waitForEvent || stopPhysics) {
+		if(Camera_Script.cameraState != cameraStates.levelStartTutScaleWait || myTransform != InGame_Script.currentCharacter || InGame_Script.gamePaused || Tut1_Script.waitForEvent || stopPhysics) {
 			return;
 		}
 		

@@ -19,7 +19,7 @@ public class GateOne_Script : MonoBehaviour {
 
     void OnTriggerEnter(Collider other) {
         // Teleporting and rotation happen only while the camera state is 10.
-        if (Camera_Script.cameraState != 10)
+        if (Camera_Script.cameraState != cameraStates.levelStartTutScaleWait)
             return;
         
         if ((other.name.Equals("Boy")) || (other.name.Equals("Girl"))) {
@@ -85,14 +85,14 @@ public class GateOne_Script : MonoBehaviour {
     /// </summary>
     void OnTriggerExit(Collider other) {
         print("GateOne OnTriggerExit ");
-        if (Camera_Script.cameraState != 10)
+        if (Camera_Script.cameraState != cameraStates.levelStartTutScaleWait)
             return;
         
         isTriggeredWhenPortal = false;
     }
 
     void FixedUpdate() {
-        if (Camera_Script.cameraState != 10)
+        if (Camera_Script.cameraState != cameraStates.levelStartTutScaleWait)
             return;
         //rotate portal
         transform.parent.Rotate(Vector3.forward * Time.deltaTime * 40);

@@ -18,7 +18,7 @@ public class GateTwo_Script : MonoBehaviour {
     }
 
     void OnTriggerEnter(Collider other) {
-        if (Camera_Script.cameraState != 10)
+        if (Camera_Script.cameraState != cameraStates.levelStartTutScaleWait)
             return;
         
         if ((other.name.Equals("Boy")) || (other.name.Equals("Girl"))) {
@@ -79,14 +79,14 @@ public class GateTwo_Script : MonoBehaviour {
 
     void OnTriggerExit(Collider other) {
         print("GateTwo OnTriggerExit ");
-        if (Camera_Script.cameraState != 10)
+        if (Camera_Script.cameraState != cameraStates.levelStartTutScaleWait)
             return;
         
         isTriggeredWhenPortal = false;
     }
 
     void FixedUpdate() {
-        if (Camera_Script.cameraState != 10)
+        if (Camera_Script.cameraState != cameraStates.levelStartTutScaleWait)
             return;
         //rotate portal
         transform.parent.Rotate(Vector3.forward * Time.deltaTime * 40);

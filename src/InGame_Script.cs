@@ -265,7 +265,7 @@ public class InGame_Script : MonoBehaviour
 			
 			// Character switching is only allowed in camera states 10 and 30; other states return
 			// early, so no switch happens mid-zoom or during transitions.
-			if(Camera_Script.cameraState!=10 && Camera_Script.cameraState!=30)
+			if(Camera_Script.cameraState!=cameraStates.levelStartTutScaleWait && Camera_Script.cameraState!=30)
 			{
 				return;
 			}
@@ -627,7 +627,7 @@ public class InGame_Script : MonoBehaviour
 			
 			// On unpause only the active character gets its animation speeds back, and only in
 			// camera state 10.
-			if(Camera_Script.cameraState==10)
+			if(Camera_Script.cameraState==cameraStates.levelStartTutScaleWait)
 			{
 				
 				if(currentCharacter==boyTransform)

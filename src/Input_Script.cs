@@ -129,7 +129,7 @@ public class Input_Script : MonoBehaviour {
 		
 		// Touches are read only in camera states 10 and 30; in any other state the flags keep
 		// their last values, since they are cleared only below.
-		if(Camera_Script.cameraState != 10 && Camera_Script.cameraState != 30) return;
+		if(Camera_Script.cameraState != cameraStates.levelStartTutScaleWait && Camera_Script.cameraState != 30) return;
 
 		int fingerCount = Input.touchCount;
 		// All per-frame flags are cleared before the raycasts, so a button reads as held only

@@ -98,7 +98,7 @@ public class JigsawImage_Script : MonoBehaviour {
 		
 		if(imageState == 10) {
 			
-			if(Camera_Script.cameraState == 10 && Input.GetMouseButtonDown(0) && !collectionDisabled) { // Check for image collect
+			if(Camera_Script.cameraState == cameraStates.levelStartTutScaleWait && Input.GetMouseButtonDown(0) && !collectionDisabled) { // Check for image collect
 				RaycastHit hit;
 				Ray ray = mainCamera.ScreenPointToRay(Input.mousePosition);
 				

@@ -163,7 +163,7 @@ public class MenuSelect_Script : MonoBehaviour
         if(s == Screens.CreditScreen)
         {
             // Credits overlay keeps menuList[0] active underneath.
-            menuList[0].SetActive(true);
+            menuList[(int)Screens.MainScreen].SetActive(true);
             transform.Find("CreditScreen").GetComponent<CreditScreen_Script>().ResetTextGroupPosition();
         }
         else if(s == Screens.ZoneSelectScreen)

@@ -188,7 +188,7 @@ public class SettingsScreen_Script : MonoBehaviour {
 			print ("Low Quality Clicked");
 			AnalyticsManager.logEvent("Low Quality Clicked");
 			
-			GameControler_Script.qualitySetting = 1;
+			GameControler_Script.qualitySetting = (int)Quality.Low;
 
 			GameControler_Script.SetGraphics();
 			
@@ -201,7 +201,7 @@ public class SettingsScreen_Script : MonoBehaviour {
 			print ("Medium Quality Clicked");
 			AnalyticsManager.logEvent("Medium Quality Clicked");
 			
-			GameControler_Script.qualitySetting = 2;
+			GameControler_Script.qualitySetting = (int)Quality.Medium;
 			
 			GameControler_Script.SetGraphics();
 			
@@ -214,7 +214,7 @@ public class SettingsScreen_Script : MonoBehaviour {
 			print ("High Quality Clicked");
 			AnalyticsManager.logEvent("High Quality Clicked");
 			
-			GameControler_Script.qualitySetting = 3;
+			GameControler_Script.qualitySetting = (int)Quality.Good;
 			
 			GameControler_Script.SetGraphics();
 			
@@ -323,19 +323,19 @@ public class SettingsScreen_Script : MonoBehaviour {
 
 		// Quality is expected to be 1..3. Any other value leaves all three quality ticks as they
 		// were.
-		if(GameControler_Script.qualitySetting == 1)
+		if(GameControler_Script.qualitySetting == (int)Quality.Low)
 		{
 			transform.Find ("QualityLow/Visual_Group/Tick").GetComponent<Renderer>().enabled = true;
 			transform.Find ("QualityMedium/Visual_Group/Tick").GetComponent<Renderer>().enabled = false;
 			transform.Find ("QualityHigh/Visual_Group/Tick").GetComponent<Renderer>().enabled = false;
 		}
-		else if(GameControler_Script.qualitySetting == 2)
+		else if(GameControler_Script.qualitySetting == (int)Quality.Medium)
 		{
 			transform.Find ("QualityLow/Visual_Group/Tick").GetComponent<Renderer>().enabled = false;
 			transform.Find ("QualityMedium/Visual_Group/Tick").GetComponent<Renderer>().enabled = true;
 			transform.Find ("QualityHigh/Visual_Group/Tick").GetComponent<Renderer>().enabled = false;
 		}
-		else if(GameControler_Script.qualitySetting == 3)
+		else if(GameControler_Script.qualitySetting == (int)Quality.Good)
 		{
 			transform.Find ("QualityLow/Visual_Group/Tick").GetComponent<Renderer>().enabled = false;
 			transform.Find ("QualityMedium/Visual_Group/Tick").GetComponent<Renderer>().enabled = false;

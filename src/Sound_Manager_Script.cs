@@ -101,8 +101,7 @@ public class Sound_Manager_Script : MonoBehaviour {
 	
 	public void SetJumpPitch(float pitchValue){
 		
-		// Index 1 is assumed to be the jump sound's source.
-		soundAudioSources[1].pitch = pitchValue;
+		soundAudioSources[(int)soundsList.jump].pitch = pitchValue;
 	}
 	
 	void SetFlags(){

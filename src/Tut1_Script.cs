@@ -473,7 +473,7 @@ public class Tut1_Script : MonoBehaviour {
 		else if (tutState == 200) {
 		
 			// Any camera state other than 10 counts as the player having zoomed.
-			if (Camera_Script.cameraState != 10) {
+			if (Camera_Script.cameraState != cameraStates.levelStartTutScaleWait) {
 
 				// 100 leaves slide moves effectively unrestricted for now. State 210 then limits
 				// them to 3 for the guided puzzle.

@@ -141,7 +141,7 @@ public class JigsawTests
 		InGame_Script.loadedFromMenu = true;
 		InGame_Script.currentZoneNumber = 1;
 		InGame_Script.currentLevelNumber = level;
-		Camera_Script.cameraState = 10;
+		Camera_Script.cameraState = cameraStates.levelStartTutScaleWait;
 		Scenes.Make("Camera", typeof(Camera)).transform.position = new Vector3(0f, 0f, -30f);
 		Scenes.Make("HUD_Main_Group/HUD_Group/LeftSide_HUD_Group/HUD_Image_Group/HUD_ImageEmpty", typeof(Renderer));
 		Scenes.Make("HUD_Main_Group/HUD_Group/LeftSide_HUD_Group/HUD_Image_Group/HUD_ImageFull", typeof(Renderer));

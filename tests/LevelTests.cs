@@ -18,7 +18,7 @@ public class LevelTests
 		Assert.Equal(GameObject.Find("Part_3").transform, crate.parent);
 		Assert.Equal(-30f, crate.position.x, 3);
 		Scenes.Press(KeyCode.Z);
-		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 10, 60));
+		Assert.True(Scenes.Until(() => Camera_Script.cameraState == cameraStates.levelStartTutScaleWait, 60));
 
 		Input.SetAxis("Horizontal", 1f);
 		Assert.True(Scenes.Until(() => InGame_Script.starsCollected == 1 && Final_Gate_Script.boyNear, 50));
@@ -30,7 +30,7 @@ public class LevelTests
 		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 30, 60));
 		Scenes.Press(KeyCode.RightArrow);
 		Scenes.Press(KeyCode.Z);
-		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 10, 60));
+		Assert.True(Scenes.Until(() => Camera_Script.cameraState == cameraStates.levelStartTutScaleWait, 60));
 		Assert.Equal(new Vector3(16, -10, 0), GameObject.Find("Part_3").transform.position);
 		Assert.Equal(2f, crate.position.x, 3);
 		Assert.Equal(GameObject.Find("Objects_Group").transform, crate.parent);
@@ -53,7 +53,7 @@ public class LevelTests
 		Collider walker = girl.GetComponent<CharacterController>();
 		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 30, 60));
 		Scenes.Press(KeyCode.Z);
-		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 10, 60));
+		Assert.True(Scenes.Until(() => Camera_Script.cameraState == cameraStates.levelStartTutScaleWait, 60));
 		Scenes.Press(KeyCode.C);
 
 		// The crate lands 2 units past the far gate, outside its trigger
@@ -114,7 +114,7 @@ public class LevelTests
 		InGame_Script.instance.MakeGameUnPause();
 		Assert.True(balloon.isKinematic);
 		Scenes.Press(KeyCode.Z);
-		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 10, 60));
+		Assert.True(Scenes.Until(() => Camera_Script.cameraState == cameraStates.levelStartTutScaleWait, 60));
 		Assert.False(balloon.isKinematic);
 		Assert.Equal(rising, balloon.velocity);
 		Assert.Equal(GameObject.Find("Objects_Group").transform, balloon.transform.parent);
@@ -159,7 +159,7 @@ public class LevelTests
 		stand.balloonTextures = new[] { new Texture() };
 		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 30, 60));
 		Scenes.Press(KeyCode.Z);
-		Assert.True(Scenes.Until(() => Camera_Script.cameraState == 10, 60));
+		Assert.True(Scenes.Until(() => Camera_Script.cameraState == cameraStates.levelStartTutScaleWait, 60));
 		WalkInto(GameObject.Find("Boy").transform, stand.gameObject);
 		Host.Frame();
 		return GameObject.Find("Objects_Group/Balloon_Group(Clone)");

@@ -27,13 +27,13 @@ public class TutorialTests
 
 		// The level opens zoomed in on the boy, who says his first line
 		Assert.True(Scenes.Until(() => text.text == Line(tutKeys.BoyWhatHappened), 150));
-		Assert.Equal(10, Camera_Script.cameraState);
+		Assert.Equal(cameraStates.levelStartTutScaleWait, Camera_Script.cameraState);
 
 		// Switch and zoom are not shown yet, so their keys do nothing
 		Scenes.Press(KeyCode.C);
 		Scenes.Press(KeyCode.Z);
 		Assert.Equal(boy, InGame_Script.currentCharacter);
-		Assert.Equal(10, Camera_Script.cameraState);
+		Assert.Equal(cameraStates.levelStartTutScaleWait, Camera_Script.cameraState);
 
 		// Morgan shows the walk and jump buttons; walking right to the star ends the step and the boy says his next line
 		Assert.True(Scenes.Until(() => morgan.text == Line(tutKeys.MorganUsingControls), 300));
