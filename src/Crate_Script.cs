@@ -184,7 +184,7 @@ public class Crate_Script : MonoBehaviour {
 		}else if(deadState == 20){
 			deadTime+=Time.fixedDeltaTime;
 			if(deadTime>0.4f){
-				myTransform.position=GetLastGoodGroundedPosition()+new Vector3(0,0,0);
+				myTransform.position=GetLastGoodGroundedPosition();
 				deadTime=0;
 				deadState = 30;		
 			}

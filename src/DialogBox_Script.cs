@@ -21,9 +21,9 @@ public class DialogBox_Script : MonoBehaviour {
 		fontScaling=1;
 
 		if(GameObject.Find("MenuGroup")){
-			cam=GameObject.Find("Main Camera").GetComponent<Camera>() as Camera;
+			cam=GameObject.Find("Main Camera").GetComponent<Camera>();
 		}else if(GameObject.Find("Level_Stage_Group")){
-			cam=GameObject.Find("Level_Stage_Group/HUD_Camera").GetComponent<Camera>() as Camera;
+			cam=GameObject.Find("Level_Stage_Group/HUD_Camera").GetComponent<Camera>();
 		}
 
 		activeButton=null;

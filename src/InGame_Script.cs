@@ -155,10 +155,9 @@ public class InGame_Script : MonoBehaviour
 		// current track.
 		firstTimeFromMenu = false;
 		
-		string tempStr = Application.loadedLevelName;
 		// Scene names must look like prefix_zone_level, e.g. "Level_2_5" gives zone 2, level 5;
 		// any other format throws in int.Parse.
-		string[] splittedNames = tempStr.Split("_"[0]);
+		string[] splittedNames = Application.loadedLevelName.Split("_"[0]);
 		
 		currentZoneNumber = int.Parse(splittedNames[1]);
 		currentLevelNumber = int.Parse(splittedNames[2]);
@@ -466,7 +465,7 @@ public class InGame_Script : MonoBehaviour
 			{		
 				//girl vanish
 				
-				GameObject tempObj = Instantiate(wormHoleParticles,girlTransform.position+new Vector3(0,-0.4f, 0),Quaternion.identity) as GameObject;
+				Instantiate(wormHoleParticles,girlTransform.position+new Vector3(0,-0.4f, 0),Quaternion.identity);
 				girlTransform.Find("girl_anim/girl").GetComponent<Renderer>().enabled = false;
 				
 				// boyStartingPos now holds the boy's z for the same reason girlStartingPos does in
@@ -503,7 +502,7 @@ public class InGame_Script : MonoBehaviour
 				GameObject.Find("ShadowPlaneBoy").transform.localPosition = new Vector3(1000,1000,1000);
 				GameObject.Find("ShadowPlaneGirl").transform.localPosition = new Vector3(1000,1000,1000);
 				
-				GameObject tempObj = Instantiate(wormHoleParticles,boyTransform.position+new Vector3(0,-0.4f, 0),Quaternion.identity) as GameObject;
+				Instantiate(wormHoleParticles,boyTransform.position+new Vector3(0,-0.4f, 0),Quaternion.identity);
 				boyTransform.Find("boy_anim/Box03").GetComponent<Renderer>().enabled = false;
 				
 				// From here boyStartingPos holds the gate's height, and stage 50 raises the gate

@@ -193,8 +193,6 @@ public class Input_Script : MonoBehaviour {
 			rightButtonDown = false;
 			charSwitchButtonDown = false;
 			zoomButtonDown = false;		
-			jumpButtonDown = false;
-			jumpButtonDown = false;
 			
 			leftButtonVisualGroup.localScale = new Vector3(1,1,1);
 			rightButtonVisualGroup.localScale = new Vector3(1,1,1);

@@ -397,9 +397,7 @@ public class NotEnoughStarsGroup_Script : MonoBehaviour {
 	/// </summary>
 	private Vector3 openVector3Lerp(Vector3 startVector, Vector3 endVector3, float t)
 	{
-		Vector3 vector3Result = new Vector3(startVector.x + (endVector3.x - startVector.x)*t, startVector.y + (endVector3.y - startVector.y)*t, startVector.z + (endVector3.z - startVector.z)*t);
-		
-		return vector3Result;
+		return new Vector3(startVector.x + (endVector3.x - startVector.x)*t, startVector.y + (endVector3.y - startVector.y)*t, startVector.z + (endVector3.z - startVector.z)*t);
 	}
 
 	/// <summary>

@@ -207,8 +207,7 @@ public class PauseMenu_Script : MonoBehaviour {
 	private bool buttonClicked(Transform b){
 		
 		RaycastHit hit;
-		Ray ray = new Ray();
-		ray = cam.ScreenPointToRay(Input.mousePosition);
+		Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 		if(Physics.Raycast(ray, out hit)){
 			// Matches by object name, so button names must be unique among anything the ray can
 			// hit.

@@ -99,8 +99,7 @@ public class RemoveAds_Script : MonoBehaviour {
 	private bool buttonClicked(Transform b){
 		
 		RaycastHit hit;
-		Ray ray = new Ray();
-		ray = cam.ScreenPointToRay(Input.mousePosition);
+		Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 		if(Physics.Raycast(ray, out hit)){
 			if (hit.transform.name == b.name){
 				return true;

@@ -384,18 +384,16 @@ public class Shop_Script : MonoBehaviour {
 
 	void ButtonDance() {
 		// Move pictures
-		float dance, x, y;
+		float x, y;
 		// Each button gets its own offset along the noise curve so they don't move in step; with 6
 		// buttons the step is 1/7.
-		float rand = 1f/(float)(allButtonVTlist.Length + 1f);
+		float rand = 1f/(allButtonVTlist.Length + 1f);
 		for (int i=0; i<allButtonVTlist.Length; i++) {
-			// PerlinNoise returns roughly 0..1, so after centering and scaling, dance is about
+			// PerlinNoise returns roughly 0..1, so after centering and scaling, x and y are about
 			// ±0.2, giving about ±0.1 of drift, ±10 degrees of tilt and ±10% of scale.
-			dance = (Mathf.PerlinNoise(Time.time*0.7f + rand *i, 0.0f)-0.5f)*0.4f;
-			x = dance;
+			x = (Mathf.PerlinNoise(Time.time*0.7f + rand *i, 0.0f)-0.5f)*0.4f;
 			
-			dance = (Mathf.PerlinNoise(0.0f, Time.time*0.7f + rand *i)-0.5f)*0.4f;
-			y = dance;
+			y = (Mathf.PerlinNoise(0.0f, Time.time*0.7f + rand *i)-0.5f)*0.4f;
 			
 			allButtonVTlist[i].localPosition = new Vector3(x * 0.5f, y*0.5f, 0f);
 			allButtonVTlist[i].localEulerAngles = new Vector3(0f, 0f, x * 50f);

@@ -483,13 +483,9 @@ public class Shuffle_Script : MonoBehaviour {
 	
 	private string GetPartNewName (string transformOldName, int newIndex)
 	{
-		string partNewName;
-		
 		// Only the final character is replaced. An index of 10 or more would add a second digit
 		// that GetPartNumber does not read.
-		partNewName = transformOldName.Substring(0,(transformOldName.Length - 1)) + newIndex;
-		
-		return partNewName;
+		return transformOldName.Substring(0,(transformOldName.Length - 1)) + newIndex;
 	}
 	
 	private int GetPartNumber (string transformName)

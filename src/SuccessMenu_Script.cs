@@ -561,18 +561,18 @@ public class SuccessMenu_Script : MonoBehaviour
 			if(GameObject.Find("AndroidManager").GetComponent<GooglePlayServicesBinding>().isSignedIn())
 			{
 				buttonTlist[3].localPosition = new Vector3(0,0,-1);
-				((MeshRenderer)buttonTlist[3].parent.Find("Visual").GetComponent<MeshRenderer>()).enabled = true;
+				buttonTlist[3].parent.Find("Visual").GetComponent<MeshRenderer>().enabled = true;
 			}
 			else
 			{
 				buttonTlist[3].localPosition = new Vector3(1000,1000,1000);
-				((MeshRenderer)buttonTlist[3].parent.Find("Visual").GetComponent<MeshRenderer>()).enabled = false;
+				buttonTlist[3].parent.Find("Visual").GetComponent<MeshRenderer>().enabled = false;
 			}
 		}
 		else
 		{
 			buttonTlist[3].localPosition = new Vector3(0,0,-1);
-			((MeshRenderer)buttonTlist[3].parent.Find("Visual").GetComponent<MeshRenderer>()).enabled = true;
+			buttonTlist[3].parent.Find("Visual").GetComponent<MeshRenderer>().enabled = true;
 		}
 	}
 

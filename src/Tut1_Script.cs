@@ -237,7 +237,7 @@ public class Tut1_Script : MonoBehaviour {
 			waitTime += Time.deltaTime;
 			if (waitTime > 1) {
 				// A negative scaleFactor narrows the bubble for shorter text (see SetText).
-				SetText(1, Localization_Script.instance.tutStrings[(int)tutKeys.BoyWhereIsAbi], -02.0f);
+				SetText(1, Localization_Script.instance.tutStrings[(int)tutKeys.BoyWhereIsAbi], -2.0f);
 
 				waitTime = 0;
 				Lerp_ISin_Val = 0;
@@ -505,7 +505,7 @@ public class Tut1_Script : MonoBehaviour {
 
 				SetText(0, string.Empty, 0f);
 
-				SetMorganText(-85, 40, Localization_Script.instance.tutStrings[(int)tutKeys.MorganSlideBox], -02.0f);
+				SetMorganText(-85, 40, Localization_Script.instance.tutStrings[(int)tutKeys.MorganSlideBox], -2.0f);
 				
 				waitTime = 0;
 				Lerp_ISin_Val = 0;

@@ -161,7 +161,7 @@ public class WatchHintConfirmationPopup : MonoBehaviour
 				float xOffset, yOffset;				
 				// Spreads phase offsets evenly: with 2 buttons jump is 1/3, so buttons sample the
 				// noise 0.33 apart and move out of step.
-				float jump = 1f / ((float)allButtonVTlist.Length + 1);
+				float jump = 1f / (allButtonVTlist.Length + 1);
 				
 				
 				for (int i = 0; i < allButtonVTlist.Length; i++) {

@@ -171,7 +171,7 @@ public class WatchVideoAd_Script : MonoBehaviour
 		
 		void ButtonDance()	{
 				float xOffset, yOffset;				
-				float jump = 1f / ((float)allButtonVTlist.Length + 1);
+				float jump = 1f / (allButtonVTlist.Length + 1);
 				
 				
 				for (int i = 0; i < allButtonVTlist.Length; i++) {

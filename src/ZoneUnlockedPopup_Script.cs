@@ -214,7 +214,7 @@ public class ZoneUnlockedPopup_Script : MonoBehaviour {
 	
 	void ButtonDance(){
 		float xOffset,yOffset;
-		float jump = 1f/((float)allButtonVTlist.Length+1);
+		float jump = 1f/(allButtonVTlist.Length+1);
 		for(int i= 0; i < allButtonVTlist.Length; i++){
 			xOffset  = (Mathf.PerlinNoise((Time.time*0.7f)+(jump*i),0) - 0.5f)*0.4f;
 			yOffset  = (Mathf.PerlinNoise(0, (Time.time*0.7f)+(jump*i)) - 0.5f)*0.4f;
