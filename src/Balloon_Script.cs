@@ -203,15 +203,15 @@ public class Balloon_Script : MonoBehaviour {
 	public void DestroyBalloon() {
 		if(boyRiding) boyTransform.GetComponent<CharacterMovement_Script>().StopRidingBalloon();
 		if(girlRiding) girlTransform.GetComponent<CharacterMovement_Script>().StopRidingBalloon();
-		GameObject temp = (GameObject) Instantiate(particles,transform.position,Quaternion.identity);
-		Destroy(temp,2);
+		GameObject popParticles = (GameObject) Instantiate(particles,transform.position,Quaternion.identity);
+		Destroy(popParticles,2);
 		// Particle colour follows textureNumber 0 to 2; any other value keeps the prefab colour.
 		if(textureNumber == 0)
-			temp.transform.Find("balloonParticles").GetComponent<Renderer>().material.SetColor("_Color",new Color(1,0.25f,0.25f,1));
+			popParticles.transform.Find("balloonParticles").GetComponent<Renderer>().material.SetColor("_Color",new Color(1,0.25f,0.25f,1));
 		else if(textureNumber == 1)
-			temp.transform.Find("balloonParticles").GetComponent<Renderer>().material.SetColor("_Color",new Color(0.69f,0.87f,0.2f,1));
+			popParticles.transform.Find("balloonParticles").GetComponent<Renderer>().material.SetColor("_Color",new Color(0.69f,0.87f,0.2f,1));
 		else if(textureNumber == 2)
-			temp.transform.Find("balloonParticles").GetComponent<Renderer>().material.SetColor("_Color",new Color(0.94f,0.58f,0f,1));
+			popParticles.transform.Find("balloonParticles").GetComponent<Renderer>().material.SetColor("_Color",new Color(0.94f,0.58f,0f,1));
 				
 		// The object is moved far away and disabled, then destroyed after 2 seconds rather than at
 		// once.

@@ -639,7 +639,7 @@ public class Camera_Script : MonoBehaviour
 		// Random.Range with ints excludes the upper bound, so this gives 1 or 2, which maps to -1
 		// or 1. That picks whether the sweep runs from left to right (1) or from right to left
 		// (-1).
-		int finalGateLeftRight = Random.Range (1, 3) * 2 - 3;
+		int sweepDirection = Random.Range (1, 3) * 2 - 3;
 
 
 
@@ -653,7 +653,7 @@ public class Camera_Script : MonoBehaviour
 		// Bubble sort of the three targets by x, in the direction chosen above.
 		for (i = 0; i < transformsArr.Length - 1; i++) {
 			for (int j = 0; j < transformsArr.Length - i - 1; j++) {
-				if (finalGateLeftRight == 1) {
+				if (sweepDirection == 1) {
 					if (transformsArr [j].position.x > transformsArr [j + 1].position.x) {
 						tempTransforms = transformsArr [j];
 						transformsArr [j] = transformsArr [j + 1];

@@ -662,19 +662,19 @@ public class CharacterMovement_Script : MonoBehaviour {
 			}
 
 
-			RaycastHit hittt;
+			RaycastHit lineHit;
 			Vector3 boxPosition = body.transform.position + new Vector3(0, 0.8f, 0);
 
 			//Block hit
-			if(Physics.Linecast(boxPosition, boxPosition + pushDir * 1.75f, out hittt, 1 << 8)) {
+			if(Physics.Linecast(boxPosition, boxPosition + pushDir * 1.75f, out lineHit, 1 << 8)) {
 
-				body.transform.position = new Vector3(hittt.point.x - pushDir.x * 1.5f, body.transform.position.y, body.transform.position.z);
+				body.transform.position = new Vector3(lineHit.point.x - pushDir.x * 1.5f, body.transform.position.y, body.transform.position.z);
 				body.velocity = new Vector3(0,0,0);
 				return;
 			}
 			
 			//Other Box hit
-			if(Physics.Linecast(boxPosition, boxPosition + pushDir * 1.65f, out hittt, 1 << 15)) {
+			if(Physics.Linecast(boxPosition, boxPosition + pushDir * 1.65f, out lineHit, 1 << 15)) {
 				
 				body.velocity = new Vector3(0,0,0);
 				return;	
@@ -689,7 +689,7 @@ public class CharacterMovement_Script : MonoBehaviour {
             }
 			
 			//Character hit
-			if(Physics.Linecast(boxPosition, boxPosition + pushDir * 1.65f, out hittt, 1 << 13)) {
+			if(Physics.Linecast(boxPosition, boxPosition + pushDir * 1.65f, out lineHit, 1 << 13)) {
 
 				body.velocity = new Vector3(0,0,0);
 				return;	
@@ -822,16 +822,16 @@ public class CharacterMovement_Script : MonoBehaviour {
 			
 			// The shadow fades by 0.075 alpha and grows by 0.02 scale for every unit of height. At
 			// 4 units up the alpha is 0.45 and the scale is 0.28.
-			float goodAlpha = 0.75f - 0.075f*Mathf.Abs(myTransform.position.y - hit.point.y);
-			myShadow.GetComponent<Renderer>().material.SetColor("_Color", new Color (1,1,1, goodAlpha));
+			float shadowAlpha = 0.75f - 0.075f*Mathf.Abs(myTransform.position.y - hit.point.y);
+			myShadow.GetComponent<Renderer>().material.SetColor("_Color", new Color (1,1,1, shadowAlpha));
 			
 			        
 			
-			float fGoodScale = (0.2f + Mathf.Abs(myTransform.position.y - hit.point.y)*0.02f);
+			float shadowScale = (0.2f + Mathf.Abs(myTransform.position.y - hit.point.y)*0.02f);
 
             // crateMoving.GetHashCode() is 1 for true and 0 for false, so a moving crate widens
             // the shadow by 0.2 on x only.
-            myShadow.localScale = new Vector3(fGoodScale + crateMoving.GetHashCode() * 0.2f, fGoodScale, 1);
+            myShadow.localScale = new Vector3(shadowScale + crateMoving.GetHashCode() * 0.2f, shadowScale, 1);
 		}else{
 			// With no ground below, the shadow is moved far out of view rather than disabled.
 			myShadow.position = new Vector3(1000,1000,1000);

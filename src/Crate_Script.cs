@@ -173,8 +173,8 @@ public class Crate_Script : MonoBehaviour {
 	/// </summary>
 	void  DeathMode (){
 		if(deadState==10){
-			Vector3 newPoint=new Vector3(0,-2f,0);
-			myTransform.position+=newPoint*Time.fixedDeltaTime;
+			Vector3 sinkVelocity=new Vector3(0,-2f,0);
+			myTransform.position+=sinkVelocity*Time.fixedDeltaTime;
 			myTransform.localScale=Vector3.Lerp(myTransform.localScale,new Vector3(0.01f,0.01f,0.01f),Time.fixedDeltaTime*8);
 			if(deadY-myTransform.position.y>0.5f){
 				myTransform.localScale=new Vector3(0.01f,0.01f,0.01f);

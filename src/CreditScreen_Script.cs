@@ -116,7 +116,7 @@ public class CreditScreen_Script : MonoBehaviour {
 		if (!Ach_Script.achUnlocked [18] && textVisualTransformLocalPositionY > 31) {
 			Ach_Script.instance.UnlockAchievement (18);
 		}
-		float currenttransformposition = 0;
+		float currentMousePosition = 0;
 		//0 when mouse button is not clicked
 		if (Input.GetMouseButton (0)) {
 			//1 when mouse button has just been clicked
@@ -133,10 +133,10 @@ public class CreditScreen_Script : MonoBehaviour {
 			}
 			//3 if player is scrolling
 			else if (scrollFlag == 2) {
-				currenttransformposition = Input.mousePosition.y;
+				currentMousePosition = Input.mousePosition.y;
 				// A drag across the full screen height moves the text 20 units. On a 1000-pixel
 				// screen, dragging up 500 pixels raises the target by 10.
-				wantedTransformPosition = startingTransformPosition - ((startingMousePosition - currenttransformposition) * 20 / Screen.height);
+				wantedTransformPosition = startingTransformPosition - ((startingMousePosition - currentMousePosition) * 20 / Screen.height);
 				textVisualTransformLocalPositionY = Mathf.Lerp (textVisualTransformLocalPositionY, wantedTransformPosition, Time.deltaTime * 25);
 				textVisualTransform.localPosition = new Vector3 (textVisualTransform.localPosition.x, textVisualTransformLocalPositionY, textVisualTransform.localPosition.z);
 				// Frame-to-frame change times 150 extends the target. After release, the text
@@ -170,10 +170,10 @@ public class CreditScreen_Script : MonoBehaviour {
 		float noiseVal;
 		float noiseVal2;
 		// Gives each button its own noise phase. With 3 buttons, the step is 0.25.
-		float individualHtStep = (1f/(allButtonVTlist.Length+1f));
+		float phaseStep = (1f/(allButtonVTlist.Length+1f));
 		for (int i = 0; i < allButtonVTlist.Length; i++) {
-			noiseVal = (Mathf.PerlinNoise (Time.time * 0.7f + individualHtStep * i, 0) - 0.5f) * 0.4f;
-			noiseVal2 = (Mathf.PerlinNoise (0, Time.time * 0.7f + individualHtStep * i) - 0.5f) * 0.4f;
+			noiseVal = (Mathf.PerlinNoise (Time.time * 0.7f + phaseStep * i, 0) - 0.5f) * 0.4f;
+			noiseVal2 = (Mathf.PerlinNoise (0, Time.time * 0.7f + phaseStep * i) - 0.5f) * 0.4f;
 			allButtonVTlist [i].localPosition = new Vector3 (noiseVal * 0.5f, noiseVal2 * 0.5f, 0);
 			allButtonVTlist [i].localEulerAngles = new Vector3 (0, 0, noiseVal * 50);
 			// The noise lies within about ±0.2. Scale therefore stays near 0.9..1.1, and rotation

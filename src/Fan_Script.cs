@@ -32,17 +32,17 @@ public class Fan_Script : MonoBehaviour {
 	}
 	
 	void OnTriggerStay(Collider other){
-		float distance_hero_fan_x=0;
+		float balloonDistanceX=0;
 		float airDistance=0;
 		if(other.gameObject.name.Equals("collider_spikes")){
 			balloonScriptHandler= other.gameObject.transform.parent.gameObject.GetComponent<Balloon_Script>();
 			if(other.gameObject.transform.position.x > gameObject.transform.position.x){
-				distance_hero_fan_x = other.gameObject.transform.position.x - gameObject.transform.position.x;
+				balloonDistanceX = other.gameObject.transform.position.x - gameObject.transform.position.x;
 			}else{
-				distance_hero_fan_x = gameObject.transform.position.x - other.gameObject.transform.position.x;
+				balloonDistanceX = gameObject.transform.position.x - other.gameObject.transform.position.x;
 			}
 			// Force falls with x distance alone: at 3 units away it scales by 8-3=5, at 8 it is 0.
-			airDistance = distanceofAir - distance_hero_fan_x;
+			airDistance = distanceofAir - balloonDistanceX;
 			balloonScriptHandler.setFanVector(airDistance*airDirection*forceOfAir);
 		}		    
 	}

@@ -17,7 +17,7 @@ public class Help_Script : MonoBehaviour {
             childPos = child.localPosition;
             // Spaces slides 360 units apart by the last digit of their name, so slide 3 sits at x
             // 720, where the group's shift brings it.
-            childPos.x = (GetPartNumber(child.name) - 1) * -slidesGroupIncrement;
+            childPos.x = (GetSlideNumber(child.name) - 1) * -slidesGroupIncrement;
             child.localPosition = childPos;
         }
 
@@ -62,10 +62,10 @@ public class Help_Script : MonoBehaviour {
     /// Reads only the last character, so names ending in 10 or more, or in a non-digit, give 0 and
     /// slide -1.
     /// </summary>
-    int GetPartNumber(string transformName) {
-        string a = transformName.Substring((transformName.Length - 1), 1);
+    int GetSlideNumber(string transformName) {
+        string lastChar = transformName.Substring((transformName.Length - 1), 1);
         int num = 0;
-        int.TryParse(a, out num);
+        int.TryParse(lastChar, out num);
         return num;
     }
 }

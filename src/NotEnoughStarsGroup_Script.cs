@@ -261,21 +261,21 @@ public class NotEnoughStarsGroup_Script : MonoBehaviour {
 	
 	private void ButtonDance()
 	{
-		float rotStrength, moveStrength;
+		float xNoise, yNoise;
 		// Spreads the noise phase per button. With 3 buttons the step is 0.25, so the buttons move
 		// out of sync.
-		float i = 1f / (allButtonVTlist.Length + 1);
+		float phaseStep = 1f / (allButtonVTlist.Length + 1);
 
-		for (int l = 0; l < allButtonVTlist.Length; l++)
+		for (int i = 0; i < allButtonVTlist.Length; i++)
 		{
 			// Noise in 0..1 becomes about ±0.2. That gives about ±0.1 of movement, ±3° of rotation
 			// and a scale of 0.96 to 1.04.
-			rotStrength = (Mathf.PerlinNoise(Time.time * 0.7f + i*l, 0)-0.5f)*0.4f;
-			moveStrength = (Mathf.PerlinNoise(0, Time.time * 0.7f + i*l)-0.5f)*0.4f;
+			xNoise = (Mathf.PerlinNoise(Time.time * 0.7f + phaseStep*i, 0)-0.5f)*0.4f;
+			yNoise = (Mathf.PerlinNoise(0, Time.time * 0.7f + phaseStep*i)-0.5f)*0.4f;
 
-			allButtonVTlist[l].localPosition = new Vector3(rotStrength*0.5f, moveStrength*0.5f, 0f);
-			allButtonVTlist[l].localEulerAngles = new Vector3(0f, 0f, rotStrength*15f);
-			allButtonVTlist[l].localScale = new Vector3(rotStrength/5+1, moveStrength/5+1, 1);
+			allButtonVTlist[i].localPosition = new Vector3(xNoise*0.5f, yNoise*0.5f, 0f);
+			allButtonVTlist[i].localEulerAngles = new Vector3(0f, 0f, xNoise*15f);
+			allButtonVTlist[i].localScale = new Vector3(xNoise/5+1, yNoise/5+1, 1);
 		}
 	}
 

@@ -159,19 +159,19 @@ public class RemoveAds_Script : MonoBehaviour {
 		float speed = 0.7f;
 		float angleFactor = 0.4f;
 		
-		float aMove, bMove;
+		float xNoise, yNoise;
 		// Spreads the noise offsets so each button wobbles out of phase; with 2 buttons the
 		// offsets are 0 and 1/3.
-		float addVariables = 1f / (allButtonVTlist.Length + 1);
+		float phaseStep = 1f / (allButtonVTlist.Length + 1);
 		for(int i = 0; i < allButtonVTlist.Length; i++){
-			// Perlin noise is roughly 0..1, so after centering and scaling, aMove lies about
+			// Perlin noise is roughly 0..1, so after centering and scaling, xNoise lies about
 			// within ±0.2, giving up to about ±10 degrees of tilt.
-			aMove = (Mathf.PerlinNoise(Time.time * speed + addVariables * i, 0)-0.5f) * angleFactor;
-			bMove = (Mathf.PerlinNoise(0, Time.time * speed + addVariables * i)-0.5f) * angleFactor;
+			xNoise = (Mathf.PerlinNoise(Time.time * speed + phaseStep * i, 0)-0.5f) * angleFactor;
+			yNoise = (Mathf.PerlinNoise(0, Time.time * speed + phaseStep * i)-0.5f) * angleFactor;
 			
-			allButtonVTlist[i].localPosition = new Vector3(aMove * 0.5f, bMove * 0.5f, 0);
-			allButtonVTlist[i].localEulerAngles = new Vector3(0.0f, 0.0f, aMove*50f);
-			allButtonVTlist[i].localScale = new Vector3((aMove/2f) * 1.0f + 1.0f, (bMove/2f) * 1.0f + 1.0f, 1.0f);
+			allButtonVTlist[i].localPosition = new Vector3(xNoise * 0.5f, yNoise * 0.5f, 0);
+			allButtonVTlist[i].localEulerAngles = new Vector3(0.0f, 0.0f, xNoise*50f);
+			allButtonVTlist[i].localScale = new Vector3((xNoise/2f) * 1.0f + 1.0f, (yNoise/2f) * 1.0f + 1.0f, 1.0f);
 		}
 	}
 

@@ -387,13 +387,13 @@ public class Shop_Script : MonoBehaviour {
 		float x, y;
 		// Each button gets its own offset along the noise curve so they don't move in step; with 6
 		// buttons the step is 1/7.
-		float rand = 1f/(allButtonVTlist.Length + 1f);
+		float phaseStep = 1f/(allButtonVTlist.Length + 1f);
 		for (int i=0; i<allButtonVTlist.Length; i++) {
 			// PerlinNoise returns roughly 0..1, so after centering and scaling, x and y are about
 			// ±0.2, giving about ±0.1 of drift, ±10 degrees of tilt and ±10% of scale.
-			x = (Mathf.PerlinNoise(Time.time*0.7f + rand *i, 0.0f)-0.5f)*0.4f;
+			x = (Mathf.PerlinNoise(Time.time*0.7f + phaseStep *i, 0.0f)-0.5f)*0.4f;
 			
-			y = (Mathf.PerlinNoise(0.0f, Time.time*0.7f + rand *i)-0.5f)*0.4f;
+			y = (Mathf.PerlinNoise(0.0f, Time.time*0.7f + phaseStep *i)-0.5f)*0.4f;
 			
 			allButtonVTlist[i].localPosition = new Vector3(x * 0.5f, y*0.5f, 0f);
 			allButtonVTlist[i].localEulerAngles = new Vector3(0f, 0f, x * 50f);
@@ -661,14 +661,14 @@ public class Shop_Script : MonoBehaviour {
 	void BringRemoveAdsGroup() {
 		print("Bring Remove Ads Menu");
 
-		Transform pauseMenuGroup;
+		Transform removeAdsGroup;
 		if(GameObject.Find ("MenuGroup")) {
-			pauseMenuGroup = (GameObject.Instantiate(removeAdsPrefab) as GameObject).transform;
-			pauseMenuGroup.localPosition = new Vector3(0f, 0f, 0f);
+			removeAdsGroup = (GameObject.Instantiate(removeAdsPrefab) as GameObject).transform;
+			removeAdsGroup.localPosition = new Vector3(0f, 0f, 0f);
 		} else if(GameObject.Find ("Level_Stage_Group")) {
-			pauseMenuGroup = (GameObject.Instantiate(removeAdsPrefab) as GameObject).transform;
-			pauseMenuGroup.parent = GameObject.Find("HUD_Main_Group").transform;
-			pauseMenuGroup.localPosition = new Vector3(0f, 0f, -120f);
+			removeAdsGroup = (GameObject.Instantiate(removeAdsPrefab) as GameObject).transform;
+			removeAdsGroup.parent = GameObject.Find("HUD_Main_Group").transform;
+			removeAdsGroup.localPosition = new Vector3(0f, 0f, -120f);
 		}
 		// The shop is moved off screen, not destroyed, so ShopBackAfterRemoveAdsGroup can put it
 		// back at this position.

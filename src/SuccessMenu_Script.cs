@@ -542,9 +542,9 @@ public class SuccessMenu_Script : MonoBehaviour
 		else if(index == 4)
 		{
 			AnalyticsManager.logEvent("Shop in Success Menu Clicked");
-			Transform go = ((GameObject)Instantiate(GameObject.Find("Main_Controller").GetComponent<InGame_Script>().shopPrefab)).transform;
-			go.parent = GameObject.Find("HUD_Main_Group").transform;
-			go.localPosition = new Vector3(0,0,-120);
+			Transform shopTransform = ((GameObject)Instantiate(GameObject.Find("Main_Controller").GetComponent<InGame_Script>().shopPrefab)).transform;
+			shopTransform.parent = GameObject.Find("HUD_Main_Group").transform;
+			shopTransform.localPosition = new Vector3(0,0,-120);
 			MenuSelect_Script.disableAllClicks = true;
 			disableAllButtonClicks = true;
 		}

@@ -189,8 +189,8 @@ public class ZoneUnlockedPopup_Script : MonoBehaviour {
 		// SuccessMenu_Script.
 		SuccessMenu_Script.successStatus = 97;
 
-		Color fComponentColor = transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color;
-		transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color = new Color (fComponentColor.r, fComponentColor.g, fComponentColor.b, 1);
+		Color levelNumberColor = transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color;
+		transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color = new Color (levelNumberColor.r, levelNumberColor.g, levelNumberColor.b, 1);
 
 		UILabel successTitle = transform.parent.parent.Find ("Success_Title_Group/Title").GetComponent<UILabel>();
 		UILabel pauseTitle = transform.parent.parent.Find ("PauseScreen/Title").GetComponent<UILabel>();
@@ -274,12 +274,12 @@ public class ZoneUnlockedPopup_Script : MonoBehaviour {
 			transform.Find("BG").GetComponent<Renderer> ().material.SetColor("_Color", new Color(1,1,1, sinLerpVal*0.9f));		//adding a little whiteout to bg button since it increases as well
 			transform.Find ("rays").GetComponent<Renderer> ().material.SetColor("_Color", new Color(sinLerpVal, sinLerpVal, sinLerpVal, 1));
 
-			Color fComponentColor = transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color;
+			Color levelNumberColor = transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color;
 			UILabel successTitle = transform.parent.parent.Find ("Success_Title_Group/Title").GetComponent<UILabel>();
 			UILabel pauseTitle = transform.parent.parent.Find ("PauseScreen/Title").GetComponent<UILabel>();
 			// Label alphas reuse each label's own colour; titles and stars fade twice as fast, so
 			// they are gone at sinLerpVal 0.5.
-			transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color = new Color (fComponentColor.r, fComponentColor.g, fComponentColor.b, 0.1f + 0.9f * (1 - sinLerpVal));
+			transform.parent.Find ("LevelNumber/Visual").GetComponent<UILabel>().color = new Color (levelNumberColor.r, levelNumberColor.g, levelNumberColor.b, 0.1f + 0.9f * (1 - sinLerpVal));
 			successTitle.color = new Color (successTitle.color.r, successTitle.color.g, successTitle.color.b, 1-sinLerpVal*2);
 			pauseTitle.color = new Color (pauseTitle.color.r, pauseTitle.color.g, pauseTitle.color.b, 1-sinLerpVal*2);
 
