@@ -22,28 +22,28 @@ public class AnalyticsManager : MonoBehaviour {
 
 		// The bridge call takes keys and values as two parallel arrays with matching indices, so
 		// both are filled from one pass over Keys. An empty dictionary sends two empty arrays.
-		string[] keyValue = new string[myDict.Count];
-		string[] valKeyValue = new string[myDict.Count];
+		string[] keys = new string[myDict.Count];
+		string[] values = new string[myDict.Count];
 
 		int i = 0;
 		foreach(string key in myDict.Keys) {
 
-			keyValue[i] = key;
-			valKeyValue[i] = myDict[key];
+			keys[i] = key;
+			values[i] = myDict[key];
 			i++;
 		}
 
 		i = 0;
 
-		for (i = 0; i < keyValue.Length; i++)
+		for (i = 0; i < keys.Length; i++)
 		{
 
-			Debug.Log(keyValue[i]);
-			Debug.Log(valKeyValue[i]);
+			Debug.Log(keys[i]);
+			Debug.Log(values[i]);
 
 		}
 
-		AndroidManager_Script.jo.Call("logEventWithDictionary", eventName, keyValue, valKeyValue);
+		AndroidManager_Script.jo.Call("logEventWithDictionary", eventName, keys, values);
 	}
 
 	private static void _logEvent(string eventName)

@@ -47,19 +47,19 @@ public class LevelSelectScreen_Script : MonoBehaviour
 	void Start ()
 	{
 		
-		int zoneCounter = 0 ; 
+		int buttonIndex = 0 ; 
 		activeButton = null; 	
 
 		levelButtonTlist = new Transform[levelsgroup.childCount];		
 
-		for(zoneCounter=0 ; zoneCounter<levelsgroup.childCount ; zoneCounter++)
+		for(buttonIndex=0 ; buttonIndex<levelsgroup.childCount ; buttonIndex++)
 		{
 			// Scene children are named 1-based ("Level1", "Level2", ...). The array index is one
 			// less.
-			levelButtonTlist[zoneCounter] = levelsgroup.Find("Level"+(zoneCounter+1)+"/LevelButton") ; 	
+			levelButtonTlist[buttonIndex] = levelsgroup.Find("Level"+(buttonIndex+1)+"/LevelButton") ; 	
 			// Renamed so each button is unique by name. buttonClicked matches the raycast hit by
 			// name only. The new name is 0-based, so "Level1/LevelButton" becomes "Level0Button".
-			levelButtonTlist[zoneCounter].name = "Level" + zoneCounter + "Button" ; 
+			levelButtonTlist[buttonIndex].name = "Level" + buttonIndex + "Button" ; 
 		}
 		
 
@@ -70,13 +70,13 @@ public class LevelSelectScreen_Script : MonoBehaviour
 		
 		allButtonVTlist = new Transform[buttonTlist.Length + levelsgroup.childCount] ; 
 		
-		for(zoneCounter= 0 ; zoneCounter<buttonTlist.Length; zoneCounter++)
+		for(buttonIndex= 0 ; buttonIndex<buttonTlist.Length; buttonIndex++)
 		{
-			allButtonVTlist[zoneCounter] = buttonTlist[zoneCounter].parent.Find("Visual_Group") ; 
+			allButtonVTlist[buttonIndex] = buttonTlist[buttonIndex].parent.Find("Visual_Group") ; 
 		}
-		for(zoneCounter= buttonTlist.Length ; zoneCounter<buttonTlist.Length + levelsgroup.childCount; zoneCounter++)
+		for(buttonIndex= buttonTlist.Length ; buttonIndex<buttonTlist.Length + levelsgroup.childCount; buttonIndex++)
 		{
-			allButtonVTlist[zoneCounter] = levelButtonTlist[zoneCounter-buttonTlist.Length].parent.Find("Visual_Group") ; 
+			allButtonVTlist[buttonIndex] = levelButtonTlist[buttonIndex-buttonTlist.Length].parent.Find("Visual_Group") ; 
 		}
 
 		// Keyboard highlight starts on the first level button (type 2, index 0).
@@ -123,7 +123,7 @@ public class LevelSelectScreen_Script : MonoBehaviour
 		skipLevelNumber = 1000; 
 
 		// SKIP LOGIC
-		bool videoAvailable = true;
+		bool skipOfferDone = true;
 		if (Application.isEditor == false) {
 
 			Debug.Log("AdColony Video Available : " + Ads_Script.IsVideoAvailable(GameControler_Script.adColonyUnlockZoneID));
@@ -131,11 +131,11 @@ public class LevelSelectScreen_Script : MonoBehaviour
 			if(Ads_Script.IsVideoAvailable(GameControler_Script.adColonyUnlockZoneID) == true)
 			{
 				Debug.Log("AdColony Video is Available!!! YOHOOO!!!");
-				videoAvailable = false;
+				skipOfferDone = false;
 			}
 		} else {
 			// In the editor the skip offer is always shown, without asking the ad service.
-			videoAvailable = false;
+			skipOfferDone = false;
 		}
 
 		
@@ -148,10 +148,10 @@ public class LevelSelectScreen_Script : MonoBehaviour
 				UnlockLevel(levelButtonTlist[counter].parent , levelsList[counter]) ;
 			}
 
-			else if(!videoAvailable)
+			else if(!skipOfferDone)
 			{
 				print("VIDEO_ICON");
-				videoAvailable = true;
+				skipOfferDone = true;
 				// Remembered so getButtonClicks accepts a press on this locked level.
 				skipLevelNumber = counter;
 				LockLevel(levelButtonTlist[counter].parent , true) ;
@@ -420,51 +420,51 @@ public class LevelSelectScreen_Script : MonoBehaviour
 	/// <summary>
 	/// Safe to call before Start. It then only stores the zone.
 	/// </summary>
-	public void changeZone(int ZoneButtonIndex)
+	public void changeZone(int zoneNumber)
 	{				
 		int starCount = 0 ; 
 		
-		selectedZone = ZoneButtonIndex ;
+		selectedZone = zoneNumber ;
 
 		if(levelButtonTlist == null)
 		{
 			return ;  
 		}
 
-		setLevelsFor(ZoneButtonIndex);		
+		setLevelsFor(zoneNumber);		
 		
 		// Needs at least five materials, one per zone.
-		levelSelectBG.GetComponent<MeshRenderer>().material = zoneMatList[ZoneButtonIndex-1]; 
+		levelSelectBG.GetComponent<MeshRenderer>().material = zoneMatList[zoneNumber-1]; 
 		
-		if(ZoneButtonIndex == 1)
+		if(zoneNumber == 1)
 		{
 			for(int counter = 0 ; counter<GameControler_Script.numberOfLevelsZone1 ; counter ++)
 			{
 				starCount += GameControler_Script.levelsZone1[counter].starsCollected ; 
 			}
 		}
-		else if(ZoneButtonIndex == 2)
+		else if(zoneNumber == 2)
 		{
 			for(int counter = 0 ; counter<GameControler_Script.numberOfLevelsZone2 ; counter ++)
 			{
 				starCount += GameControler_Script.levelsZone2[counter].starsCollected ; 
 			}
 		}
-		else if(ZoneButtonIndex == 3)
+		else if(zoneNumber == 3)
 		{
 			for(int counter = 0 ; counter<GameControler_Script.numberOfLevelsZone3 ; counter ++)
 			{
 				starCount += GameControler_Script.levelsZone3[counter].starsCollected ; 
 			}
 		}
-		else if(ZoneButtonIndex == 4)
+		else if(zoneNumber == 4)
 		{
 			for(int counter = 0 ; counter<GameControler_Script.numberOfLevelsZoneHard1 ; counter ++)
 			{
 				starCount += GameControler_Script.levelsZoneHard1[counter].starsCollected ; 
 			}
 		}
-		else if(ZoneButtonIndex == 5)
+		else if(zoneNumber == 5)
 		{
 			for(int counter = 0 ; counter<GameControler_Script.numberOfLevelsbedroom ; counter ++)
 			{
@@ -498,7 +498,7 @@ public class LevelSelectScreen_Script : MonoBehaviour
 	
 	void ButtonDance ()
 	{
-		int zoneCounter = 0 ; 
+		int buttonIndex = 0 ; 
 		float movex , movey ; 
 		
 		float timeMod = 0.7f; 
@@ -506,27 +506,27 @@ public class LevelSelectScreen_Script : MonoBehaviour
 		// and 12 levels, the step is 1/16.
 		float offMod = 1/(allButtonVTlist.Length+1f);
 		
-		for(zoneCounter= 0 ; zoneCounter<buttonTlist.Length; zoneCounter++)
+		for(buttonIndex= 0 ; buttonIndex<buttonTlist.Length; buttonIndex++)
 		{
 			// PerlinNoise is about 0 to 1, so movex and movey fall roughly in -0.2 to 0.2.
-			movex = (Mathf.PerlinNoise(Time.time*timeMod + offMod * zoneCounter , 0 ) - 0.5f) * 0.4f ;  
-			movey = (Mathf.PerlinNoise(0 , Time.time*timeMod + offMod * zoneCounter) - 0.5f) * 0.4f ;  
+			movex = (Mathf.PerlinNoise(Time.time*timeMod + offMod * buttonIndex , 0 ) - 0.5f) * 0.4f ;  
+			movey = (Mathf.PerlinNoise(0 , Time.time*timeMod + offMod * buttonIndex) - 0.5f) * 0.4f ;  
 			
-			allButtonVTlist[zoneCounter].localPosition = new Vector3(movex*0.5f , movey*0.5f , 0) ; 
+			allButtonVTlist[buttonIndex].localPosition = new Vector3(movex*0.5f , movey*0.5f , 0) ; 
 			// Top buttons tilt up to about ±10 degrees and scale between about 0.9 and 1.1.
-			allButtonVTlist[zoneCounter].localEulerAngles = new Vector3(0,0,movex*50) ; 
-			allButtonVTlist[zoneCounter].localScale = new Vector3(movex/2 + 1f , movey/2 + 1f , 1) ; 
+			allButtonVTlist[buttonIndex].localEulerAngles = new Vector3(0,0,movex*50) ; 
+			allButtonVTlist[buttonIndex].localScale = new Vector3(movex/2 + 1f , movey/2 + 1f , 1) ; 
 		}
 	
-		for(zoneCounter= buttonTlist.Length ; zoneCounter<buttonTlist.Length + levelsgroup.childCount; zoneCounter++)
+		for(buttonIndex= buttonTlist.Length ; buttonIndex<buttonTlist.Length + levelsgroup.childCount; buttonIndex++)
 		{
-			movex = (Mathf.PerlinNoise(Time.time*timeMod + offMod * zoneCounter , 0 ) - 0.5f) * 0.4f ;  
-			movey = (Mathf.PerlinNoise(0 , Time.time*timeMod + offMod * zoneCounter) - 0.5f) * 0.4f ;  
+			movex = (Mathf.PerlinNoise(Time.time*timeMod + offMod * buttonIndex , 0 ) - 0.5f) * 0.4f ;  
+			movey = (Mathf.PerlinNoise(0 , Time.time*timeMod + offMod * buttonIndex) - 0.5f) * 0.4f ;  
 			
 			// Level buttons only drift and tilt slightly (up to about ±2 degrees) and keep their
 			// scale.
-			allButtonVTlist[zoneCounter].localPosition = new Vector3(movex*0.5f , movey*0.2f , 0 ) ; 			
-			allButtonVTlist[zoneCounter].localEulerAngles = new Vector3(0,0,movex*10) ; 
+			allButtonVTlist[buttonIndex].localPosition = new Vector3(movex*0.5f , movey*0.2f , 0 ) ; 			
+			allButtonVTlist[buttonIndex].localEulerAngles = new Vector3(0,0,movex*10) ; 
 		}
 	}
 	

@@ -690,7 +690,7 @@ public class MainScreen_Script : MonoBehaviour {
 	{
 		if(Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) )
 		{
-			int temp = highlightedButton.buttonIndex;
+			int selectedIndex = highlightedButton.buttonIndex;
 			highlightedButton.resetScale();
 			// After activating buttons that open another screen or overlay (1, 2, 3, 5), the
 			// highlight returns to button 0.
@@ -698,7 +698,7 @@ public class MainScreen_Script : MonoBehaviour {
 				highlightedButton = new ActiveButton(buttonTlist[0], buttonTlist[0].parent.localScale, 1, 0);
 			}
 			GameControler_Script.instance.PlayTapSound();
-			doButtonAction(temp);
+			doButtonAction(selectedIndex);
 		}else{
 			int newHighlightedButton = highlightedButton.buttonIndex;
 			if(highlightedButton.buttonIndex == 0){

@@ -93,19 +93,19 @@ public class MenuSelect_Script : MonoBehaviour
         }
 
 
-        int temp = GameControler_Script.GetTotalStarsCollected();
+        int totalStars = GameControler_Script.GetTotalStarsCollected();
         // Star thresholds open the first level of each zone. Flags are only ever set, never
         // cleared, and SaveData persists them.
-        if(temp >= 30){
+        if(totalStars >= 30){
             GameControler_Script.levelsZone2[0].unlockedFlag = true;
         }
-        if(temp >= 60){
+        if(totalStars >= 60){
             GameControler_Script.levelsZone3[0].unlockedFlag = true;
         }
-        if(temp >= 90){
+        if(totalStars >= 90){
             GameControler_Script.levelsZoneHard1[0].unlockedFlag = true;
         }
-        if(temp >= 120){
+        if(totalStars >= 120){
             GameControler_Script.levelsBedroom[0].unlockedFlag = true;
         }
         GameControler_Script.instance.SaveData();
@@ -138,13 +138,13 @@ public class MenuSelect_Script : MonoBehaviour
 
         transform.position = Vector3.zero;
 
-        int sInt = (int)s;
+        int screenIndex = (int)s;
 
         if(s != Screens.CreditScreen)
         {
             // Each screen sits 200 units above the previous one, indexed by its enum value, e.g.
             // value 3 gives y = 600. menuList must be ordered to match the Screens values.
-            transform.position = new Vector3( 0 , 200 * sInt ,0);
+            transform.position = new Vector3( 0 , 200 * screenIndex ,0);
             // The credit screen is parked far off-camera unless it is the target.
             transform.Find("CreditScreen").localPosition = new Vector3(0,5000,0);
         }
@@ -158,7 +158,7 @@ public class MenuSelect_Script : MonoBehaviour
             g.SetActive(false);
         }
 
-        menuList[sInt].SetActive(true);
+        menuList[screenIndex].SetActive(true);
 
         if(s == Screens.CreditScreen)
         {
@@ -178,12 +178,12 @@ public class MenuSelect_Script : MonoBehaviour
         {   
             if(GameControler_Script.categoryNumber == "A")
             {
-                menuList[sInt].transform.Find("MainRemoveAds").localPosition = new Vector3(1000,1000,40);
-                menuList[sInt].GetComponent<MainScreen_Script>().SetRemoveAdsStatus(0);
+                menuList[screenIndex].transform.Find("MainRemoveAds").localPosition = new Vector3(1000,1000,40);
+                menuList[screenIndex].GetComponent<MainScreen_Script>().SetRemoveAdsStatus(0);
             }
             else
             {
-                menuList[sInt].GetComponent<MainScreen_Script>().SetRemoveAdsStatus(10);
+                menuList[screenIndex].GetComponent<MainScreen_Script>().SetRemoveAdsStatus(10);
             }
         }
 

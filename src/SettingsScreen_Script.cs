@@ -224,8 +224,8 @@ public class SettingsScreen_Script : MonoBehaviour {
 
 		else if (index == 6) {
 
-			GameObject language = Instantiate<GameObject> (GameObject.Find ("MenuGroup").GetComponent<MenuSelect_Script> ().languageSelectPrefab);
-			language.transform.localPosition = new Vector3(0,0,-11f);
+			GameObject languageSelectPopup = Instantiate<GameObject> (GameObject.Find ("MenuGroup").GetComponent<MenuSelect_Script> ().languageSelectPrefab);
+			languageSelectPopup.transform.localPosition = new Vector3(0,0,-11f);
 			// Stays true while the language picker is open. Nothing in this class clears it again
 			// except Start.
 			disableAllClicks = true;

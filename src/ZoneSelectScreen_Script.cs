@@ -421,10 +421,10 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 	{
 		//move these buttons after knowing about ratio
 
-		Transform t1 = transform.Find("ZoneSelectBack").transform;
-		t1.localPosition = new Vector3(t1.localPosition.x + MenuSelect_Script.aspectFactor*10, t1.localPosition.y, t1.localPosition.z);
-		Transform t2 = transform.Find("ZoneSelectShop").transform;
-		t2.localPosition = new Vector3(t2.localPosition.x - MenuSelect_Script.aspectFactor*10, t2.localPosition.y, t2.localPosition.z);
+		Transform backT = transform.Find("ZoneSelectBack").transform;
+		backT.localPosition = new Vector3(backT.localPosition.x + MenuSelect_Script.aspectFactor*10, backT.localPosition.y, backT.localPosition.z);
+		Transform shopT = transform.Find("ZoneSelectShop").transform;
+		shopT.localPosition = new Vector3(shopT.localPosition.x - MenuSelect_Script.aspectFactor*10, shopT.localPosition.y, shopT.localPosition.z);
 	}
 
 	//SCROLLING VARIABLES
@@ -439,7 +439,7 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 	private int scrollFlag = 0;
 	void Zones_Scroll()
 	{
-		float colour;
+		float dotScale;
 		int i;
 
 		//if the input is from other script in frame after a zone change, dont scroll
@@ -518,10 +518,10 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 					// 0.5. The same selector gives dot 1 (i=0) clamp(1.5)=1 as well, so dots far
 					// from the selector also sit at 0.5. Only a dot whose term is near 0.5 reaches
 					// 1.
-					colour = Mathf.Sin(Mathf.PI*Mathf.Clamp(((selectorGroupTransform.localPosition.x/selectorIncrementValue) - i + 0.5f), 0.0f, 1.0f))*0.5f + 0.5f;
+					dotScale = Mathf.Sin(Mathf.PI*Mathf.Clamp(((selectorGroupTransform.localPosition.x/selectorIncrementValue) - i + 0.5f), 0.0f, 1.0f))*0.5f + 0.5f;
 					// Dots are found by name dot1..dotN, so the hierarchy must hold numSlides of
 					// them.
-					transform.Find ("ZoneSelectSelectorGroup/Dots_Group/dot" + (i+1)).localScale = new Vector3(colour, colour, colour);
+					transform.Find ("ZoneSelectSelectorGroup/Dots_Group/dot" + (i+1)).localScale = new Vector3(dotScale, dotScale, dotScale);
 				}
 				
 				//"inertia"
@@ -556,8 +556,8 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 			
 			for(i = 0; i < numSlides; i++)
 			{
-				colour = Mathf.Sin(Mathf.PI*Mathf.Clamp(((selectorGroupTransform.localPosition.x/selectorIncrementValue) - i + 0.5f), 0.0f, 1.0f))*0.5f + 0.5f;
-				transform.Find ("ZoneSelectSelectorGroup/Dots_Group/dot" + (i+1)).localScale = new Vector3(colour, colour, colour);
+				dotScale = Mathf.Sin(Mathf.PI*Mathf.Clamp(((selectorGroupTransform.localPosition.x/selectorIncrementValue) - i + 0.5f), 0.0f, 1.0f))*0.5f + 0.5f;
+				transform.Find ("ZoneSelectSelectorGroup/Dots_Group/dot" + (i+1)).localScale = new Vector3(dotScale, dotScale, dotScale);
 			}
 			
 			
@@ -592,7 +592,7 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 	public void ResetScrollingGroupPosition()
 	{
 		int i;
-		float colour;
+		float dotScale;
 
 		selectorGroupTransform = transform.Find ("ZoneSelectSelectorGroup/Selector_Group");
 		zonesGroupTransform = transform.Find ("ZoneSelectZonesGroup/Visual_Group");
@@ -613,8 +613,8 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 		
 		for(i = 0; i < numSlides; i++)
 		{
-			colour = Mathf.Sin(Mathf.PI*Mathf.Clamp(((selectorGroupTransform.localPosition.x/selectorIncrementValue) - i + 0.5f), 0.0f, 1.0f))*0.5f + 0.5f;
-			transform.Find ("ZoneSelectSelectorGroup/Dots_Group/dot" + (i+1)).localScale = new Vector3(colour, colour, colour);
+			dotScale = Mathf.Sin(Mathf.PI*Mathf.Clamp(((selectorGroupTransform.localPosition.x/selectorIncrementValue) - i + 0.5f), 0.0f, 1.0f))*0.5f + 0.5f;
+			transform.Find ("ZoneSelectSelectorGroup/Dots_Group/dot" + (i+1)).localScale = new Vector3(dotScale, dotScale, dotScale);
 		}
 
 		wantedTransformPosition = (zoneToDisplay-1) * -scrollIncrementValue;
@@ -809,20 +809,20 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 	/// move out of sync.
 	/// </summary>
 	void ButtonDance() {
-		float rotationAmountZ;
-		float rotationAmountX;
+		float xNoise;
+		float yNoise;
 		float danceOffset = 1.0f/(allButtonVTlist.Length+1);
 		int i;
-		float timeOffset = 0.7f;
+		float noiseSpeed = 0.7f;
 
 		for(i = 0; i < buttonTlist.Length; i++)
 		{
-			rotationAmountZ = (Mathf.PerlinNoise(Time.time*timeOffset + danceOffset*i, 0) - 0.5f)*0.4f;
-			rotationAmountX = (Mathf.PerlinNoise(0, Time.time*timeOffset + danceOffset*i) - 0.5f)*0.4f;
+			xNoise = (Mathf.PerlinNoise(Time.time*noiseSpeed + danceOffset*i, 0) - 0.5f)*0.4f;
+			yNoise = (Mathf.PerlinNoise(0, Time.time*noiseSpeed + danceOffset*i) - 0.5f)*0.4f;
 			
-			allButtonVTlist[i].localPosition = new Vector3(rotationAmountZ*0.5f, rotationAmountX*0.5f, 0.0f);
-			allButtonVTlist[i].localEulerAngles = new Vector3(0.0f, 0.0f, rotationAmountZ*50.0f);
-			allButtonVTlist[i].localScale = new Vector3(rotationAmountZ/2 + 1, rotationAmountX/2 + 1, 1);
+			allButtonVTlist[i].localPosition = new Vector3(xNoise*0.5f, yNoise*0.5f, 0.0f);
+			allButtonVTlist[i].localEulerAngles = new Vector3(0.0f, 0.0f, xNoise*50.0f);
+			allButtonVTlist[i].localScale = new Vector3(xNoise/2 + 1, yNoise/2 + 1, 1);
 		}
 
 		// Zone cards move ten times less than the small buttons. Locked cards are skipped, so they
@@ -838,22 +838,22 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 			if(i == (buttonTlist.Length+4) && !GameControler_Script.levelsBedroom[0].unlockedFlag)
 				continue;
 
-			rotationAmountZ = (Mathf.PerlinNoise(Time.time*timeOffset + danceOffset*i, 0) - 0.5f)*0.4f;
-			rotationAmountX = (Mathf.PerlinNoise(0, Time.time*timeOffset + danceOffset*i) - 0.5f)*0.4f;
+			xNoise = (Mathf.PerlinNoise(Time.time*noiseSpeed + danceOffset*i, 0) - 0.5f)*0.4f;
+			yNoise = (Mathf.PerlinNoise(0, Time.time*noiseSpeed + danceOffset*i) - 0.5f)*0.4f;
 			
-			allButtonVTlist[i].localPosition = new Vector3(rotationAmountZ*0.1f, rotationAmountX*0.1f, 0.0f);
-			allButtonVTlist[i].localEulerAngles = new Vector3(0.0f, 0.0f, rotationAmountZ*4.0f);
-			allButtonVTlist[i].localScale = new Vector3(rotationAmountZ/10 + 1, rotationAmountX/10 + 1, 1);
+			allButtonVTlist[i].localPosition = new Vector3(xNoise*0.1f, yNoise*0.1f, 0.0f);
+			allButtonVTlist[i].localEulerAngles = new Vector3(0.0f, 0.0f, xNoise*4.0f);
+			allButtonVTlist[i].localScale = new Vector3(xNoise/10 + 1, yNoise/10 + 1, 1);
 		}
 
 		for(i = (buttonTlist.Length + zoneButtonsTList.Length); i < allButtonVTlist.Length; i++)
 		{
-			rotationAmountZ = (Mathf.PerlinNoise(Time.time*timeOffset + danceOffset*i, 0) - 0.5f)*0.4f;
-			rotationAmountX = (Mathf.PerlinNoise(0, Time.time*timeOffset + danceOffset*i) - 0.5f)*0.4f;
+			xNoise = (Mathf.PerlinNoise(Time.time*noiseSpeed + danceOffset*i, 0) - 0.5f)*0.4f;
+			yNoise = (Mathf.PerlinNoise(0, Time.time*noiseSpeed + danceOffset*i) - 0.5f)*0.4f;
 			
-			allButtonVTlist[i].localPosition = new Vector3(rotationAmountZ*0.5f, rotationAmountX*0.5f, 0.0f);
-			allButtonVTlist[i].localEulerAngles = new Vector3(0.0f, 0.0f, rotationAmountZ*50.0f);
-			allButtonVTlist[i].localScale = new Vector3(rotationAmountZ/2 + 1, rotationAmountX/2 + 1, 1);
+			allButtonVTlist[i].localPosition = new Vector3(xNoise*0.5f, yNoise*0.5f, 0.0f);
+			allButtonVTlist[i].localEulerAngles = new Vector3(0.0f, 0.0f, xNoise*50.0f);
+			allButtonVTlist[i].localScale = new Vector3(xNoise/2 + 1, yNoise/2 + 1, 1);
 		}
 		
 
@@ -1339,17 +1339,17 @@ public class ZoneSelectScreen_Script : MonoBehaviour {
 		//changes for aspect ratio
 		if(MenuSelect_Script.aspectFactor > 1.0f)
 		{
-			Transform t3 = transform.Find ("ZoneSelectZonesGroup/Visual_Group/Zone1").transform;
-			t3.localPosition = new Vector3(t3.localPosition.x + MenuSelect_Script.aspectFactor*10, t3.localPosition.y, t3.localPosition.z);
-			Transform t4 = transform.Find ("ZoneSelectZonesGroup/Visual_Group/Zone3").transform;
-			t4.localPosition = new Vector3(t4.localPosition.x + MenuSelect_Script.aspectFactor*10, t4.localPosition.y, t4.localPosition.z);
+			Transform zone1T = transform.Find ("ZoneSelectZonesGroup/Visual_Group/Zone1").transform;
+			zone1T.localPosition = new Vector3(zone1T.localPosition.x + MenuSelect_Script.aspectFactor*10, zone1T.localPosition.y, zone1T.localPosition.z);
+			Transform zone3T = transform.Find ("ZoneSelectZonesGroup/Visual_Group/Zone3").transform;
+			zone3T.localPosition = new Vector3(zone3T.localPosition.x + MenuSelect_Script.aspectFactor*10, zone3T.localPosition.y, zone3T.localPosition.z);
 
-			Transform t5 = transform.Find ("ZoneSelectZonesGroup/Visual_Group/Zone2").transform;
-			t5.localPosition = new Vector3(t5.localPosition.x - MenuSelect_Script.aspectFactor*10, t5.localPosition.y, t5.localPosition.z);
-			Transform t6 = transform.Find ("ZoneSelectZonesGroup/Visual_Group/ZoneHard").transform;
-			t6.localPosition = new Vector3(t6.localPosition.x - MenuSelect_Script.aspectFactor*10, t6.localPosition.y, t6.localPosition.z);
-			Transform t7 = transform.Find ("ZoneSelectZonesGroup/Visual_Group/ZoneBedroom").transform;
-			t7.localPosition = new Vector3(t7.localPosition.x - MenuSelect_Script.aspectFactor*10, t7.localPosition.y, t7.localPosition.z);
+			Transform zone2T = transform.Find ("ZoneSelectZonesGroup/Visual_Group/Zone2").transform;
+			zone2T.localPosition = new Vector3(zone2T.localPosition.x - MenuSelect_Script.aspectFactor*10, zone2T.localPosition.y, zone2T.localPosition.z);
+			Transform zoneHardT = transform.Find ("ZoneSelectZonesGroup/Visual_Group/ZoneHard").transform;
+			zoneHardT.localPosition = new Vector3(zoneHardT.localPosition.x - MenuSelect_Script.aspectFactor*10, zoneHardT.localPosition.y, zoneHardT.localPosition.z);
+			Transform zoneBedroomT = transform.Find ("ZoneSelectZonesGroup/Visual_Group/ZoneBedroom").transform;
+			zoneBedroomT.localPosition = new Vector3(zoneBedroomT.localPosition.x - MenuSelect_Script.aspectFactor*10, zoneBedroomT.localPosition.y, zoneBedroomT.localPosition.z);
 
 		}
 
