@@ -1,6 +1,6 @@
 // Stands in for the AdColony rewarded-video plugin: no ad is shown and nothing goes to the network.
-// Every zone has a video unless a test's own call says none is left; a shown one is recorded in shownZones and, the next frame, reports itself
-// finished with true through OnVideoFinished.
+// Every zone has a video unless a test's own call says none is left; a shown one is recorded in
+// shownZones and, the next frame, reports itself finished with true through OnVideoFinished.
 using System.Collections.Generic;
 using UnityEngine;
 
