@@ -142,6 +142,23 @@ public class LevelTests
 		Assert.False(movement.balloonRiding);
 	}
 
+	[Fact]
+	public void TheCurrentKidWalkingIntoACrateOnGroundPushesIt()
+	{
+		Scenes.NewInstall();
+		Scenes.Level();
+		GameObject crate = GameObject.Find("Crate");
+		crate.layer = 15;
+		crate.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);	// its box above its origin, as the scene holds it
+		crate.GetComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+		Scenes.Make(Stage + "Boy/boxDown").transform.localPosition = new Vector3(0, 0.5f, 0);
+		Scenes.Frames(2);
+
+		// As the engine reports the current kid's controller walking left into the crate
+		InGame_Script.currentCharacter.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = crate.GetComponent<Collider>(), moveDirection = new Vector3(-1, 0, 0) });
+		Assert.NotEqual(Vector3.zero, crate.GetComponent<Rigidbody>().force);
+	}
+
 	// A balloon stand by the boy's path, zoomed in, and the boy walked into it: the stand sends its balloon into the objects.
 	static GameObject Balloon()
 	{

@@ -122,16 +122,19 @@ namespace UnityEngine
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit) { return Linecast(start, end, out hit, -1); }
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int layerMask) { return Raycast(new Ray(start, end - start), out hit, (end - start).magnitude, layerMask); }
 
-		// Slab test: the distance at which the ray enters the box (0 when it starts inside).
+		// Slab test: the distance at which the ray enters the box (0 when it starts on a face). A box that holds the start
+		// strictly inside is not hit, as the engine's rays pass over it.
 		static bool Enter(Ray ray, Bounds b, out float d)
 		{
 			float near = 0f, far = float.PositiveInfinity;
+			bool inside = true;
 			Vector3 lo = b.min, hi = b.max;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, dir = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] min = { lo.x, lo.y, lo.z }, max = { hi.x, hi.y, hi.z };
 			d = 0f;
 			for (int i = 0; i < 3; i++)
 			{
+				inside &= min[i] < o[i] && o[i] < max[i];
 				if (Math.Abs(dir[i]) < 1e-8f)
 				{
 					if (o[i] < min[i] || o[i] > max[i]) return false;
@@ -144,7 +147,7 @@ namespace UnityEngine
 				if (near > far) return false;
 			}
 			d = near;
-			return true;
+			return !inside;
 		}
 	}
 
